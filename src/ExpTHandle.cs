@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+public class ExpTHandle : BaseTable<XmlEmpData>
+{
+    public ExpTHandle(string url) : base(url)
+    {
+    }
+
+    protected override void KeySort()
+    {
+        keys.Sort((x, y) =>
+        {
+            return ((XmlEmpData)x).Grade.CompareTo(((XmlEmpData)y).Grade);
+        });
+    }
+
+    protected override List<IEnumerable> LoadRes(string url)
+    {
+        int num = url.LastIndexOf("/");
+        string child = url.Substring(0, num);
+        string childChild = url.Substring(num + 1, url.Length - 1 - num);
+        loaddir = new LoadDirRes(child);
+        loaddir.loadRes<LoadFileRes>(childChild);//加藏数据表格文本
+        string ss = loaddir.loadsingleObj<LoadObjTxt>(childChild, childChild).ToString();
+        XmlDocument xd = new XmlDocument();
+        xd.LoadXml(ss);
+        XmlElement xn = xd.DocumentElement;
+        return new List<IEnumerable>() { xn };
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Adds nothing, so every progress member returns the DownloadVo default.
+/// </summary>
+public class GameDownloadVo : DownloadVo
+{
+
+    public GameDownloadVo()
+    {
+
+    }
+
+}

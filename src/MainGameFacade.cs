@@ -1,0 +1,4 @@
+public class MainGameFacade
+{
+    private IUserHandle UHandle;
+}

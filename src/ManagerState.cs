@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ManagerState
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ModelViewUI : MonoBehaviour {
+
+	public GameObject goback;
+
+	void Start () {
+		UIEventListener.Get (goback).onClick = GoToBack;
+	}
+
+	void Update () {
+	
+	}
+
+	public void GoToBack (GameObject button) {
+        SceneManager.LoadLastScene();
+	}
+}

@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+/// <summary> 
+/// 道具表格
+/// </summary>
+public class PropTHandle : BaseTable<PropData>
+{
+    public PropTHandle(string url) : base(url)
+    {
+    }
+
+    protected override void KeySort()
+    {
+        keys.Sort((x, y) =>
+        {
+            return ((PropData)x).SerialNum.CompareTo(((PropData)y).SerialNum);
+        });
+    }
+
+    protected override List<IEnumerable> LoadRes(string url)
+    {
+        int num = url.LastIndexOf("/");
+        //加载器 文本
+        string child = url.Substring(0, num);
+        string childChild = url.Substring(num + 1, url.Length - 1 - num);
+        loaddir = new LoadDirRes(child);
+        loaddir.loadRes<LoadFileRes>(childChild);//加藏数据表格文本
+        string ss = loaddir.loadsingleObj<LoadObjTxt>(childChild, childChild).ToString();
+        XmlDocument xd = new XmlDocument();
+        xd.LoadXml(ss);
+        XmlElement xn = xd.DocumentElement;
+        return new List<IEnumerable>() { xn };
+    }
+}

@@ -1,0 +1,6 @@
+public class ReceiveInfoMgr {
+
+	public ReceiveInfoMgr ()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary> 
+/// 用户获取
+/// </summary>
+public class UserGet
+{
+}

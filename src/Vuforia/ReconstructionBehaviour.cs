@@ -1,0 +1,12 @@
+/*
+ * Concrete subclass of ReconstructionAbstractBehaviour that adds no members of its own.
+ */
+using UnityEngine;
+
+
+namespace Vuforia
+{
+    public class ReconstructionBehaviour : ReconstructionAbstractBehaviour 
+    {
+    }
+}

@@ -1,0 +1,11 @@
+/*
+ * Concrete subclass of VirtualButtonAbstractBehaviour that adds no members of its own.
+ */
+using UnityEngine;
+
+namespace Vuforia
+{
+    public class VirtualButtonBehaviour : VirtualButtonAbstractBehaviour
+    {
+    }
+}

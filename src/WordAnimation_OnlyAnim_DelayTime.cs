@@ -1,0 +1,70 @@
+/*
+ * Reveals the MeshRenderers under each word entry one at a time, after a start delay. Start
+ * gathers the renderers, disables them all, and then calls SetWordActiveTrue repeatedly, the first
+ * call after DelayTime seconds and the rest spaced by timeInterval divided by the total renderer
+ * count.
+ */
+using UnityEngine;
+
+public class WordAnimation_OnlyAnim_DelayTime : MonoBehaviour
+{
+    public GameObject[] word;
+    private MeshRenderer[][] m_mesh;
+    public float timeInterval;
+    private int wordNum;
+    private int meshNum;
+    private bool isWordStart;
+    private int allObject;
+    public float DelayTime = 1f;
+    // Use this for initialization
+    void Start()
+    {
+        m_mesh = new MeshRenderer[word.Length][];
+        for (int i = 0; i < word.Length; i++)
+        {
+            m_mesh[i] = word[i].GetComponentsInChildren<MeshRenderer>();
+            ValnoniaDebug.Log(m_mesh[i].Length);
+            allObject += m_mesh[i].Length;
+        }
+        // For example, timeInterval 2 and 8 renderers give 0.25 s between reveals.
+        float everyObjectInterval = timeInterval / allObject;
+        SetWordActiveFalse();
+        // DelayTime only delays the first call; the spacing after that does not depend on it.
+        InvokeRepeating("SetWordActiveTrue", DelayTime, everyObjectInterval);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void SetWordActiveTrue()
+    {
+        if (wordNum < word.Length)
+        {
+            if (meshNum < m_mesh[wordNum].Length)
+            {
+                m_mesh[wordNum][meshNum].enabled = true;
+                meshNum++;
+            }
+            else
+            {
+                meshNum = 0;
+                wordNum++;
+            }
+        }
+    }
+
+    void SetWordActiveFalse()
+    {
+        for (int i = 0; i < word.Length; i++)
+        {
+            for (int j = 0; j < m_mesh[i].Length; j++)
+            {
+                m_mesh[i][j].enabled = false;
+            }
+        }
+        wordNum = 0;
+        meshNum = 0;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class YellowEffectUIBehavoir : EffectUIBehavoir
+{
+    protected override void SetState()
+    {
+        state = PropdoubleCoins.PINDEX;
+    }
+}

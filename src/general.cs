@@ -1,0 +1,6 @@
+using UnityEngine;
+
+class general
+{
+	public const int MAXNUM = 100000;
+}

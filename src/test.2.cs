@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class test : MonoBehaviour
+{
+    public GameObject text;
+	void Start ()
+    {
+	
+	}
+	
+	void Update ()
+    {
+	
+	}
+}
