@@ -6,14 +6,10 @@ using UnityEngine.UI;
 using DG.Tweening;
 using cn.bmob.api;
 using cn.bmob.io;
-using cn.bmob.storage;
-using cn.bmob.json;
 using cn.bmob.http;
 using cn.bmob.tools;
 using iBoxDB.LocalServer;
-using cn.bmobx;
 using MobaCommon;
-using HashMapData;
 
 public class AnsEffectManager : UIBase
 {

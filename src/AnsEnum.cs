@@ -91,7 +91,23 @@ public enum AnsStaus
     /// <summary>
     /// Count follows the fifteen states and equals 15, one past AnsWrong at 14.
     /// </summary>
-    Count
+    Count,
+
+    ReLoadQDT,
+
+    //AnsSysHandle 发出的名字
+    FashICON = FaSheICON,
+    ShowUwork = Updateqd,
+    TimerChange = UpTimeqd,
+    AnsBegin = Startqd,
+    NextQuestion = Nextqd,
+    AnsOver = Endthisqd,
+    AnsWin = EndAllqd,
+    AnsLose = Failedqd,
+    ReAnsBegin = Continueqd,
+    AnsTimeOver = TimerEnd,
+    InitQuestion = Initqd,
+    SetQuestion = Setqds
 }
 #endregion
 
@@ -118,7 +134,13 @@ public enum AnsState
 
     AllFinish,
 
-    None
+    None,
+
+    UnStart = None,
+
+    Loding = None,
+
+    Ready = Waiting
     
 }
 #endregion

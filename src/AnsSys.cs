@@ -1,5 +1,3 @@
-using Game.Com.Welvalia.Wit.JieNeng;
-using Welvalia.Wit.RX.ARGame;
 using System;
 using System.Collections;
 using System.Collections.Generic;

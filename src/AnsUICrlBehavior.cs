@@ -86,7 +86,7 @@ public class AnsUICrlBehavior : UIBase
         yield return new WaitForSeconds(1.5f);
 
         RewardData idata = (RewardData)data;
-        float EMPValue = idata.EmpiricalValue;
+        float EMPValue = (float)idata.EmpiricalValue;
         StarState star = idata.Star;
         int timer = idata.Timer;
         WinedUIObj.SetActive(true);

@@ -13,7 +13,7 @@ public interface Behavior
     /// Calls take a short id, a BehaviorState and loose object arguments, so callers and
     /// implementers must agree on argument order and types.
     /// </summary>
-    void CallBehavoirMethod(short id, BehaviorState BS, params object[] data);
+    void CallBehavoirMethod(short id, BehaviorState BS = null, params object[] data);
     void DisConnect();
     void DelChild(Behavior nd);
     /// <summary>
@@ -135,4 +135,11 @@ public interface IGetTableITemFromKey : IGetTableITemCount
 {
     int GetIndexFromKey(string Key);
     object GetObjFromKey(string Key);
+}
+
+/// <summary>
+/// 数据表格：按键、序号、属性查找（BaseTable 实现，TableSys.GetTable 返回）
+/// </summary>
+public interface ITableHandle : IGetTableITemFromKey, IGetTableITemFromIndex, IGetTableITemFromAttr
+{
 }

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class EventName
 {
+    /// <summary>
+    /// 播放叫声（Modelmanage 收）
+    /// </summary>
+    public const string RESOURCE_PLAY_SHOUT = "RESOURCE_PLAY_SHOUT";
     public const string SETIMAGE = "SetImage";
     public const string FINISHONECANVAS = "FinishOnCanvas";
     /// <summary>

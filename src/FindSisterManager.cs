@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using Game.Com.Welvalia.Wit.JieNeng;
 
 public class FindSisterManager : BaseHandle {
 

@@ -33,8 +33,8 @@ public class GameFacade : Facade
 
         
         XmlLevelData level = (XmlLevelData)GETTableData("LevelT", FindSisterManager.Instance.levelindex.ToString());
-        minDuration = level.mintimer;
-        maxDuration = level.maxtimer;
+        minDuration = (float)level.mintimer;
+        maxDuration = (float)level.maxtimer;
     }
 
     public GameState gameState { get; private set; }

@@ -79,6 +79,13 @@ public struct RankList
     public Dictionary<string, object> paramsITem;
 }
 
+public struct UserBodyData
+{
+    public string uname;
+    public int urgrade;
+    public float uexp;
+}
+
 public struct SegmentBodyData
 {
     public int SegmentGrade;

@@ -1,4 +1,3 @@
-using utils;
 using UnityEngine;
 
 

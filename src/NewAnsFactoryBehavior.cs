@@ -5,14 +5,10 @@ using UnityEngine.UI;
 using DG.Tweening;
 using cn.bmob.api;
 using cn.bmob.io;
-using cn.bmob.storage;
-using cn.bmob.json;
 using cn.bmob.http;
 using cn.bmob.tools;
 using iBoxDB.LocalServer;
 using MobaCommon;
-using HashMapData;
-using cn.bmobx;
 
 /// <summary>
 /// 新用户答案发射工厂

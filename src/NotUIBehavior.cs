@@ -34,7 +34,7 @@ public abstract class NotUIBehavior : Behavior
     /// <param name="id"></param>
     /// <param name="BS"></param>
     /// <param name="data"></param>
-    public void CallBehavoirMethod(short id, BehaviorState BS, params object[] data)
+    public void CallBehavoirMethod(short id, BehaviorState BS = null, params object[] data)
     {
         if (IDs.Contains(id))
             CallMethod(id, BS, data);

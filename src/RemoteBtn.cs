@@ -43,7 +43,7 @@ public class RemoteBtn : MonoBehaviour
             PromptEffBehavoir pe = obj.GetComponent<PromptEffBehavoir>();
             pe.timer = 3f;
             pe.lifeVectory = new Vector3(0, 0.5f, 0);
-            if (ConnectState.Instance.ServiceState == ConnectStateEnum.Connected && ConnectState.Instance.AccountState == ConnectStateEnum.SignOut)
+            if (ConnectState.Instance.ServiceState == ConnectStateEnum.Connect && ConnectState.Instance.AccountState == ConnectStateEnum.SignOut)
             {
                 ConnectState.Instance.AutoLogin();
             }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
-using MobaNetWork.RecOrder;
 public class RemoteRecieveMgr : NotUIBehavior, IReceiveInfoHandle
 {
     #region 字段

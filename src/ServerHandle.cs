@@ -1,4 +1,3 @@
-using BmobUnity.Extendtion;
 using cn.bmob.api;
 using cn.bmob.io;
 using System;

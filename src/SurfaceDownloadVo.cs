@@ -29,6 +29,14 @@ public class SurfaceDownloadVo : DownloadVo
     /// </summary>
     public int field;
 
+    /// <summary>
+    /// 场景号（同 field，2 和 7 要截取区域）
+    /// </summary>
+    public int ZZLId
+    {
+        get { return field; }
+    }
+
     // 数据包原始数据
     public DownloadFileVo dat = new DownloadFileVo();
 

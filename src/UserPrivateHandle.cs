@@ -163,6 +163,22 @@ public class UserPrivateHandle  :IUserPrivateHandle  {
     }
 
     /// <summary>
+    /// 拥有的道具序号
+    /// </summary>
+    public override ArrayList getprops()
+    {
+        return new ArrayList(userdata.Propsdata.Keys);
+    }
+
+    /// <summary>
+    /// 道具种类数
+    /// </summary>
+    public override int getpstatenum()
+    {
+        return userdata.Propsdata.Count;
+    }
+
+    /// <summary>
     /// 最近一次 玩耍的 外景场景
     /// </summary>
     /// <param name="_index"></param>

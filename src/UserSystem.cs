@@ -5,7 +5,6 @@ using cn.bmob.io;
 using System.Reflection;
 using System.Text;
 using System.Collections.Generic;
-using Tables;
 
 public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
 {

@@ -4,9 +4,6 @@ using System.Net.Security;//控制证书的类
 using iBoxDB.LocalServer;
 using System.Security.Cryptography;
 using System;
-using Home;
-using MyGame;
-using UnityCharacter;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.IO;

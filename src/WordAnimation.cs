@@ -88,7 +88,7 @@ public class WordAnimation : MonoBehaviour {
                         ShoutOBJ shoutobj;
                         shoutobj.num = 0;
                         shoutobj.bplay = true;
-                        EventListener.dispatchEvent(EventNames.RESOURCE_PLAY_SHOUT, shoutobj);
+                        EventListener.dispatchEvent(EventName.RESOURCE_PLAY_SHOUT, shoutobj);
                     }
                     else
                     {
@@ -99,7 +99,7 @@ public class WordAnimation : MonoBehaviour {
                         ShoutOBJ shoutobj;
                         shoutobj.num = 0;
                         shoutobj.bplay = false;
-                        EventListener.dispatchEvent(EventNames.RESOURCE_PLAY_SHOUT, shoutobj);
+                        EventListener.dispatchEvent(EventName.RESOURCE_PLAY_SHOUT, shoutobj);
                     }
                 }
             }

@@ -110,7 +110,7 @@ public class YeAnimationAction : MonoBehaviour
                                     shoutobj.num = num - 1;
                                 }
                                 shoutobj.bplay = true;
-                                EventListener.dispatchEvent(EventNames.RESOURCE_PLAY_SHOUT, shoutobj);
+                                EventListener.dispatchEvent(EventName.RESOURCE_PLAY_SHOUT, shoutobj);
 
                                 if (num == AnimationNum)
                                 {

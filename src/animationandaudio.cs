@@ -99,7 +99,7 @@ public class animationAndAudio : MonoBehaviour
                                 // clip.
                                 shoutobj.num = 0;
                                 shoutobj.bplay = true;
-                                EventListener.dispatchEvent(EventNames.RESOURCE_PLAY_SHOUT, shoutobj);
+                                EventListener.dispatchEvent(EventName.RESOURCE_PLAY_SHOUT, shoutobj);
 
 
                             }
@@ -156,7 +156,7 @@ public class animationAndAudio : MonoBehaviour
                                     ShoutOBJ shoutobj;
                                     shoutobj.num = 0;
                                     shoutobj.bplay = true;
-                                    EventListener.dispatchEvent(EventNames.RESOURCE_PLAY_SHOUT, shoutobj);
+                                    EventListener.dispatchEvent(EventName.RESOURCE_PLAY_SHOUT, shoutobj);
 
                                 }
                             }

@@ -53,9 +53,3 @@ public class errorMessage : MonoBehaviour
     }
 }
 
-public class ErrorWork
-{
-    public string messsage="";
-    public UIAlert ea;
-
-}

@@ -1,0 +1,82 @@
+// The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
+// commands from standard input, one a line; frames run only through `wait` and a few after each command.
+//   wait SECONDS | tap PATH | key KEYCODE | type PATH TEXT | track NAME | lose NAME | send OBJECT METHOD ARG |
+//   tree [PATH] | quit
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public static class Program
+{
+    const int FramesAfterCommand = 3;
+
+    public static int Main(string[] args)
+    {
+        Scenes.Install();
+        Player.Boot(args.Length > 0 ? args[0] : Scenes.Start);
+        string line;
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            if (!Run(line)) break;
+        }
+        Player.Quit();
+        return 0;
+    }
+
+    static bool Run(string line)
+    {
+        int sp = line.IndexOf(' ');
+        string cmd = sp < 0 ? line : line.Substring(0, sp);
+        string rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+        switch (cmd)
+        {
+            case "quit":
+                return false;
+            case "wait":
+                float seconds;
+                if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Player.Wait(seconds);
+                else Console.WriteLine("usage: wait SECONDS");
+                return true;
+            case "tree":
+                Console.Write(Player.Tree(rest.Length > 0 ? rest : null));
+                return true;
+            case "tap":
+                Player.Tap(rest);
+                break;
+            case "key":
+                Player.Key(rest);
+                break;
+            case "type":
+                {
+                    // PATH may hold spaces: the text is what follows the longest prefix that names an active object.
+                    int split = -1;
+                    for (int i = rest.Length; i > 0; i--)
+                        if ((i == rest.Length || rest[i] == ' ') && Player.Find(rest.Substring(0, i)) != null) { split = i; break; }
+                    if (split < 0) Console.WriteLine("[host] no active object in '" + rest + "'");
+                    else Player.Type(rest.Substring(0, split), split < rest.Length ? rest.Substring(split + 1) : "");
+                }
+                break;
+            case "track":
+                Vuforia.TrackerStandIn.Track(rest);
+                break;
+            case "lose":
+                Vuforia.TrackerStandIn.Lose(rest);
+                break;
+            case "send":
+                {
+                    string[] p = rest.Split(new[] { ' ' }, 3);
+                    if (p.Length < 2) Console.WriteLine("usage: send OBJECT METHOD ARG");
+                    else Player.Send(p[0], p[1], p.Length > 2 ? p[2] : "");
+                }
+                break;
+            default:
+                Console.WriteLine("unknown command: " + cmd);
+                return true;
+        }
+        Player.Frames(FramesAfterCommand);
+        return true;
+    }
+}

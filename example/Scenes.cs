@@ -1,0 +1,58 @@
+// The scene table: for each scene name the code loads, the root objects and the start classes that the code shows
+// that scene holds, and nothing else. Scene objects are placeholders (scene art) carrying their classes; whatever
+// else a scene shows, the scripts create themselves.
+using System;
+using System.Collections.Generic;
+using UnityEngine.StandIn;
+
+public static class Scenes
+{
+    // The app's start scene.
+    public const string Start = "StartSence";
+
+    static readonly Dictionary<string, Action> Table = new Dictionary<string, Action>
+    {
+        // Consent gate and version check (checkversion, whose consent panel goes under transform.root), the start-up
+        // loader it calls (InitGame: prompts under the scene's UIRoot), the Escape quit prompt (AndroidCloseApp),
+        // and the background music, which keeps its own object across scenes (BgAudioManage: DontDestroyOnLoad).
+        { Start, () =>
+            {
+                Player.SceneObject("UI Root", typeof(UIRoot), typeof(checkversion), typeof(InitGame), typeof(AndroidCloseApp));
+                Player.SceneObject("BgAudio", typeof(BgAudioManage));
+            }
+        },
+        { "SceneLoding", () => { } },
+        { "Welcome", () => { } },
+        { "Misazo_Main_effects", () => { } },
+        { "StoryVerticalScroll", () => { } },
+        { "AR_Misazo", () => { } },
+        { "Vuforia-VideoPlayback", () => { } },
+        { "BearGame", () => { } },
+        { "1-AR", () => { } },
+        { "1-url", () => { } },
+        { "2-Main", () => { } },
+        { "3-Game", () => { } },
+        { "4", () => { } },
+        { "5-rank", () => { } },
+        { "AR", () => { } },
+        { "ARGame", () => { } },
+        { "AR_Yong", () => { } },
+        { "AR_field", () => { } },
+        { "Help", () => { } },
+        { "Loading", () => { } },
+        { "ModelView", () => { } },
+        { "MyAR", () => { } },
+        { "Setting", () => { } },
+    };
+
+    // Hands the table to the engine stand-in (scene names in build order: the start scene first).
+    public static void Install()
+    {
+        Player.SceneNames = new List<string>(Table.Keys).ToArray();
+        Player.SceneFiller = name =>
+        {
+            Action fill;
+            if (Table.TryGetValue(name, out fill)) fill();
+        };
+    }
+}

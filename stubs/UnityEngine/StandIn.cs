@@ -1,0 +1,359 @@
+// Stand-in hooks of the engine stand-in (no Unity counterpart; namespace UnityEngine.StandIn): the screen and
+// typing contracts that widgets implement, the placeholder factory for missing art, and the host API (Player)
+// through which the start program and the tests boot a scene, run frames and act as the user.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine.StandIn
+{
+    // What `tree` prints for a widget (label text, slider/toggle/input value, texture or sprite name).
+    public interface IShowsOnScreen
+    {
+        string ScreenText { get; }
+    }
+
+    // `type PATH TEXT`: sets an input's value and fires its change/submit callbacks as typing would.
+    public interface ITypeable
+    {
+        void TypeText(string text);
+    }
+
+    // Blank placeholders for missing art: prefabs, scene objects and assets that are not here.
+    public static class Placeholders
+    {
+        static int s_FillDepth;
+
+        // A blank asset of the given type: GameObject -> a placeholder prefab (in no scene); a component type ->
+        // that component on a placeholder prefab; other types -> a blank instance named `name`.
+        public static Object Create(Type type, string name)
+        {
+            if (type == null || type == typeof(Object) || type == typeof(GameObject)) return Prefab(name);
+            if (typeof(Component).IsAssignableFrom(type)) return Prefab(name).GetComponent(type);
+            if (type.IsAbstract) type = Concrete(type);
+            if (type == null) return null;
+            Object o = (Object)Activator.CreateInstance(type, true);
+            o.m_Name = name ?? "";
+            return o;
+        }
+
+        public static bool IsPlaceholder(GameObject go)
+        {
+            return go != null && go.m_Placeholder;
+        }
+
+        // The plainest concrete asset type for an abstract one (e.g. Texture -> Texture2D).
+        static Type Concrete(Type type)
+        {
+            Type best = null;
+            foreach (Type t in type.Assembly.GetTypes())
+            {
+                if (t.IsAbstract || !type.IsAssignableFrom(t) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) continue;
+                if (best == null || t.Name.Length < best.Name.Length || (t.Name.Length == best.Name.Length && string.CompareOrdinal(t.Name, best.Name) < 0)) best = t;
+            }
+            return best;
+        }
+
+        internal static GameObject Prefab(string name)
+        {
+            GameObject go = new GameObject(name, true);
+            go.m_Placeholder = true;
+            return go;
+        }
+
+        // A blank child under a placeholder (what its prefab or scene would have held under that name).
+        internal static Transform Child(Transform parent, string name)
+        {
+            GameObject go = new GameObject(name, parent.m_GameObject.m_IsAsset);
+            go.m_Placeholder = true;
+            if (parent is RectTransform) go.AddComponent<RectTransform>();
+            go.m_Transform.SetParent(parent, false);
+            return go.m_Transform;
+        }
+
+        internal static readonly List<Component> s_Pending = new List<Component>();
+
+        // Before Awake of a component on a placeholder: each serialized UnityEngine.Object field that is still null
+        // gets a blank one (GameObject -> a child named after the field; a component -> that component on such a
+        // child; other assets -> Create). A scene's reference to one of the app's own scripts is taken to mean
+        // the instance of it that the scene holds, if it holds one; so while a scene is being filled, this waits
+        // until all of the scene's objects are there (FillPending).
+        internal static void FillReferences(Component c, bool later)
+        {
+            if (later && s_FillDepth == 0)
+            {
+                s_Pending.Add(c);
+                return;
+            }
+            if (s_FillDepth > 3) return;
+            s_FillDepth++;
+            try
+            {
+                foreach (FieldInfo f in Serial.SerializedFields(c.GetType()))
+                {
+                    Type ft = f.FieldType;
+                    if (!typeof(Object).IsAssignableFrom(ft) || !ReferenceEquals(f.GetValue(c), null)) continue;
+                    Object v = null;
+                    if (ft == typeof(GameObject)) v = c.transform.Find(f.Name).m_GameObject;
+                    else if (typeof(Component).IsAssignableFrom(ft))
+                    {
+                        if (ft.Assembly != typeof(Object).Assembly && !c.m_GameObject.m_IsAsset)
+                            foreach (Object o in Engine.FindObjects(ft, false)) { v = o; break; }
+                        if (ReferenceEquals(v, null)) v = c.transform.Find(f.Name).m_GameObject.GetComponent(ft);
+                    }
+                    else v = Create(ft, f.Name);
+                    if (!ReferenceEquals(v, null)) f.SetValue(c, v);
+                }
+            }
+            finally
+            {
+                s_FillDepth--;
+            }
+        }
+
+        internal static void FillPending()
+        {
+            for (int i = 0; i < s_Pending.Count; i++)
+                if (!s_Pending[i].m_Destroyed) FillReferences(s_Pending[i], false);
+            s_Pending.Clear();
+        }
+    }
+
+    // The host: what the start program and the tests drive. One game per process; Reset starts clean.
+    public static class Player
+    {
+        // Fills a scene by name with its root objects and start classes (set by the start's scene table).
+        public static Action<string> SceneFiller;
+
+        // The scene names in build order (for LoadScene(index) and loadedLevel).
+        public static string[] SceneNames = new string[0];
+
+        public static float FrameStep { get { return Time.FrameStep; } }
+
+        public static void Reset()
+        {
+            Engine.Reset();
+            Resources.Reset();
+            Placeholders.s_Pending.Clear();
+            UnityEngine.SceneManagement.SceneManager.Reset();
+            Input.Reset();
+            Time.Reset();
+        }
+
+        // Loads the scene and runs its first frame.
+        public static void Boot(string sceneName)
+        {
+            if (UnityEngine.SceneManagement.SceneManager.Known(sceneName)) UnityEngine.SceneManagement.SceneManager.Load(sceneName);
+            Frame();
+        }
+
+        // A placeholder scene object at PATH (roots and children are created as needed) holding the given classes.
+        public static GameObject SceneObject(string path, params Type[] components)
+        {
+            string[] parts = path.Split('/');
+            GameObject root = null;
+            foreach (GameObject go in Engine.s_Roots)
+                if (go.name == parts[0] && !go.m_DontDestroy && Object.IsAlive(go)) { root = go; break; }
+            if (root == null)
+            {
+                root = new GameObject(parts[0], false);
+                root.m_Placeholder = true;
+            }
+            Transform t = parts.Length > 1 ? root.m_Transform.Find(path.Substring(parts[0].Length + 1)) : root.m_Transform;
+            foreach (Type type in components)
+                if (t.m_GameObject.FindLocal(type) == null) t.m_GameObject.AddComponent(type);
+            return t.m_GameObject;
+        }
+
+        public static void Frame() { Engine.Frame(); }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) Engine.Frame();
+        }
+
+        // Runs frames until `seconds` of game time have passed.
+        public static void Wait(float seconds)
+        {
+            Frames((int)Math.Ceiling(seconds / Time.FrameStep - 1e-3));
+        }
+
+        // The active object at PATH as the screen shows it: the user touches only what is there, so unlike
+        // GameObject.Find this makes no placeholder children. Null when there is none.
+        public static GameObject Find(string path)
+        {
+            GameObject found = null;
+            if (path.IndexOf('/') < 0) found = Engine.Find(path);
+            else
+            {
+                string[] parts = path.TrimStart('/').Split('/');
+                foreach (GameObject root in Engine.s_Roots.ToArray())
+                {
+                    if (!root.m_ActiveSelf || root.name != parts[0] || !Object.IsAlive(root)) continue;
+                    Transform t = root.m_Transform;
+                    for (int i = 1; i < parts.Length && t != null; i++)
+                    {
+                        Transform next = null;
+                        foreach (Transform c in t.m_Children)
+                            if (c.m_GameObject.m_ActiveSelf && c.m_GameObject.name == parts[i]) { next = c; break; }
+                        t = next;
+                    }
+                    if (t != null) { found = t.m_GameObject; break; }
+                }
+            }
+            return found;
+        }
+
+        static GameObject Target(string path)
+        {
+            GameObject go = Find(path);
+            if (go == null) Debug.Log("[host] no active object '" + path + "'");
+            return go;
+        }
+
+        // A finger taps the object at PATH: press (one frame), release and click (the next frame): NGUI's OnPress
+        // and OnClick, the EventSystems pointer handlers, and OnMouseDown/Up when it has a collider.
+        public static bool Tap(string path)
+        {
+            GameObject go = Target(path);
+            if (go == null) return false;
+            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
+            Camera cam = Camera.main;
+            Vector3 point = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            bool collider = false;
+            foreach (Component c in go.FindAllLocal(typeof(Collider))) collider |= ((Collider)c).enabled;
+            Input.QueueTap(go, point);
+            Messages.Send(go, "OnPress", true, true);
+            Pointer(go, "IPointerDownHandler", "OnPointerDown", point);
+            if (collider) Messages.Send(go, "OnMouseDown", null, false);
+            Frame();
+            Messages.Send(go, "OnPress", false, true);
+            Pointer(go, "IPointerUpHandler", "OnPointerUp", point);
+            if (collider)
+            {
+                Messages.Send(go, "OnMouseUp", null, false);
+                Messages.Send(go, "OnMouseUpAsButton", null, false);
+            }
+            Messages.Send(go, "OnClick", null, false);
+            Pointer(go, "IPointerClickHandler", "OnPointerClick", point);
+            Frame();
+            return true;
+        }
+
+        // UnityEngine.EventSystems pointer handlers on the object's components.
+        static void Pointer(GameObject go, string iface, string method, Vector3 point)
+        {
+            if (!go.activeInHierarchy) return;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                if (c.m_Destroyed) continue;
+                Type it = c.GetType().GetInterface("UnityEngine.EventSystems." + iface);
+                if (it == null) continue;
+                MethodInfo m = it.GetMethod(method);
+                if (m == null || m.GetParameters().Length != 1) continue;
+                object data = PointerData(m.GetParameters()[0].ParameterType, go, point);
+                try { m.Invoke(c, new[] { data }); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
+        }
+
+        static object PointerData(Type type, GameObject go, Vector3 point)
+        {
+            object data = null;
+            foreach (ConstructorInfo ci in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                ParameterInfo[] ps = ci.GetParameters();
+                if (ps.Length > 1) continue;
+                data = ci.Invoke(ps.Length == 0 ? new object[0] : new object[] { null });
+                break;
+            }
+            if (data == null) return null;
+            PropertyInfo pos = type.GetProperty("position");
+            if (pos != null && pos.CanWrite && pos.PropertyType == typeof(Vector2)) pos.SetValue(data, new Vector2(point.x, point.y));
+            PropertyInfo press = type.GetProperty("pointerPress");
+            if (press != null && press.CanWrite && press.PropertyType == typeof(GameObject)) press.SetValue(data, go);
+            return data;
+        }
+
+        // A key is down for one frame and up the next.
+        public static bool Key(string keyCode)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(keyCode, true, out key))
+            {
+                Debug.Log("[host] no key '" + keyCode + "'");
+                return false;
+            }
+            Input.QueueKey(key);
+            Frames(2);
+            return true;
+        }
+
+        // Types TEXT into the input at PATH (NGUI UIInput or UI InputField).
+        public static bool Type(string path, string text)
+        {
+            GameObject go = Target(path);
+            if (go == null) return false;
+            foreach (Component c in go.FindAllLocal(typeof(ITypeable)))
+            {
+                ((ITypeable)c).TypeText(text);
+                return true;
+            }
+            Debug.Log("[host] '" + path + "' takes no typing");
+            return false;
+        }
+
+        // A native plugin's message to an object, as UnitySendMessage does.
+        public static bool Send(string objectName, string method, string arg)
+        {
+            GameObject go = Target(objectName);
+            if (go == null) return false;
+            if (Messages.Send(go, method, arg, true)) return true;
+            Debug.Log("[host] '" + objectName + "' has no method " + method);
+            return false;
+        }
+
+        // The active hierarchy (under PATH, or all scene roots), one object a line, indented, with what its
+        // widgets show.
+        public static string Tree(string path = null)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (string.IsNullOrEmpty(path))
+            {
+                foreach (GameObject root in Engine.s_Roots.ToArray()) Print(root, 0, sb);
+            }
+            else
+            {
+                GameObject go = Target(path);
+                if (go != null) Print(go, 0, sb);
+            }
+            return sb.ToString();
+        }
+
+        static void Print(GameObject go, int depth, StringBuilder sb)
+        {
+            if (!Object.IsAlive(go) || !go.m_ActiveSelf) return;
+            sb.Append(' ', depth * 2).Append(go.name);
+            foreach (Component c in go.m_Components)
+            {
+                IShowsOnScreen s = c as IShowsOnScreen;
+                Behaviour b = c as Behaviour;
+                if (s == null || c.m_Destroyed || (b != null && !b.m_Enabled)) continue;
+                string text;
+                try { text = s.ScreenText; }
+                catch (Exception e) { text = "<" + e.GetType().Name + ">"; }
+                sb.Append(" [").Append((text ?? "").Replace("\n", "\\n")).Append(']');
+            }
+            sb.Append('\n');
+            foreach (Transform child in go.m_Transform.m_Children.ToArray()) Print(child.m_GameObject, depth + 1, sb);
+        }
+
+        // The app is leaving: OnApplicationQuit to every live script.
+        public static void Quit()
+        {
+            foreach (Object o in Engine.FindObjects(typeof(Component), true))
+                Messages.CallIfAny((Component)o, "OnApplicationQuit");
+        }
+    }
+}
