@@ -62,10 +62,21 @@ public class ConfigFile
 
 	public static string ConvertNewWebPath(string oldPath){
 
-		string newPath=oldPath.Replace(oldWebPath,NewWebPath);
+		string newPath=ServerUrl(oldPath.Replace(oldWebPath,NewWebPath));
 		ValnoniaDebug.Log(newPath);
 
 		return newPath;
+	}
+
+	//测试服务器：环境变量 GAME_SERVER（如 http://127.0.0.1:8080）代替每个服务器地址的协议和主机
+	private static readonly string gameServer=Environment.GetEnvironmentVariable("GAME_SERVER");
+
+	public static string ServerUrl(string url){
+		if(string.IsNullOrEmpty(gameServer)||url==null||!url.StartsWith("http"))
+			return url;
+		int host=url.IndexOf("://");
+		int path=host<0?-1:url.IndexOf('/',host+3);
+		return host<0?url:gameServer.TrimEnd('/')+(path<0?"/":url.Substring(path));
 	}
 
 	public static JsonData Read(string Jsonhead)

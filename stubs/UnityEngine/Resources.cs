@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources and TextAsset (Unity engine). Data is read from the `Resources` folder next
 // to the running program (src/Resources is copied there): a text file at the path loads as a TextAsset, and a
 // TextAsset path with no file gives null. Anything else (prefabs, textures, sprites, audio...) is art that is not
-// here: it loads as a blank placeholder of the asked type, one per type and path.
+// here: it loads as a blank placeholder of the asked type, one per type and path; a prefab whose description
+// (NAME.prefab: the app's scripts it holds, see Placeholders.Prefab) is there holds those scripts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +53,9 @@ namespace UnityEngine
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         // The file or folder at a Resources path, matching names without regard to case as Unity does.
-        static string Resolve(string path, bool folder)
+        static readonly string[] s_Prefab = { ".prefab" };
+
+        static string Resolve(string path, bool folder, string[] extensions = null)
         {
             string dir = Root;
             string[] parts = path.Replace('\\', '/').Trim('/').Split('/');
@@ -63,7 +66,7 @@ namespace UnityEngine
                 string found = null;
                 if (last && !folder)
                 {
-                    foreach (string ext in s_Extensions)
+                    foreach (string ext in extensions ?? s_Extensions)
                         foreach (string f in Directory.GetFiles(dir))
                             if (string.Equals(Path.GetFileName(f), parts[i] + ext, StringComparison.OrdinalIgnoreCase)) return f;
                     return null;
@@ -103,7 +106,11 @@ namespace UnityEngine
             if (!s_Cache.TryGetValue(key, out o) || !o)
             {
                 int slash = path.TrimEnd('/').LastIndexOf('/');
-                o = Placeholders.Create(type, slash < 0 ? path : path.TrimEnd('/').Substring(slash + 1));
+                string name = slash < 0 ? path : path.TrimEnd('/').Substring(slash + 1);
+                string prefab = Resolve(path, false, s_Prefab);
+                if (prefab != null && (type == typeof(Object) || type == typeof(GameObject)))
+                    o = Placeholders.Prefab(name, File.ReadAllLines(prefab));
+                else o = Placeholders.Create(type, name);
                 s_Cache[key] = o;
             }
             return o;

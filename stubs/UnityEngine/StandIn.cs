@@ -62,6 +62,48 @@ namespace UnityEngine.StandIn
             return go;
         }
 
+        // A placeholder prefab that holds the app's scripts its description names, one line an object:
+        // "[child/path:] Class Class ..." (no path: the prefab's root). Missing art stays blank; the scripts a view
+        // carries are data the app's jobs need (src/Resources/NAME.prefab, or a bundle line "asset: ...").
+        internal static GameObject Prefab(string name, IEnumerable<string> description)
+        {
+            GameObject go = Prefab(name);
+            foreach (string raw in description)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line[0] == '#') continue;
+                Transform t = go.m_Transform;
+                int colon = line.IndexOf(':');
+                if (colon >= 0)
+                {
+                    t = t.Find(line.Substring(0, colon).Trim());
+                    line = line.Substring(colon + 1);
+                }
+                foreach (string cls in line.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type type = ScriptType(cls);
+                    if (type == null) Debug.LogError("Prefab '" + name + "': no component class '" + cls + "'");
+                    else if (t.m_GameObject.FindLocal(type) == null) t.m_GameObject.AddComponent(type);
+                }
+            }
+            return go;
+        }
+
+        // A component class by name: the app's own first, then the stand-ins'.
+        static Type ScriptType(string name)
+        {
+            Type found = null;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a.IsDynamic) continue;
+                Type t = a.GetType(name, false);
+                if (t == null || !typeof(Component).IsAssignableFrom(t)) continue;
+                if (a != typeof(Object).Assembly) return t;
+                found = t;
+            }
+            return found;
+        }
+
         // A blank child under a placeholder (what its prefab or scene would have held under that name).
         internal static Transform Child(Transform parent, string name)
         {

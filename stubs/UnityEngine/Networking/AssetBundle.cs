@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AssetBundle (a downloadable archive of assets). In the stand-in a bundle file is plain
-// UTF-8 text, one asset a line, named as Unity lists them (a path or a name, e.g. "assets/ui/MainMenuUI.prefab").
+// UTF-8 text, one asset a line, named as Unity lists them (a path or a name, e.g. "assets/ui/MainMenuUI.prefab");
+// a prefab's line may go on with ": " and the app's scripts it holds (Placeholders.Prefab; lines split by ';').
 // An asset loads by its name or path (case ignored) as a blank placeholder (UnityEngine.StandIn.Placeholders);
 // its type comes from the file extension (.prefab and no extension: GameObject), and the same asset comes back
 // until the bundle is unloaded. As in Unity, a bundle can't be loaded twice from the same source at the same time.
@@ -27,6 +28,7 @@ namespace UnityEngine
 
         string m_Source;
         string[] m_Entries = new string[0];
+        Dictionary<string, string[]> m_Descriptions = new Dictionary<string, string[]>();
         readonly Dictionary<string, Object> m_Assets = new Dictionary<string, Object>();
 
         /// <summary>Opens a bundle from its bytes; null (and an error logged) while one from the same source is loaded.</summary>
@@ -41,12 +43,20 @@ namespace UnityEngine
                     return null;
                 }
                 var entries = new List<string>();
+                var descriptions = new Dictionary<string, string[]>();
                 foreach (string line in Encoding.UTF8.GetString(data).Split('\n'))
                 {
                     string entry = line.Trim().TrimStart('\uFEFF');
-                    if (entry.Length > 0) entries.Add(entry);
+                    if (entry.Length == 0) continue;
+                    int colon = entry.IndexOf(':');
+                    if (colon >= 0)
+                    {
+                        descriptions[entry.Substring(0, colon).Trim()] = entry.Substring(colon + 1).Split(';');
+                        entry = entry.Substring(0, colon).Trim();
+                    }
+                    entries.Add(entry);
                 }
-                var bundle = new AssetBundle { m_Source = source, m_Entries = entries.ToArray() };
+                var bundle = new AssetBundle { m_Source = source, m_Entries = entries.ToArray(), m_Descriptions = descriptions };
                 bundle.name = Path.GetFileName(source);
                 s_Loaded[source] = bundle;
                 return bundle;
@@ -86,7 +96,11 @@ namespace UnityEngine
                     string typeName;
                     Type type = s_TypeByExtension.TryGetValue(Path.GetExtension(file), out typeName)
                         ? typeof(Object).Assembly.GetType("UnityEngine." + typeName) : null;
-                    asset = Placeholders.Create(type ?? typeof(GameObject), Path.GetFileNameWithoutExtension(file));
+                    string[] description;
+                    m_Descriptions.TryGetValue(entry, out description);
+                    asset = type == null || type == typeof(GameObject)
+                        ? Placeholders.Prefab(Path.GetFileNameWithoutExtension(file), description ?? new string[0])
+                        : Placeholders.Create(type, Path.GetFileNameWithoutExtension(file));
                     m_Assets[entry] = asset;
                 }
                 return asset;
