@@ -266,18 +266,19 @@ namespace UnityEngine.StandIn
             bool collider = false;
             foreach (Component c in go.FindAllLocal(typeof(Collider))) collider |= ((Collider)c).enabled;
             Input.QueueTap(go, point);
-            Messages.Send(go, "OnPress", true, true);
+            // NGUI's messages reach only what its camera's ray hits: an object with an enabled collider.
+            if (collider) Messages.Send(go, "OnPress", true, true);
             Pointer(go, "IPointerDownHandler", "OnPointerDown", point);
             if (collider) Messages.Send(go, "OnMouseDown", null, false);
             Frame();
-            Messages.Send(go, "OnPress", false, true);
+            if (collider) Messages.Send(go, "OnPress", false, true);
             Pointer(go, "IPointerUpHandler", "OnPointerUp", point);
             if (collider)
             {
                 Messages.Send(go, "OnMouseUp", null, false);
                 Messages.Send(go, "OnMouseUpAsButton", null, false);
+                Messages.Send(go, "OnClick", null, false);
             }
-            Messages.Send(go, "OnClick", null, false);
             Pointer(go, "IPointerClickHandler", "OnPointerClick", point);
             Frame();
             return true;
