@@ -18,6 +18,9 @@ public static class Scenes
         { Start, () =>
             {
                 Player.SceneObject("UI Root", typeof(UIRoot), typeof(checkversion), typeof(InitGame), typeof(AndroidCloseApp));
+                // The app-update prompt, the server-update panel and the quit prompt: the code only ever shows them.
+                foreach (string panel in new[] { "objcheckversion", "UpdateServer", "m_quit" })
+                    Player.SceneObject("UI Root/" + panel).SetActive(false);
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
             }
         },

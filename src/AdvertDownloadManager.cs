@@ -197,11 +197,11 @@ public class AdvertDownloadManager : MonoBehaviour
             yield break;
         }
 
-        WWW www = new WWW(url);
+        WWW www = new WWW(ConfigFile.ServerUrl(url));
 
         yield return www;
 
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string path = Path(name, "jpg", false);
             jpgPath = path;

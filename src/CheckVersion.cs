@@ -21,7 +21,7 @@ public class checkversion : MonoBehaviour
     private bool isUpateJson = false;
     private float jsonSize = 0;
 
-    public static string LOGINPATH = "http://www.example-studio.example/";   
+    public static string LOGINPATH = ConfigFile.ServerUrl("http://www.example-studio.example/");   
 
     string version = "version";
     string updatetip = "updatetip";
@@ -177,7 +177,7 @@ public class checkversion : MonoBehaviour
 
             string[] strarr = str.Split('|');
 
-            int clientVersion = 0;
+            int clientVersion = int.Parse(strarr[0]);
 
             if (clientVersion > 10)
             {

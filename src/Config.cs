@@ -13,19 +13,19 @@ public class Config
     public static string pathofpersisternt = Application.persistentDataPath;
     public const int MAX_STORY_TYPE_COUNT = 7;
 
-    public static string IMAGEPATH = "http://10.0.0.22/UpLoad/";
-    public static string IOSIMAGEPATH = "http://203.0.113.10/UpLoad/";
+    public static string IMAGEPATH = ConfigFile.ServerUrl("http://10.0.0.22/UpLoad/");
+    public static string IOSIMAGEPATH = ConfigFile.ServerUrl("http://203.0.113.10/UpLoad/");
     public static string pathoftemporaryCachePath;
 
-	public static string WEB_URL = "http://10.0.0.22/UpLoad/UnityUpload.php";
-    public static string IOSWEB_URL = "http://203.0.113.10/UpLoad/UnityUpload.php";
+	public static string WEB_URL = ConfigFile.ServerUrl("http://10.0.0.22/UpLoad/UnityUpload.php");
+    public static string IOSWEB_URL = ConfigFile.ServerUrl("http://203.0.113.10/UpLoad/UnityUpload.php");
 
-	public static string LOGINPATH = "http://203.0.113.10/";
+	public static string LOGINPATH = ConfigFile.ServerUrl("http://203.0.113.10/");
 
 	//配置文件路径
-	public static string WEB_ROOT = "http://203.0.113.10/beargame/";
+	public static string WEB_ROOT = ConfigFile.ServerUrl("http://203.0.113.10/beargame/");
 
-	public static string SERVICE_TEST = "http://203.0.113.10/beargame_dev/LocalRepository/server.php";
+	public static string SERVICE_TEST = ConfigFile.ServerUrl("http://203.0.113.10/beargame_dev/LocalRepository/server.php");
     //建筑面路径
     public static string LOCAL_FACE_PATH = Application.persistentDataPath + "/Resources/Settings/" + "JsonBuildingFace.txt";
     public static string WEB_FACE_PATH = WEB_ROOT + "LocalRepository/" + "JsonBuildingFace.txt";

@@ -20,7 +20,7 @@ public class DemandJson : MonoBehaviour
     private GameObject texture832;
     private bool texExist = false;
     private string jsonDownload;
-    private string url = "https://m.misabex.example/Advert/Android/NewJsonData.json";
+    private string url = ConfigFile.ServerUrl("https://m.misabex.example/Advert/Android/NewJsonData.json");
 
     private string step = string.Empty;
 
@@ -56,7 +56,7 @@ public class DemandJson : MonoBehaviour
 
         yield return www;
 
-        if (www.isDone && AdvertDownloadManager.CheckInternet())
+        if (string.IsNullOrEmpty(www.error) && AdvertDownloadManager.CheckInternet())
         {
             // The first three bytes, the length of a UTF-8 byte order mark, are dropped before
             // parsing. The file written below keeps all bytes.

@@ -180,7 +180,7 @@ public class DownThread
         }
         try
         {
-            ValnoniaDebug.Log("尝试我的访问�? + downloadVo.remoteUrl");
+            ValnoniaDebug.Log("尝试我的访问:" + downloadVo.remoteUrl);
 
             request = WebRequest.Create(downloadVo.remoteUrl) as HttpWebRequest;
             ValnoniaDebug.Log("文件长度:" + downloadVo.totalBytes);
@@ -227,12 +227,9 @@ public class DownThread
                 // The first chunk is read before the loop; each pass then writes the chunk it
                 // holds and reads the next, and a Read that returns 0 bytes ends the stream.
                 nReadSize = ns.Read(nbytes, 0, BufferSize);
-                // LoadedBytes grows by every byte read and becomes the resume offset for the next
-                // attempt, while nsSize counts only the bytes of this session.
-                downloadVo.LoadedBytes += nReadSize;
-
+                // LoadedBytes grows by every byte written and becomes the resume offset for the
+                // next attempt, while nsSize counts only the bytes of this session.
                 long nsSize = 0;
-                nsSize += nReadSize;
             
                 while (nReadSize > 0 && !isExit)
                 {
@@ -240,12 +237,12 @@ public class DownThread
                     if (!isStop)
                     {
                         fs.Write(nbytes, 0, nReadSize);
-                        nReadSize = ns.Read(nbytes, 0, BufferSize);
                         nsSize += nReadSize;
                         downloadVo.LoadedBytes += nReadSize;
+                        nReadSize = ns.Read(nbytes, 0, BufferSize);
                     }
                 }
-                ValnoniaDebug.Log("本次写入文件字节�? + nsSize");
+                ValnoniaDebug.Log("本次写入文件字节数:" + nsSize);
             }
 
             Close();

@@ -36,8 +36,16 @@ public class DownloadManager
         jsoncardstate = new List<ArCardState>();
         Config.pathofpersisternt = Application.persistentDataPath;
         Config.pathoftemporaryCachePath = Application.persistentDataPath;
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("DownloadManager", typeof(Driver)));
 
         EventListener.dispatchEvent("DOWNLOADMGR_INIT", this);
+    }
+
+    //DownloadManager 不是 MonoBehaviour：这个常驻物体把 Unity 的 Update 和 OnApplicationQuit 转给它
+    private class Driver : MonoBehaviour
+    {
+        void Update() { DownloadManager.instance.Update(); }
+        void OnApplicationQuit() { DownloadManager.instance.OnApplicationQuit(); }
     }
 
     #endregion
@@ -122,12 +130,11 @@ public class DownloadManager
     }
     void Update()
     {
-        Debug.LogError("---------------------------------downloadManager-----------------------------------------------");
         delay -= Time.deltaTime;
         if (delay <= 0)
         {
             delay = DELAY_TIME;
-            for (int i = 0; i < reloadList.Count; i++)
+            for (int i = reloadList.Count - 1; i >= 0; i--)
             {
                 DownloadVo vo = (DownloadVo)reloadList[i];
                 if (vo.error == DownloadVo.Error.download_reload)
@@ -174,20 +181,18 @@ public class DownloadManager
     #region Public
     public void OnDownloadError(DownThread dThread)
     {
-        if (tempThread == dThread)
+        //单个文件的下载线程（DownloadFile）不在下载队列里，没有可重新下载的 data
+        if (dThread.data == null)
         {
-            tempThread = null;
+            return;
         }
-        else
-        {
-            if (dThread != null)
-            {
-                downloadList.Remove(dThread);
-            }
-            curDownloadCount--;
-        }
+        //出错的线程下载完其余文件后仍调用 OnDownloadComplete，由它退出下载队列；这里只记下重新下载
         ValnoniaDebug.Log("添加到重新下载列表");
-        reloadList.Add(dThread.data);
+        dThread.data.error = DownloadVo.Error.download_reload;
+        if (!reloadList.Contains(dThread.data))
+        {
+            reloadList.Add(dThread.data);
+        }
         Debug.LogWarning("******************下载出错:" + dThread.data.name + "*********************");
     }
     public void OnDownloadComplete(DownThread dThread)
@@ -1096,6 +1101,7 @@ public class DownloadManager
                 alldataList.Add(vo);
             }
             SetStateOfArcardPackegeJsonState("FaceFile", true);
+            ConfigReaded = true;
             ValnoniaDebug.Log("配置文件JsonBuildingFace读取完成");
         }
         catch (System.Exception ex)

@@ -123,6 +123,7 @@ public class InitGame : MonoBehaviour {
     {
         yield return StartCoroutine(LoadSenceUI(vo));
         LoadingManager.Instance.CloseLoadSence();
+        LoadingManager.Instance.CloseUpdateAsset();
         initPlane.SetActive(false);
         showAdvert();
     }

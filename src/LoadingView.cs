@@ -79,7 +79,7 @@ public class LoadingView : MonoBehaviour
         }
 	}
 
-    void OnDestory()
+    void OnDestroy()
     {
         EventListener.deleteEvent("START_LOAD_CONFIG", StartLoadCongfig);
 

@@ -6,7 +6,7 @@ public class SavePicture : MonoBehaviour {
     string path;
     public Material image;
     int n = 0;
-    string url = "http://localhost/UpLoad/UnityUpload.php";
+    string url = ConfigFile.ServerUrl("http://localhost/UpLoad/UnityUpload.php");
     void Start()
     {
         path = Application.dataPath+"/wukuaTurret.jpg";

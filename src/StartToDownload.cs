@@ -21,6 +21,7 @@ public class StartToDownload : MonoBehaviour {
 	GameObject b;
 	
 	void Start(){
+		UIContainer = GameObject.Find("UI Root");
 		if(!UIManager.instance.hasLoadSence)	{
 			UIManager.instance.hasLoadSence = true;
 			DownloadManager.instance.ReadInitFile();
@@ -28,18 +29,14 @@ public class StartToDownload : MonoBehaviour {
 			DownloadManager.instance.ResetDat();
 			UIManager.instance.InitGameUI();
 			
-			UIContainer = GameObject.Find("UI Root");
 			m_UIProgressBar = ProgressBar.GetComponent<UIProgressBar>();
-			// The else below pairs with the completion check, not the internet check, so when
-			// CheckInternet returns false neither branch runs.
-			if(UIManager.CheckInternet())
 			if(DownloadManager.instance.IsDownLoadInitFaceCompleted(false)&&UIManager.instance.IsDownLoadInitUICompleted())
 			{
 				ValnoniaDebug.Log("start 下载完成");
 				ProgressBar.SetActive(false);
 				StartSenceUI();
 			}
-			else
+			else if(UIManager.CheckInternet())
 			{
 				ValnoniaDebug.Log("开始下载或者跟新！");
 				StartCoroutine("InitDownload");

@@ -24,6 +24,7 @@ public class StartToDownloadInitFace : MonoBehaviour {
 	bool m_internet = false;
 
 	bool bfinishedload = false;
+	bool bstartload = false;
 	// Use this for initialization
 	void Start () {
 		DownloadManager.instance.ReadInitFile (); 
@@ -80,7 +81,8 @@ public class StartToDownloadInitFace : MonoBehaviour {
 						m_slider.value = DownloadManager.instance.ProgressOfDownloadInitFace ();
 						m_prog.text = ((int)(DownloadManager.instance.ProgressOfDownloadInitFace ()*100)).ToString ();
 						
-				} else {
+				} else if (!bstartload) {
+			bstartload = true;
 			StartCoroutine(InitloadJsondataofArcard());
 				}
 	}

@@ -1,7 +1,8 @@
 /*
  * Builds the app's catalogue in memory from two JSON config files and tracks the download state of
- * every entry it lists. InitGameUI must run first. ReadConfigFile fills m_UI, kind, typeArray and
- * typeAll from the catalogue file. ReadUISetting fills the advert list, isAd and printUrl.
+ * every entry it lists. InitGameUI must run first. ReadConfigFile fills m_UI, kind, typeArray,
+ * typeAll and progressAll from the catalogue file. ReadUISetting fills the advert list, isAd and
+ * printUrl.
  * CheckUIUpdate then starts one background thread per interface package, kind icon and book cover,
  * and IsDownLoadInitUICompleted, UpdateUIScene and UpdateUIIcon poll those same entries to find
  * what is still missing. Favourites are kept in collection and written back to the "Collection"
@@ -151,6 +152,17 @@ public class UIManager
                     BookType bookType = GetTypeInformation(i, j, data);
                     ProgressCala.Calculate(bookType, true);
                     typeAll[i].Add(bookType);
+                }
+            }
+
+            //每本书的下载进度，书本按钮和下载面板按 [type][num] 读写
+            progressAll = new List<float>[typeAll.Length];
+            for (int i = 0; i < typeAll.Length; i++)
+            {
+                progressAll[i] = new List<float>();
+                for (int j = 0; j < typeAll[i].Count; j++)
+                {
+                    progressAll[i].Add(CheckResourceState(i, j));
                 }
             }
         }

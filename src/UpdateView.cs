@@ -31,7 +31,7 @@ public class UpdateView : MonoBehaviour
         EventListener.registerEvent("CLOSE_UPDATE_ASSET", CloseUpdateAsset);
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
 
         EventListener.deleteEvent("START_UPDATE_ASSET", StartUpdateAsset);

@@ -8,7 +8,7 @@ public class WebTest : MonoBehaviour {
     string str;
     string localurl = "C:/Users/devuser/AppData/LocalLow/ElriRo/UI/MainMenuUI/MainMenuUI13.assetbundle";
     string cc = "file:///C:/Users/devuser/AppData/LocalLow/ElriRo/UI/MainMenuUI/MainMenuUI13.assetbundle";
-    string romoteurl = "http://203.0.113.26/beargame/LocalRepository/SoltadexBearUI/UI/MainMenuUI/MainMenuUI13.assetbundle";
+    string romoteurl = ConfigFile.ServerUrl("http://203.0.113.26/beargame/LocalRepository/SoltadexBearUI/UI/MainMenuUI/MainMenuUI13.assetbundle");
     string _initJson = "file:///C:/Users/devuser/AppData/LocalLow/ElriRo/Json/InitJson/AInitJson.txt";
     // Use this for initialization
     void Start()

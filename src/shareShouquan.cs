@@ -46,7 +46,7 @@ public class shareShouquan : MonoBehaviour
         return m_data;
     }
 
-    private static string photoimage = "http://wx.qlogo.cn/mmopen/avatar-placeholder/0";
+    private static string photoimage = ConfigFile.ServerUrl("http://wx.qlogo.cn/mmopen/avatar-placeholder/0");
     public static string userid = "000000000004";
     private static string username = "demo_user01";
 }
