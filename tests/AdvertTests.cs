@@ -3,8 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 public class AdvertTests
@@ -42,10 +40,7 @@ public class AdvertTests
         using (var run = new StartRun(withServer: true))
         {
             run.Run("wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 8");
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            run.Server = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            run.Server = StartUpTests.NoServer();
 
             string next = run.Run("wait 8; " + Grid);
             Assert.DoesNotContain("Exception", next);

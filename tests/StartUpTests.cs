@@ -33,7 +33,7 @@ public class StartUpTests
     }
 
     // An address on this machine where no server listens (the server is down).
-    static string NoServer()
+    internal static string NoServer()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
