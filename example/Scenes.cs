@@ -43,7 +43,8 @@ public static class Scenes
         { "AR_field", () => { } },
         { "Help", () => { } },
         { "Loading", () => { } },
-        { "ModelView", () => { } },
+        // The model view: its back button (ModelViewUI.goback) returns to the scene it was opened from.
+        { "ModelView", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(ModelViewUI)) },
         { "MyAR", () => { } },
         { "Setting", () => { } },
     };

@@ -304,9 +304,8 @@ public class PigMove : MonoBehaviour
             }
             }
             //走到下一个点附近，插值完成时，开始记录状态
-            if (dir_Now.magnitude < dismagnitudeMax || dir.magnitude < dismagnitudeMax)
+            if (!move || dir_Now.magnitude < dismagnitudeMax || dir.magnitude < dismagnitudeMax)
             {
-                Indexddd += 1;
                 BetweenTime = 0;
                 move = false;
                 //计时器到了之后回复状态
@@ -314,6 +313,7 @@ public class PigMove : MonoBehaviour
                 if (timepass >= PointWaitTime)
                 {
                     //判断到下一个点
+                    Indexddd += 1;
                     move = true;
                     timepass = 0;
                     //记录下一次起始点的状态

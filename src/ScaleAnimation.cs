@@ -1,7 +1,6 @@
 /*
  * Sets the object to uniform scale _min at Start. Then, while _stop is false, it counts _delay
- * down and, once it is below zero, moves the scale toward _Max each frame. Lerp clamps its t, so
- * once Time.time passes 1 the scale goes straight to _Max.
+ * down and, once it is below zero, eases the scale toward _Max each frame.
  */
 using UnityEngine;
 
@@ -33,7 +32,7 @@ public class ScaleAnimation : MonoBehaviour {
             _delay -= Time.deltaTime;
             if (_delay < 0)
             {
-                transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(_Max, _Max, _Max), Time.time);
+                transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(_Max, _Max, _Max), Time.deltaTime);
             }
         }
 

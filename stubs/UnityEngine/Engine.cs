@@ -282,6 +282,7 @@ namespace UnityEngine
                 Time.s_InFixed = true;
                 foreach (Component c in Live())
                     if (c.m_Started && IsRunning(c)) Messages.CallIfAny(c, "FixedUpdate");
+                Physics.Step();
                 Time.s_InFixed = false;
                 Resume(Coroutine.Wait.Fixed);
             }

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (Unity engine). There is no device: the host
 // (StandIn.Player) says what the finger or keyboard does. A tap is a touch that begins in one frame and ends in
-// the next, with mouse button 0 down then up at the tapped object's screen point; a key is down for one frame
-// and up the next. Physics.Raycast hits the tapped object during those frames.
+// the next, with mouse button 0 down then up at the tapped object's screen point; a drag holds it down while the
+// point moves over the frames between; a key is down for one frame and up the next. Physics.Raycast hits the
+// touched object during those frames.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,6 +34,7 @@ namespace UnityEngine
             public bool MouseDown, MouseHeld, MouseUp;
             public KeyCode? KeyDown, KeyUp;
             public GameObject Target;
+            public Vector3? Mouse;
         }
 
         static readonly Queue<FrameState> s_Queue = new Queue<FrameState>();
@@ -43,6 +45,7 @@ namespace UnityEngine
         internal static void NextFrame()
         {
             s_Now = s_Queue.Count > 0 ? s_Queue.Dequeue() : new FrameState();
+            if (s_Now.Mouse.HasValue) s_MousePosition = s_Now.Mouse.Value;
         }
 
         internal static void Reset()
@@ -58,6 +61,15 @@ namespace UnityEngine
             s_MousePosition = screenPoint;
             s_Queue.Enqueue(new FrameState { Touch = TouchPhase.Began, MouseDown = true, MouseHeld = true, Target = target });
             s_Queue.Enqueue(new FrameState { Touch = TouchPhase.Ended, MouseUp = true, Target = target });
+        }
+
+        // A drag: press at `from`, then `frames` frames held while moving to `to`, then release there.
+        internal static void QueueDrag(GameObject target, Vector3 from, Vector3 to, int frames)
+        {
+            s_Queue.Enqueue(new FrameState { Touch = TouchPhase.Began, MouseDown = true, MouseHeld = true, Target = target, Mouse = from });
+            for (int i = 1; i <= frames; i++)
+                s_Queue.Enqueue(new FrameState { Touch = TouchPhase.Moved, MouseHeld = true, Target = target, Mouse = Vector3.Lerp(from, to, (float)i / frames) });
+            s_Queue.Enqueue(new FrameState { Touch = TouchPhase.Ended, MouseUp = true, Target = target, Mouse = to });
         }
 
         internal static void QueueKey(KeyCode key)

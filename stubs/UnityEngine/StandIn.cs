@@ -284,6 +284,20 @@ namespace UnityEngine.StandIn
             return true;
         }
 
+        // A finger presses the object at PATH, holds it while moving onto the object at TO over SECONDS, and lifts
+        // there; Physics.Raycast hits the pressed object meanwhile.
+        public static bool Drag(string path, string to, float seconds)
+        {
+            GameObject go = Target(path), onto = Target(to);
+            Camera cam = Camera.main;
+            if (go == null || onto == null || cam == null) return false;
+            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
+            int frames = Math.Max(1, (int)Math.Ceiling(seconds / Time.FrameStep - 1e-3));
+            Input.QueueDrag(go, cam.WorldToScreenPoint(go.transform.position), cam.WorldToScreenPoint(onto.transform.position), frames);
+            Frames(frames + 2);
+            return true;
+        }
+
         // UnityEngine.EventSystems pointer handlers on the object's components.
         static void Pointer(GameObject go, string iface, string method, Vector3 point)
         {
