@@ -22,6 +22,10 @@ public static class Scenes
                 foreach (string panel in new[] { "objcheckversion", "UpdateServer", "m_quit" })
                     Player.SceneObject("UI Root/" + panel).SetActive(false);
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
+                // The analytics session, kept across scenes (TalkingDataMgr: DontDestroyOnLoad), and the hidden
+                // data wipe's corner taps (AttemptDeleteFiles).
+                Player.SceneObject("TalkingData", typeof(TalkingDataMgr));
+                Player.SceneObject("UI Root", typeof(AttemptDeleteFiles));
             }
         },
         { "SceneLoding", () => { } },
@@ -41,11 +45,13 @@ public static class Scenes
         { "ARGame", () => { } },
         { "AR_Yong", () => { } },
         { "AR_field", () => { } },
-        { "Help", () => { } },
-        { "Loading", () => { } },
+        // The help and settings screens load their panel from the scene's UI bundle under UIContainer.
+        { "Help", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadHelpUI)) },
+        // The loading screen between scenes (SceneManager -> AsynLoading; the bar is the persistent LoadingView).
+        { "Loading", () => Player.SceneObject("Loading", typeof(AsynLoading)) },
         { "ModelView", () => { } },
         { "MyAR", () => { } },
-        { "Setting", () => { } },
+        { "Setting", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadSettingUI)) },
     };
 
     // Hands the table to the engine stand-in (scene names in build order: the start scene first).

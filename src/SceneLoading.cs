@@ -32,9 +32,8 @@ public class SceneLoading : MonoBehaviour
         if (ao != null)
         {
             ValnoniaDebug.Log(prog);
-            // AsyncOperation.progress runs from 0 to 1, so the bar receives 0 to 100; prog is
-            // written only by StartLoading.
-            progress.value = ao.progress * 100;
+            // prog is written only by StartLoading.
+            progress.value = ao.progress;
         }
     }
 
@@ -136,7 +135,7 @@ public class SceneLoading : MonoBehaviour
             {
                 displayProgress++;
                 prog = (float)displayProgress;
-                progress.value = displayProgress;
+                progress.value = displayProgress / 100f;
                 yield return new WaitForEndOfFrame();
             }
             yield return new WaitForEndOfFrame();

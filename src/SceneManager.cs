@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 场景切换：记下来时的场景，经加载场景（SceneLoading 读 loadingScene）进入目标场景
+/// 场景切换：记下来时的场景，经加载界面（AsynLoading）进入目标场景
 /// </summary>
 public static class SceneManager
 {
@@ -32,6 +32,6 @@ public static class SceneManager
     static void Load(string name)
     {
         loadingScene = name;
-        Application.LoadLevel(SceneType.LOADING);
+        AsynLoading.LoadScene(name);
     }
 }

@@ -27,10 +27,10 @@ public class SettingB : MonoBehaviour {
 		SettingManager.Instance.ShowText();
 	}
 	public void SetChinese(GameObject button){
-		SettingManager.Instance.SetChinese();
+		if(!SettingManager.Instance.Vo.SetChinese) SettingManager.Instance.SetChinese();
 	}
 	public void SetEnglish(GameObject button){
-		SettingManager.Instance.SetChinese();
+		if(SettingManager.Instance.Vo.SetChinese) SettingManager.Instance.SetChinese();
 	}
 	public void SetBgAudio(GameObject button){
 		SettingManager.Instance.SetBgAudio();

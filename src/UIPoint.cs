@@ -101,7 +101,7 @@ public class UIPoint : MonoBehaviour
         {
             for (int i = 0; i < point.Length; i++)
             {
-                if (m_UIScrollBar.value >= moveOffset * i && m_UIScrollBar.value < moveOffset * (i + 1))
+                if (m_UIScrollBar.value >= moveOffset * i && (m_UIScrollBar.value < moveOffset * (i + 1) || i == point.Length - 1))
                 {
                     if (m_UIToggle[i] != null)
                     {
@@ -116,7 +116,7 @@ public class UIPoint : MonoBehaviour
 
     public void ClickPoint(int _num)
     {
-        num = Mathf.Clamp(_num, 0, point.Length);
+        num = Mathf.Clamp(_num, 0, point.Length - 1);
         m_UIScrollBar.value = num * offset;
         print("-----" + num * offset);
     }

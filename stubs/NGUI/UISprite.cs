@@ -37,7 +37,11 @@ public class UISprite : UIWidget, IShowsOnScreen
 
 	public string ScreenText
 	{
-		get { return mFillAmount < 1f ? mSpriteName + " " + mFillAmount.ToString("0.##") : mSpriteName; }
+		get
+		{
+			string shown = mFillAmount < 1f ? mSpriteName + " " + mFillAmount.ToString("0.##") : mSpriteName;
+			return alpha < 1f ? (shown + " alpha " + alpha.ToString("0.##")).TrimStart() : shown;
+		}
 	}
 }
 

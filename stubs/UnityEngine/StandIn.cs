@@ -63,7 +63,7 @@ namespace UnityEngine.StandIn
         }
 
         // A placeholder prefab that holds the app's scripts its description names, one line an object:
-        // "[child/path:] Class Class ..." (no path: the prefab's root). Missing art stays blank; the scripts a view
+        // "[child/path:] Class Class ... [field=path|path]" (no path: the prefab's root). Missing art stays blank; the scripts a view
         // carries are data the app's jobs need (src/Resources/NAME.prefab, or a bundle line "asset: ...").
         internal static GameObject Prefab(string name, IEnumerable<string> description)
         {
@@ -81,12 +81,37 @@ namespace UnityEngine.StandIn
                 }
                 foreach (string cls in line.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    int eq = cls.IndexOf('=');
+                    if (eq > 0)
+                    {
+                        FillArray(t, cls.Substring(0, eq), cls.Substring(eq + 1).Split('|'));
+                        continue;
+                    }
                     Type type = ScriptType(cls);
                     if (type == null) Debug.LogError("Prefab '" + name + "': no component class '" + cls + "'");
                     else if (t.m_GameObject.FindLocal(type) == null) t.m_GameObject.AddComponent(type);
                 }
             }
             return go;
+        }
+
+        // "field=path|path|...": an array field of the object's scripts lists these children, as the prefab's inspector
+        // does (each a GameObject, or the element type's component on it).
+        static void FillArray(Transform t, string field, string[] paths)
+        {
+            foreach (Component c in t.m_GameObject.m_Components.ToArray())
+                foreach (FieldInfo f in Serial.SerializedFields(c.GetType()))
+                {
+                    if (f.Name != field || !f.FieldType.IsArray) continue;
+                    Type e = f.FieldType.GetElementType();
+                    Array a = Array.CreateInstance(e, paths.Length);
+                    for (int i = 0; i < paths.Length; i++)
+                    {
+                        GameObject go = t.Find(paths[i]).m_GameObject;
+                        a.SetValue(e == typeof(GameObject) ? (object)go : go.GetComponent(e), i);
+                    }
+                    f.SetValue(c, a);
+                }
         }
 
         // A component class by name: the app's own first, then the stand-ins'.

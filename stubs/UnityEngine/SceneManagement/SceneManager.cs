@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.SceneManagement (Unity engine): SceneManager, Scene, LoadSceneMode. No scene files
 // exist: loading a scene destroys every root that is not DontDestroyOnLoad, names the active scene, lets the
 // start's scene table (StandIn.Player.SceneFiller) create the scene's objects, wakes them, sends OnLevelWasLoaded
-// and raises sceneLoaded.
+// and raises sceneLoaded. The host logs each scene it loads ("[host] scene NAME").
 // A load happens at the start of the next frame; an async load over the next frames.
 using System;
 using UnityEngine.Events;
@@ -93,6 +93,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Load(string sceneName)
         {
+            Debug.Log("[host] scene " + sceneName);
             foreach (GameObject root in Engine.s_Roots.ToArray())
                 if (!root.m_DontDestroy) Engine.DestroyNow(root);
             s_Active = new Scene { m_Name = sceneName, m_BuildIndex = Array.IndexOf(Player.SceneNames, sceneName) };
