@@ -30,7 +30,24 @@ public static class Scenes
         },
         { "SceneLoding", () => { } },
         { "Welcome", () => { } },
-        { "Misazo_Main_effects", () => { } },
+        // The parent ("Mama") variant's main menu (SceneType.MAINUI), booted by name: its buttons call MainMenu from
+        // their inspector OnClick; the type buttons open their referral panels themselves; the background music.
+        { "Misazo_Main_effects", () =>
+            {
+                MainMenu menu = Player.SceneObject("UI Root", typeof(UIRoot), typeof(MainMenu)).GetComponent<MainMenu>();
+                var buttons = new Dictionary<string, EventDelegate.Callback>
+                {
+                    { "bearGame", menu.OnBearGameClick }, { "arCard", menu.OnARCardClick }, { "story", menu.OnStoryClick },
+                    { "video", menu.OnVideoClick }, { "mamaMgr", menu.OnMamaMgrClick },
+                };
+                foreach (var button in buttons)
+                    Player.SceneObject("UI Root/" + button.Key, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(button.Value));
+                Player.SceneObject("UI Root/arcardType", typeof(MamaArcardTypeButton));
+                Player.SceneObject("UI Root/storyType", typeof(MamaStoryTypeButton));
+                Player.SceneObject("UI Root/videoType", typeof(MamaVideoTypeButton));
+                Player.SceneObject("BgAudio", typeof(BgAudioManage));
+            }
+        },
         { "StoryVerticalScroll", () => { } },
         { "AR_Misazo", () => { } },
         { "Vuforia-VideoPlayback", () => { } },

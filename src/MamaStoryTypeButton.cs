@@ -83,7 +83,7 @@ public class MamaStoryTypeButton : MonoBehaviour
             UIRoot root = FindObjectOfType<UIRoot>();
 			panel.transform.parent = root.transform;
 			panel.transform.localPosition = Vector3.zero;
-			panel.transform.localScale = new Vector3(2f, 2f, 0f);
+			panel.transform.localScale = new Vector3(2f, 2f, 1f);
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// The app's other screens, each run from the start through the main menu as a user does (StartRun): the main
-// menu's buttons, the settings and help screens, and the loading screen between scenes.
+// The app's other screens, each run from the start as a user does (StartRun): the main menu's buttons, the settings
+// and help screens, the loading screen between scenes, the parent variant's menu, the hidden data wipe and prompts.
 using System;
 using System.IO;
 using System.Linq;
@@ -114,6 +114,56 @@ public class ScreensTests
             Assert.DoesNotContain("panel_loading", screens[4]);
             Assert.Contains("MainMenuUI(Clone)", screens[4]);
             InOrder(output, "[host] scene Loading", "[host] scene Setting", "[host] scene Loading", "[host] scene StartSence");
+        }
+    }
+
+    [Fact]
+    public void ParentMenuReadsTheBabyDataAndOpensReferralPanelsAndScenes()
+    {
+        using (var run = new StartRun())
+        {
+            string settings = Path.Combine(run.Data, "files", "Resources", "Settings");
+            Directory.CreateDirectory(settings);
+            File.WriteAllText(Path.Combine(settings, "Badydata.txt"), "2019-05-01");
+            string output = run.Run("wait 1; tap UI Root/arcardType; tap UI Root/storyType; tap UI Root/videoType; tap UI Root/mamaMgr; tree UI Root; "
+                + "tap UI Root/story; wait 3", "Misazo_Main_effects");
+            Assert.Contains("\n2019-05-01\n", output);
+            string menu = Screens(output)[0];
+            Assert.Equal(3, menu.Split('\n').Count(l => l == "  referralPanel(Clone)"));
+            Assert.Contains("\n  arcardType\n    referralPanel\n    downloadMask []\n", menu);
+            Assert.Contains("\n  uiRoot\n    checkPanel(Clone)\n", menu);
+            InOrder(output, "[host] scene Loading", "[host] scene StoryVerticalScroll");
+        }
+    }
+
+    // Fifteen taps in the bottom-left corner and fifteen in the top-right one wipe the downloads and quit; a tap
+    // elsewhere in between starts the count again.
+    [Fact]
+    public void CornerTapsWipeTheDataAndQuitUnlessATapElsewhereBreaksThem()
+    {
+        string corners = string.Concat(Enumerable.Repeat("; tap 10,10", 15)) + "{0}" + string.Concat(Enumerable.Repeat("; tap 1070,1910", 15));
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Agree);
+            string files = Path.Combine(run.Data, "files");
+            Assert.DoesNotContain("Application.Quit()", run.Run("wait 3" + string.Format(corners, "; tap 540,960")));
+            Assert.True(File.Exists(Path.Combine(files, "InitFace", "InitFace.dat")));
+
+            Assert.Contains("Application.Quit()", run.Run("wait 3" + string.Format(corners, "")));
+            Assert.False(Directory.Exists(files));
+        }
+    }
+
+    // A prompt (PromptManager's text) shows until it is tapped, and closes two seconds later.
+    [Fact]
+    public void PromptShowsItsTextAndClosesWhenTapped()
+    {
+        using (var run = new StartRun())
+        {
+            string output = run.Run("wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 2; tree UI Root/Prompt; tap UI Root/Prompt; wait 1; "
+                + "tree UI Root/Prompt; wait 1.1; tree UI Root/Prompt");
+            Assert.Equal(2, output.Split('\n').Count(l => l == "Prompt [没有网络，请检查网络设置！]"));
+            Assert.Contains("[host] no active object 'UI Root/Prompt'", output);
         }
     }
 }

@@ -3,6 +3,7 @@
 // through which the start program and the tests boot a scene, run frames and act as the user.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 
@@ -281,8 +282,18 @@ namespace UnityEngine.StandIn
 
         // A finger taps the object at PATH: press (one frame), release and click (the next frame): NGUI's OnPress
         // and OnClick, the EventSystems pointer handlers, and OnMouseDown/Up when it has a collider.
+        // PATH "X,Y" taps that point of the screen (pixels from the bottom left), touching no object.
         public static bool Tap(string path)
         {
+            string[] xy = path.Split(',');
+            float x, y;
+            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+            {
+                Input.QueueTap(null, new Vector3(x, y, 0f));
+                Frames(2);
+                return true;
+            }
             GameObject go = Target(path);
             if (go == null) return false;
             if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
