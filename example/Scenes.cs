@@ -22,11 +22,32 @@ public static class Scenes
                 foreach (string panel in new[] { "objcheckversion", "UpdateServer", "m_quit" })
                     Player.SceneObject("UI Root/" + panel).SetActive(false);
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
+                // The analytics session, kept across scenes (TalkingDataMgr: DontDestroyOnLoad), and the hidden
+                // data wipe's corner taps (AttemptDeleteFiles).
+                Player.SceneObject("TalkingData", typeof(TalkingDataMgr));
+                Player.SceneObject("UI Root", typeof(AttemptDeleteFiles));
             }
         },
         { "SceneLoding", () => { } },
         { "Welcome", () => { } },
-        { "Misazo_Main_effects", () => { } },
+        // The parent ("Mama") variant's main menu (SceneType.MAINUI), booted by name: its buttons call MainMenu from
+        // their inspector OnClick; the type buttons open their referral panels themselves; the background music.
+        { "Misazo_Main_effects", () =>
+            {
+                MainMenu menu = Player.SceneObject("UI Root", typeof(UIRoot), typeof(MainMenu)).GetComponent<MainMenu>();
+                var buttons = new Dictionary<string, EventDelegate.Callback>
+                {
+                    { "bearGame", menu.OnBearGameClick }, { "arCard", menu.OnARCardClick }, { "story", menu.OnStoryClick },
+                    { "video", menu.OnVideoClick }, { "mamaMgr", menu.OnMamaMgrClick },
+                };
+                foreach (var button in buttons)
+                    Player.SceneObject("UI Root/" + button.Key, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(button.Value));
+                Player.SceneObject("UI Root/arcardType", typeof(MamaArcardTypeButton));
+                Player.SceneObject("UI Root/storyType", typeof(MamaStoryTypeButton));
+                Player.SceneObject("UI Root/videoType", typeof(MamaVideoTypeButton));
+                Player.SceneObject("BgAudio", typeof(BgAudioManage));
+            }
+        },
         { "StoryVerticalScroll", () => { } },
         { "AR_Misazo", () => { } },
         { "Vuforia-VideoPlayback", () => { } },
@@ -41,12 +62,14 @@ public static class Scenes
         { "ARGame", () => { } },
         { "AR_Yong", () => { } },
         { "AR_field", () => { } },
-        { "Help", () => { } },
-        { "Loading", () => { } },
+        // The help and settings screens load their panel from the scene's UI bundle under UIContainer.
+        { "Help", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadHelpUI)) },
+        // The loading screen between scenes (SceneManager -> AsynLoading; the bar is the persistent LoadingView).
+        { "Loading", () => Player.SceneObject("Loading", typeof(AsynLoading)) },
         // The model view: its back button (ModelViewUI.goback) returns to the scene it was opened from.
         { "ModelView", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(ModelViewUI)) },
         { "MyAR", () => { } },
-        { "Setting", () => { } },
+        { "Setting", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadSettingUI)) },
     };
 
     // Hands the table to the engine stand-in (scene names in build order: the start scene first).

@@ -111,13 +111,13 @@ public class CardContentTests : IDisposable
         Player.Boot(from);
         SceneManager.LoadScene("ModelView");
         Player.Frame();
-        Assert.Equal(SceneType.LOADING, Application.loadedLevelName);
-        // The loading scene's part: it opens the scene it is bound for.
-        Player.Boot(SceneManager.loadingScene);
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Player.Wait(2);
         Assert.Equal("ModelView", Application.loadedLevelName);
 
         Assert.True(Player.Tap("UI Root/goback"));
-        Assert.Equal(SceneType.LOADING, Application.loadedLevelName);
-        Assert.Equal(from, SceneManager.loadingScene);
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Player.Wait(2);
+        Assert.Equal(from, Application.loadedLevelName);
     }
 }
