@@ -1,6 +1,6 @@
 // The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
 // commands from standard input, one a line; frames run only through `wait` and a few after each command.
-//   wait SECONDS | tap PATH | key KEYCODE | type PATH TEXT | track NAME | lose NAME | send OBJECT METHOD ARG |
+//   wait SECONDS | tap PATH | press PATH SECONDS | key KEYCODE | type PATH TEXT | track NAME | lose NAME | send OBJECT METHOD ARG |
 //   tree [PATH] | quit
 using System;
 using System.Globalization;
@@ -45,6 +45,16 @@ public static class Program
                 return true;
             case "tap":
                 Player.Tap(rest);
+                break;
+            case "press":
+                {
+                    // PATH may hold spaces: SECONDS is the last word.
+                    int last = rest.LastIndexOf(' ');
+                    float held;
+                    if (last < 0 || !float.TryParse(rest.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out held))
+                        Console.WriteLine("usage: press PATH SECONDS");
+                    else Player.Press(rest.Substring(0, last), held);
+                }
                 break;
             case "key":
                 Player.Key(rest);

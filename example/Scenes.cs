@@ -24,7 +24,8 @@ public static class Scenes
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
             }
         },
-        { "SceneLoding", () => { } },
+        // The loading screen that the project's SceneManager passes through (SceneLoading loads SceneManager.loadingScene).
+        { "SceneLoding", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(SceneLoading)) },
         { "Welcome", () => { } },
         { "Misazo_Main_effects", () => { } },
         { "StoryVerticalScroll", () => { } },
@@ -44,7 +45,19 @@ public static class Scenes
         { "Help", () => { } },
         { "Loading", () => { } },
         { "ModelView", () => { } },
-        { "MyAR", () => { } },
+        // "My AR" (MyARView2): the kinds with their page dots (MyARUIView), the downloaded books (BookDownPanel), and the
+        // books of every kind with the title and back button (BookTypeView, BookTypesView), which MyARView2 shows.
+        { "MyAR", () =>
+            {
+                Player.SceneObject("UI Root", typeof(UIRoot), typeof(MyARView2));
+                // Ten kinds a page (BookKindList numbers them so), five a row.
+                MyARUIView kinds = Player.SceneObject("UI Root/MyARUIView", typeof(MyARUIView)).GetComponent<MyARUIView>();
+                kinds.panelCount = 10;
+                kinds.columnLimit = 5;
+                Player.SceneObject("UI Root/BookDownPanel", typeof(BookDownPanel));
+                Player.SceneObject("UI Root/bookType", typeof(BookTypeView), typeof(BookTypesView)).SetActive(false);
+            }
+        },
         { "Setting", () => { } },
     };
 
@@ -55,6 +68,7 @@ public static class Scenes
         Player.SceneFiller = name =>
         {
             Action fill;
+            Console.WriteLine("[host] scene " + name);
             if (Table.TryGetValue(name, out fill)) fill();
         };
     }

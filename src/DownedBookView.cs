@@ -114,6 +114,7 @@ public class DownedBookView : MonoBehaviour
         {
             DownloadManager.instance.Delete(Sdvo);
         }
+        m_vrvo = DownloadManager.instance.GetArcardPackage(typeNum, type);
         if (m_vrvo != null)
         {
             ValnoniaDebug.Log("模型的名字: " + m_vrvo.name);

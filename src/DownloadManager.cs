@@ -697,6 +697,8 @@ public class DownloadManager
         if (dThread != null)
         {
             dThread.Destory(false);
+            //停下的线程不再属于这个下载，继续（Resume/AddLoad）时从已下载的位置开新线程
+            downloadList.Remove(dThread);
             if (vo is VRCardPackageDownloadVo)
             {
                 VRCardPackageDownloadVo pvo = vo as VRCardPackageDownloadVo;
@@ -905,10 +907,10 @@ public class DownloadManager
         string localcfgFile = (vo as SurfaceDownloadVo).json.localUrl;
         string jstr = string.Empty;
         ValnoniaDebug.Log("config读取本地JsonBuilder :" + localcfgFile);
-        jstr = ReadLocalCfg(localcfgFile);
-        ValnoniaDebug.Log("读到的json: " + jstr);
         try
         {
+            jstr = ReadLocalCfg(localcfgFile);
+            ValnoniaDebug.Log("读到的json: " + jstr);
             JsonData data = JsonMapper.ToObject(jstr);
             int num = data["AR_list"].Count;
             int fieldNum = 0;
@@ -920,9 +922,6 @@ public class DownloadManager
                 VRCardDownloadVo vo1 = CreateVRCardDown(i, data);
                 fieldNum = vo1.field;
                 typeNum = vo1.type;
-                ProgressCala.Calculate(vo1, true);//* 计算每个字节流中对应的进度
-                arcardData.Add(vo1);
-                alldataList.Add(vo1);
                 vrCardPackageData.downloads.Add(vo1);
             }
             vrCardPackageData.name = typeNum.ToString() + fieldNum.ToString();
@@ -931,8 +930,15 @@ public class DownloadManager
 
             ValnoniaDebug.Log("配置文件读取完成");
 
+            //同一本书的包只登记一次，卡片也只随它登记一次
             if (!hasVoOfName(vrCardPackageData.name))
             {
+                foreach (VRCardDownloadVo vo1 in vrCardPackageData.downloads)
+                {
+                    ProgressCala.Calculate(vo1, true);//* 计算每个字节流中对应的进度
+                    arcardData.Add(vo1);
+                    alldataList.Add(vo1);
+                }
 
                 arcardpackageData.Add(vrCardPackageData);
                 ValnoniaDebug.Log(vrCardPackageData.name + " @@@@");

@@ -63,7 +63,7 @@ namespace UnityEngine.StandIn
         }
 
         // A placeholder prefab that holds the app's scripts its description names, one line an object:
-        // "[child/path:] Class Class ..." (no path: the prefab's root). Missing art stays blank; the scripts a view
+        // "[child/path:] Class Class ..." (no path: the prefab's root; "inactive": the object starts hidden). Missing art stays blank; the scripts a view
         // carries are data the app's jobs need (src/Resources/NAME.prefab, or a bundle line "asset: ...").
         internal static GameObject Prefab(string name, IEnumerable<string> description)
         {
@@ -81,6 +81,11 @@ namespace UnityEngine.StandIn
                 }
                 foreach (string cls in line.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    if (cls == "inactive")
+                    {
+                        t.m_GameObject.SetActive(false);
+                        continue;
+                    }
                     Type type = ScriptType(cls);
                     if (type == null) Debug.LogError("Prefab '" + name + "': no component class '" + cls + "'");
                     else if (t.m_GameObject.FindLocal(type) == null) t.m_GameObject.AddComponent(type);
@@ -280,6 +285,23 @@ namespace UnityEngine.StandIn
                 Messages.Send(go, "OnClick", null, false);
             }
             Pointer(go, "IPointerClickHandler", "OnPointerClick", point);
+            Frame();
+            return true;
+        }
+
+        // A finger holds the object at PATH for SECONDS, then lifts: NGUI's OnPress true, then false. Held for NGUI's
+        // hold delay (a second) or more, it is a long press (OnLongPress), and lifting the finger makes no click.
+        public static bool Press(string path, float seconds)
+        {
+            GameObject go = Target(path);
+            if (go == null) return false;
+            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
+            Messages.Send(go, "OnPress", true, true);
+            Wait(Math.Min(seconds, 1f));
+            if (seconds >= 1f) Messages.Send(go, "OnLongPress", null, false);
+            Wait(seconds - 1f);
+            Messages.Send(go, "OnPress", false, true);
+            if (seconds < 1f) Messages.Send(go, "OnClick", null, false);
             Frame();
             return true;
         }

@@ -4,6 +4,7 @@
  * alone, since GAME_SERVER puts every address the app names on this one host.
  * - Files: www/ next to this file. GET (a Range "bytes=START-[END]" gives 206 with Content-Range),
  *   HEAD (Content-Length only), 404 where no file. The query is ignored (the app adds "?v<random>").
+ *   A body goes out at about 1 MB/s, as over a real network, so that a download can be watched and paused.
  *   androidVersion.php is such a file: its text is the version reply "version|info|url".
  * - PHP endpoints, answered from what was posted before (kept in memory while the server runs):
  *   UploadScore.php stores a user row (every posted field, keyed by "id"), CheckLogin.php and
@@ -155,13 +156,14 @@ public static class Program
             if (request.HttpMethod == "HEAD") return;
 
             file.Seek(start, SeekOrigin.Begin);
-            byte[] buffer = new byte[64 * 1024];
+            byte[] buffer = new byte[16 * 1024];
             while (count > 0)
             {
                 int read = file.Read(buffer, 0, (int)Math.Min(buffer.Length, count));
                 if (read <= 0) break;
                 response.OutputStream.Write(buffer, 0, read);
                 count -= read;
+                if (count > 0) Thread.Sleep(16);
             }
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AssetBundle (a downloadable archive of assets). In the stand-in a bundle file is plain
-// UTF-8 text, one asset a line, named as Unity lists them (a path or a name, e.g. "assets/ui/MainMenuUI.prefab");
+// UTF-8 text, one asset a line, named as Unity lists them (a path or a name, e.g. "assets/ui/MainMenuUI.prefab"),
+// which blank model data (NUL bytes) may follow;
 // a prefab's line may go on with ": " and the app's scripts it holds (Placeholders.Prefab; lines split by ';').
 // An asset loads by its name or path (case ignored) as a blank placeholder (UnityEngine.StandIn.Placeholders);
 // its type comes from the file extension (.prefab and no extension: GameObject), and the same asset comes back
@@ -46,7 +47,7 @@ namespace UnityEngine
                 var descriptions = new Dictionary<string, string[]>();
                 foreach (string line in Encoding.UTF8.GetString(data).Split('\n'))
                 {
-                    string entry = line.Trim().TrimStart('\uFEFF');
+                    string entry = line.Trim().Trim('\0').TrimStart('\uFEFF');
                     if (entry.Length == 0) continue;
                     int colon = entry.IndexOf(':');
                     if (colon >= 0)

@@ -145,7 +145,12 @@ namespace UnityEngine
             get
             {
                 var tex = new Texture2D(2, 2);
-                if (m_IsDone && m_Bytes.Length > 0) tex.LoadImage(m_Bytes);
+                if (m_IsDone && m_Bytes.Length > 0)
+                {
+                    tex.LoadImage(m_Bytes);
+                    // Named after its file, as a placeholder for missing art is named after what was asked for.
+                    tex.name = Path.GetFileNameWithoutExtension(m_FilePath ?? new Uri(m_Url).AbsolutePath);
+                }
                 return tex;
             }
         }
