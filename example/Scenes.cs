@@ -3,6 +3,7 @@
 // else a scene shows, the scripts create themselves.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.StandIn;
 
 public static class Scenes
@@ -22,6 +23,13 @@ public static class Scenes
                 foreach (string panel in new[] { "objcheckversion", "UpdateServer", "m_quit" })
                     Player.SceneObject("UI Root/" + panel).SetActive(false);
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
+                // The catalogue panels (PanelManager: they come from this scene's UI package, m_UI[0], into its
+                // PanelContainer); the scene's "多图" button runs IsOnClickSelectButton, which moves the AR and
+                // ModelView menus aside (their animators) and shows the shelves.
+                PanelManager panels = Player.SceneObject("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+                Player.SceneObject("UI Root/PanelManager/select", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(panels.IsOnClickSelectButton));
+                foreach (string menu in new[] { "AR", "ModelView" })
+                    Player.SceneObject("UI Root/PanelManager/" + menu, typeof(Animator));
             }
         },
         // The loading screen that the project's SceneManager passes through (SceneLoading loads SceneManager.loadingScene).

@@ -326,6 +326,8 @@ public class PanelTypeManage : MonoBehaviour {
         showButton(buttonState.stop);
         // 重新下载
         DownloadManager.instance.AddSurfaceLoadByName(m_sdvo.filename);
+        m_start = true;
+        m_end = true;
     }
     /// <summary>
     /// 删除
@@ -371,7 +373,7 @@ public class PanelTypeManage : MonoBehaviour {
         collect_on.SetActive(false);
         collect_off.SetActive(true);
         collect_delete.SetActive(false);
-        UIManager.instance.AddCollectionOfBook(SetButton());
+        UIManager.instance.RemoveCollectionOfBook(SetButton());
     }
 
     /// <summary>

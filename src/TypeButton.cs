@@ -30,6 +30,7 @@ public class TypeButton : MonoBehaviour {
         }
 		
 		StartCoroutine("LoadTexture");
+		StartCoroutine("CheckResourceState");
 	}
 	
 	// Update is called once per frame

@@ -152,6 +152,8 @@ public class UIManager
                     BookType bookType = GetTypeInformation(i, j, data);
                     ProgressCala.Calculate(bookType, true);
                     typeAll[i].Add(bookType);
+                    //收藏过的书放回收藏栏
+                    if (isCollectionOfBook(bookType)) SetBookTypeOfButton(i, j);
                 }
             }
 
@@ -349,7 +351,7 @@ public class UIManager
 
     public void RemoveCollectionOfBook(TypeButton book)
     {
-        for (int i = 0; i < collection.Count; i++)
+        for (int i = collection.Count - 1; i >= 0; i--)
         {
             ValnoniaDebug.Log(collection[i].downName + " !!!!!!!!!!!");
             // Compares by downName, so any button object carrying the same filename removes the

@@ -1,6 +1,9 @@
 // The book store jobs, each run from the start as a user does (StartRun) against the web-server stand-in: the
 // "My AR" browser (kinds and books with covers; a book's download with pause and resume; a downloaded book opens
-// "ARGame"), the downloaded-book list (kept over a restart; long press, then delete).
+// "ARGame"), the downloaded-book list (kept over a restart; long press, then delete), the catalogue panels of the
+// start scene (shelves, a kind's books with download, stop, re-download and delete; a finished book opens "AR"),
+// the favourites (kept over a restart, listed in the collection panel), the field browser of the main menu (a
+// field's description panel with its books: download, favourite, open "AR_field").
 using System;
 using System.IO;
 using System.Linq;
@@ -77,6 +80,78 @@ public class CatalogueTests
                 Assert.False(File.Exists(Local(run, file)), file);
 
             Assert.DoesNotContain("Book(Clone)", run.Run(MyAR + "; tree UI Root"));
+        }
+    }
+
+    const string Panels = "UI Root/PanelManager/PanelContainer/";
+    const string Shelves = Panels + "Panel_All(Clone)/BookListOfKindContainer/BookListOfKind(Clone)/";
+    const string Item = Panels + "Panel_Kind(Clone)/BookListItemContainer/BookListItem(Clone)";
+
+    [Fact]
+    public void PanelsShowShelvesAndAKindsBooksThatDownloadStopRedownloadDeleteAndOpenAR()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string output = run.Run(Agree + "; tap UI Root/PanelManager/select; wait 1; tree " + Panels + "Panel_All(Clone); tap " + Shelves + "m_Mainkind; wait 1; tree "
+                + Item + "; tap " + Item + "/down; wait 3; tap " + Item + "/stop; tree " + Item + "; wait 2; tree " + Item + "; tap " + Item + "/redown; wait 12; tree " + Item
+                + "; tap " + Item + "/delete; wait 1; tree " + Item);
+            Assert.Contains("        BookListOfType(Clone)\n          m_UILabel [动物乐园]\n          typeDescription [认识森林里的动物朋友]\n          m_UITexture [AnimalBook]", output);
+            Assert.Contains("      m_Mainkind\n        m_UITexture [Animal]", output);
+            Assert.Contains("\nBookListItem(Clone)\n  down\n  enter\n  collect_off\n  m_UILabel [动物乐园]", output);
+
+            string[] states = All(output, @"\nBookListItem\(Clone\)\n  (\w+)\n");
+            float[] fills = All(output, @"\n  m_UISprite \[ ?([0-9.]*)\]").Select(v => v == "" ? 1f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(new[] { "down", "redown", "redown", "delete", "down" }, states);
+            Assert.True(fills[1] > 0f && fills[1] < 1f && fills[2] == fills[1] && fills[3] == 0f && fills[4] == 1f, string.Join(" ", fills));
+            Assert.False(File.Exists(Local(run, Bear)));
+
+            output = run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tap " + Item + "/down; wait 14; tap " + Panels
+                + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 1");
+            Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
+            Assert.Contains("[host] scene AR\n", output);
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+        }
+    }
+
+    [Fact]
+    public void FavouritesSurviveARestartAndShowInTheCollection()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string type = Panels + "Panel_Type(Clone)/";
+            run.Run(Agree + "; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 2; tap " + type + "collect_off");
+
+            string collected = run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tree " + Panels + "Panel_All(Clone)/CollectListOfTypeContainer; tap "
+                + Panels + "Panel_All(Clone)/collection; wait 1; tree " + Panels + "Panel_Collection(Clone)/BookListItemContainer");
+            Assert.Contains("CollectListOfTypeContainer\n  CollectListOfType(Clone)\n    m_UILabel [动物乐园]", collected);
+            Assert.Contains("BookListItemContainer\n  BookListItem(Clone)\n    down\n    enter\n    collect_on\n    collect_delete\n    m_UILabel [动物乐园]", collected);
+
+            run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 2; tap " + type + "collect_delete");
+            Assert.DoesNotContain("CollectListOfType(Clone)", run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tree " + Panels + "Panel_All(Clone)/CollectListOfTypeContainer"));
+            Assert.Contains("\"Collection\": {\n    \"string\": \"\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+        }
+    }
+
+    [Fact]
+    public void FieldBrowserShowsAFieldsBooksDownloadsKeepsTheFavouriteAndOpensARField()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            const string Fields = "UI Root/UIContainer/MainMenuUI(Clone)/fields/";
+            const string Open = "tap " + Fields + "m_Fieldprefab(Clone)/m_b; wait 1";
+            const string Detail = Fields + "m_obj/m_Detailprefab(Clone)";
+            string output = run.Run(Agree + "; tree " + Fields + "m_Fieldprefab(Clone); " + Open + "; tree " + Fields + "m_obj; tap " + Detail + "/m_down; wait 12; tap "
+                + Detail + "/m_collection; tree " + Detail);
+            Assert.Contains("m_text [Field0]\n  m_surfaceprefab(Clone)\n    m_button\n    m_image [AnimalBook 0]\n    m_text [动物乐园]\n  m_surfaceprefab(Clone)", output);
+            Assert.Contains("m_obj\n  m_Detailprefab\n  m_image [Field0]\n  m_description [动物]\n  m_name [Field0]\n  m_Detailprefab(Clone)", output);
+            Assert.Contains("m_text [收藏]\n    m_image [OceanBook 0]\n    m_description [认识大海里的动物朋友]\n    m_chname [海洋世界]", output);
+            Assert.Contains("\nm_Detailprefab(Clone)\n  m_down\n  m_startscene\n  m_delete\n  m_collection\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
+            Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
+
+            output = run.Run("wait 2; " + Open + "; tree " + Detail + "; tap " + Detail + "/m_startscene; wait 1");
+            Assert.Contains("\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
+            Assert.Contains("[host] scene AR_field\n", output);
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
         }
     }
 }
