@@ -84,7 +84,7 @@ public class SelectPoint : MonoBehaviour
 		if(oldScorllValue!=m_UIScrollBar.value){
 			for(int n=0;n<point.Length;n++){
 				
-				if(m_UIScrollBar.value>=moveOffset*n && m_UIScrollBar.value<moveOffset*(n+1)){
+				if(m_UIScrollBar.value>=moveOffset*n && (m_UIScrollBar.value<moveOffset*(n+1) || n==point.Length-1)){
 					m_UIToggle[n].value=true;
 					num=n;
 				}

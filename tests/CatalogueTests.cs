@@ -24,7 +24,7 @@ public class CatalogueTests
         return Path.Combine(run.Data, "files", path);
     }
 
-    static byte[] Served(StartRun run, string path)
+    internal static byte[] Served(StartRun run, string path)
     {
         using (var http = new HttpClient())
             return http.GetByteArrayAsync(run.Server + "/androidApp1/game/LocalRepository/" + path).Result;
@@ -152,6 +152,140 @@ public class CatalogueTests
             Assert.Contains("\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
             Assert.Contains("[host] scene AR_field\n", output);
             Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+        }
+    }
+}
+
+// The download engine as the jobs use it, run in this process (it shares the engine stand-in with the start-up
+// tests' in-process case): three downloads at once and the rest queued, sizes from HEAD, growing progress, pause
+// and resume, completion; a package config that can't be read is reported through "ERROR_MESSAGE"; a failed download is tried
+// again, three times in all.
+[Collection("engine in process")]
+public class DownloadEngineTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "download-test-" + Guid.NewGuid().ToString("N"));
+
+    public DownloadEngineTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA", dir);
+    }
+
+    public void Dispose()
+    {
+        UnityEngine.StandIn.Player.Reset();
+        DownloadManager._instance = null;
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+    }
+
+    VRCardDownloadVo Card(string name, string url, long size)
+    {
+        var vo = new VRCardDownloadVo { name = name, filename = name };
+        foreach (DownloadFileVo file in new[] { vo.data, vo.icon })
+        {
+            file.remoteUrl = url;
+            file.totalBytes = size;
+            file.localDir = dir + "/";
+        }
+        vo.data.localUrl = dir + "/" + name;
+        vo.icon.localUrl = dir + "/" + name + ".png";
+        return vo;
+    }
+
+    // Runs frames (the download manager's Update) until the condition holds or about 20 s have passed.
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 2000 && !done(); i++) UnityEngine.StandIn.Player.Frame();
+    }
+
+    [Fact]
+    public void ThreeDownloadAtOnceTheRestWaitAndAllFinishWithSizesFromHead()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string url = run.Server + "/androidApp1/game/LocalRepository/Card/AnimalBook/bear55.assetbundle";
+            VRCardDownloadVo[] cards = Enumerable.Range(0, 4).Select(i => Card("card" + i, url, 0)).ToArray();
+            foreach (VRCardDownloadVo card in cards) DownloadManager.instance.AddLoad(card);
+            FramesUntil(() => cards[0].data.LoadedBytes > 0);
+            float first = cards[0].data.Progress;
+
+            Assert.Equal(1048576, cards[0].data.totalBytes);
+            Assert.True(first > 0f && first < 1f, first.ToString());
+            Assert.False(File.Exists(cards[3].data.localUrl));
+            // Paused and at once resumed, the first goes on from where it stopped.
+            DownloadManager.instance.Pause(cards[0]);
+            DownloadManager.instance.Resume(cards[0]);
+            FramesUntil(() => cards.All(c => c.DownloadCompleted));
+            byte[] served = CatalogueTests.Served(run, "Card/AnimalBook/bear55.assetbundle");
+            foreach (VRCardDownloadVo card in cards) Assert.Equal(served, File.ReadAllBytes(card.data.localUrl));
+        }
+    }
+
+    [Fact]
+    public void UnreadablePackageConfigIsReported()
+    {
+        var messages = new System.Collections.Generic.List<string>();
+        EventListener.Callback listener = data => messages.Add(((ErrorWork)data).messsage);
+        EventListener.registerEvent("ERROR_MESSAGE", listener);
+        try
+        {
+            var surface = new SurfaceDownloadVo { filename = "NoBook" };
+            surface.json.localUrl = dir + "/NoBook.json";
+            Assert.True(DownloadManager.instance.ReadConfigFile(surface));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(surface.json.localUrl, "{\"AR_list\":");
+            DownloadManager.instance.ReadConfigFile(surface);
+            Assert.Equal(new[] { "文件错误,请删除该类，并重新下载！", "文件错误,请删除该类，并重新下载！" }, messages);
+            Assert.Empty(DownloadManager.instance.arcardpackageData);
+        }
+        finally
+        {
+            EventListener.deleteEvent("ERROR_MESSAGE", listener);
+        }
+    }
+
+    [Fact]
+    public void FailedDownloadIsTriedAgainThreeTimesInAll()
+    {
+        int requests = 0, failures = 1;
+        byte[] body = System.Text.Encoding.UTF8.GetBytes("bear55\n");
+        string address = StartUpTests.NoServer();
+        var listener = new System.Net.HttpListener();
+        listener.Prefixes.Add(address + "/");
+        listener.Start();
+        // A server that fails its first `failures` requests and then sends the file.
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            while (true)
+            {
+                System.Net.HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (Exception) { return; }
+                bool fail = System.Threading.Interlocked.Increment(ref requests) <= System.Threading.Volatile.Read(ref failures);
+                context.Response.StatusCode = fail ? 500 : 200;
+                if (!fail) context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        });
+        try
+        {
+            VRCardDownloadVo once = Card("once", address + "/card", body.Length);
+            DownloadManager.instance.AddLoad(once);
+            FramesUntil(() => once.DownloadCompleted);
+            Assert.Equal(2, requests);
+            Assert.Equal(body, File.ReadAllBytes(once.data.localUrl));
+
+            failures = int.MaxValue;
+            requests = 0;
+            VRCardDownloadVo never = Card("never", address + "/card", body.Length);
+            DownloadManager.instance.AddLoad(never);
+            FramesUntil(() => requests == 3);
+            UnityEngine.StandIn.Player.Wait(3);
+            Assert.Equal(3, requests);
+            Assert.Equal(DownloadVo.Error.download_error, never.error);
+            Assert.False(never.DownloadCompleted);
+        }
+        finally
+        {
+            listener.Close();
         }
     }
 }

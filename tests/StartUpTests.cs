@@ -11,6 +11,7 @@ using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
+[Collection("engine in process")]
 public class StartUpTests
 {
     const string Agree = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn";
