@@ -1,7 +1,7 @@
 // The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
 // commands from standard input, one a line; frames run only through `wait` and a few after each command.
-//   wait SECONDS | tap PATH | press PATH SECONDS | key KEYCODE | type PATH TEXT | track NAME | lose NAME | send OBJECT METHOD ARG |
-//   tree [PATH] | quit
+//   wait SECONDS | tap PATH | press PATH SECONDS | key KEYCODE | type PATH TEXT | track NAME | lose NAME |
+//   send OBJECT METHOD ARG | tree [PATH] | quit
 using System;
 using System.Globalization;
 using UnityEngine;

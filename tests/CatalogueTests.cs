@@ -36,10 +36,15 @@ public class CatalogueTests
         return Regex.Matches(output, pattern).Select(m => m.Groups[1].Value).ToArray();
     }
 
-    // The fill of the book's mask after each `tree` of the book (1: nothing downloaded, 0: all).
-    static float[] Masks(string output)
+    // The fill of a book's progress sprite after each `tree` of the book (1: nothing downloaded, 0: all).
+    static float[] Fills(string output, string sprite)
     {
-        return All(output, @"\n  mask \[ ?([0-9.]*)\]").Select(v => v == "" ? 1f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return All(output, @"\n  " + sprite + @" \[ ?([0-9.]*)\]").Select(v => v == "" ? 1f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+    }
+
+    static string Prefs(StartRun run)
+    {
+        return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json"));
     }
 
     [Fact]
@@ -52,7 +57,7 @@ public class CatalogueTests
             Assert.Contains("kind(Clone) [Animal]", output);
             Assert.Contains("Type(Clone) [AnimalBook]\n          down\n          mask []\n        Type(Clone) [OceanBook]", output);
 
-            float[] masks = Masks(output);
+            float[] masks = Fills(output, "mask");
             Assert.True(masks.Length == 3 && masks[0] > 0f && masks[0] < 0.8f && masks[1] == masks[0] && masks[2] == 0f, string.Join(" ", masks));
             // The paused part stays; resuming asks for the rest from where it stopped (the bytes written before).
             string[] resumed = All(output, @"位移\D{0,3}([1-9]\d*)");
@@ -60,7 +65,7 @@ public class CatalogueTests
             Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
 
             Assert.Contains("[host] scene ARGame", output);
-            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
         }
     }
 
@@ -100,7 +105,7 @@ public class CatalogueTests
             Assert.Contains("\nBookListItem(Clone)\n  down\n  enter\n  collect_off\n  m_UILabel [动物乐园]", output);
 
             string[] states = All(output, @"\nBookListItem\(Clone\)\n  (\w+)\n");
-            float[] fills = All(output, @"\n  m_UISprite \[ ?([0-9.]*)\]").Select(v => v == "" ? 1f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            float[] fills = Fills(output, "m_UISprite");
             Assert.Equal(new[] { "down", "redown", "redown", "delete", "down" }, states);
             Assert.True(fills[1] > 0f && fills[1] < 1f && fills[2] == fills[1] && fills[3] == 0f && fills[4] == 1f, string.Join(" ", fills));
             Assert.False(File.Exists(Local(run, Bear)));
@@ -109,7 +114,7 @@ public class CatalogueTests
                 + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 1");
             Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
             Assert.Contains("[host] scene AR\n", output);
-            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
         }
     }
 
@@ -128,7 +133,7 @@ public class CatalogueTests
 
             run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 2; tap " + type + "collect_delete");
             Assert.DoesNotContain("CollectListOfType(Clone)", run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tree " + Panels + "Panel_All(Clone)/CollectListOfTypeContainer"));
-            Assert.Contains("\"Collection\": {\n    \"string\": \"\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+            Assert.Contains("\"Collection\": {\n    \"string\": \"\"", Prefs(run));
         }
     }
 
@@ -151,7 +156,7 @@ public class CatalogueTests
             output = run.Run("wait 2; " + Open + "; tree " + Detail + "; tap " + Detail + "/m_startscene; wait 1");
             Assert.Contains("\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
             Assert.Contains("[host] scene AR_field\n", output);
-            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
         }
     }
 }
