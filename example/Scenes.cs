@@ -3,6 +3,7 @@
 // else a scene shows, the scripts create themselves.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.StandIn;
 
 public static class Scenes
@@ -26,9 +27,17 @@ public static class Scenes
                 // data wipe's corner taps (AttemptDeleteFiles).
                 Player.SceneObject("TalkingData", typeof(TalkingDataMgr));
                 Player.SceneObject("UI Root", typeof(AttemptDeleteFiles));
+                // The catalogue panels (PanelManager: they come from this scene's UI package, m_UI[0], into its
+                // PanelContainer); the scene's "多图" button runs IsOnClickSelectButton, which moves the AR and
+                // ModelView menus aside (their animators) and shows the shelves.
+                PanelManager panels = Player.SceneObject("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+                Player.SceneObject("UI Root/PanelManager/select", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(panels.IsOnClickSelectButton));
+                foreach (string menu in new[] { "AR", "ModelView" })
+                    Player.SceneObject("UI Root/PanelManager/" + menu, typeof(Animator));
             }
         },
-        { "SceneLoding", () => { } },
+        // The parent variant's loading screen (SceneLoading loads SceneManager.loadingScene).
+        { "SceneLoding", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(SceneLoading)) },
         { "Welcome", () => { } },
         // The parent ("Mama") variant's main menu (SceneType.MAINUI), booted by name: its buttons call MainMenu from
         // their inspector OnClick; the type buttons open their referral panels themselves; the background music.
@@ -68,7 +77,19 @@ public static class Scenes
         { "Loading", () => Player.SceneObject("Loading", typeof(AsynLoading)) },
         // The model view: its back button (ModelViewUI.goback) returns to the scene it was opened from.
         { "ModelView", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(ModelViewUI)) },
-        { "MyAR", () => { } },
+        // "My AR" (MyARView2): the kinds with their page dots (MyARUIView), the downloaded books (BookDownPanel), and the
+        // books of every kind with the title and back button (BookTypeView, BookTypesView), which MyARView2 shows.
+        { "MyAR", () =>
+            {
+                Player.SceneObject("UI Root", typeof(UIRoot), typeof(MyARView2));
+                // Ten kinds a page (BookKindList numbers them so), five a row.
+                MyARUIView kinds = Player.SceneObject("UI Root/MyARUIView", typeof(MyARUIView)).GetComponent<MyARUIView>();
+                kinds.panelCount = 10;
+                kinds.columnLimit = 5;
+                Player.SceneObject("UI Root/BookDownPanel", typeof(BookDownPanel));
+                Player.SceneObject("UI Root/bookType", typeof(BookTypeView), typeof(BookTypesView)).SetActive(false);
+            }
+        },
         { "Setting", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadSettingUI)) },
     };
 
