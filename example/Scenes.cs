@@ -3,7 +3,11 @@
 // else a scene shows, the scripts create themselves.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using cn.bmob.api;
+using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -22,9 +26,11 @@ public static class Scenes
                 foreach (string panel in new[] { "objcheckversion", "UpdateServer", "m_quit" })
                     Player.SceneObject("UI Root/" + panel).SetActive(false);
                 Player.SceneObject("BgAudio", typeof(BgAudioManage));
+                // The analytics object, kept across scenes (TalkingDataMgr: DontDestroyOnLoad).
+                Player.SceneObject("TalkingData", typeof(TalkingDataMgr));
             }
         },
-        { "SceneLoding", () => { } },
+        { "SceneLoding", () => Player.SceneObject("UI Root/SceneLoading", typeof(SceneLoading)) },
         { "Welcome", () => { } },
         { "Misazo_Main_effects", () => { } },
         { "StoryVerticalScroll", () => { } },
@@ -33,10 +39,74 @@ public static class Scenes
         { "BearGame", () => { } },
         { "1-AR", () => { } },
         { "1-url", () => { } },
-        { "2-Main", () => { } },
+        // The quiz hub: its loop (MainSceneLoop) with the global objects it brings (the Golbal prefab, whose
+        // Photon manager signs in by itself), the start-up bar (StartLoading) and the hub's UI under "Main": the
+        // UI manager with its panels (player info, level lists, tier), the main buttons, the behaviour-tree root
+        // (MainMgr: user labels, level select), the guide, the rank panel, the Bmob account header and forms, the
+        // old sign-up form; and the Bmob service object.
+        { "2-Main", () =>
+            {
+                GameObject golbal = Resources.Load<GameObject>("Golbal");
+                golbal.GetComponent<PhotonManager>().IsAutoRegistAndLogin = true;
+                MainSceneLoop loop = Script<MainSceneLoop>("SceneLoop");
+                loop.Golbal = golbal;
+                loop.StartUI = Script<StartLoading>("Main/StartUI");
+                MainUIManager ui = Script<MainUIManager>("Main/MainUI");
+                loop.UIM = ui;
+                ui.UIManagers = new UIBase[]
+                {
+                    Script<UserInfoNGUIManager>("Main/MainUI/UserInfo"), Script<UserInfoUGUIManager>("Main/MainUI/UserInfoUGUI"),
+                    Script<LevelNGUIManager>("Main/Level/LevelNGUI"), Script<LevelUIManager>("Main/Level/LevelUI"),
+                    Script<UserDataCtrl>("Main/MainUI/UserData"),
+                };
+                Player.SceneObject("Main/MainUI/UserShow", typeof(UpdateUserShowUI), typeof(UpdateSegmentShowUI));
+                Button(Script<RANKBtn>("Main/MainUI/RankBtn").rankScene);
+                MainUIBtnMgr btns = Script<MainUIBtnMgr>("Main/MainBtns");
+                btns.RemoteBtn = Player.SceneObject("Main/MainBtns/RemoteBtn", typeof(RemoteBtn));
+                btns.ShowRankBtn = Player.SceneObject("Main/MainBtns/ShowRankBtn", typeof(UIButton), typeof(RankTalkingData));
+                btns.levelObj = Player.SceneObject("Main/Level", typeof(UIWidget));
+                btns.levelObj.GetComponent<UIWidget>().alpha = 0;
+                Player.SceneObject("Main/Level/LevelNGUI/grid", typeof(UIGrid));
+                Script<UIWidget>("Main/Level/LevelNGUI/Size").width = 400;
+                Script<UIWidget>("Main/MainMgr/LevelMgr/Size").width = 400;
+                Player.SceneObject("Main/Level/LevelUI", typeof(ToggleGroup));
+                Player.SceneObject("Main/MainMgr", typeof(MainMgr));
+                Player.SceneObject("Main/MainMgr/UserMgr", typeof(UserMgr));
+                Player.SceneObject("Main/MainMgr/UserMgr/name", typeof(UNameBhv));
+                Player.SceneObject("Main/MainMgr/UserMgr/grade", typeof(UGradeBhv));
+                Player.SceneObject("Main/MainMgr/UserMgr/coins", typeof(UCoinsBhv));
+                Player.SceneObject("Main/MainMgr/UserMgr/exp", typeof(EXPBhv));
+                Player.SceneObject("Main/MainMgr/LevelMgr", typeof(LevelMgr));
+                Player.SceneObject("Main/MainMgr/LevelMgr/levelITems", typeof(LevelInit));
+                Player.SceneObject("Main/MainMgr/LevelMgr/levelITems/grid", typeof(UIGrid));
+                Player.SceneObject("Main/MainMgr/LevelMgr/LevelActive", typeof(LevelActive));
+                Player.SceneObject("Main/Guide", typeof(GuideMgr));
+                Player.SceneObject("Main/Rank", typeof(UIRank));
+                Player.SceneObject("Main/UserLogin/anchor_topLeft/User/InputAccBtn");
+                Player.SceneObject("Main/UserLogin", typeof(UserLogin));
+                Player.SceneObject("Main/UserLogin/PanelLogin", typeof(PanelLogin));
+                Player.SceneObject("Main/UserLogin/PanelSignUp", typeof(PanelSignUp));
+                InforPHP form = Script<InforPHP>("Main/Register");
+                form.m_text = new InputField[8];
+                for (int i = 0; i < form.m_text.Length; i++) form.m_text[i] = Script<InputField>("Main/Register/field" + i);
+                Button(form.UploadInfor, "Main/Register/submit");
+                form.m_warningObj = Player.SceneObject("Main/Register/warning");
+                form.m_warningObj.SetActive(false);
+                Player.SceneObject("BmobMgr", typeof(BmobMgr), typeof(BmobUnity));
+            }
+        },
         { "3-Game", () => { } },
         { "4", () => { } },
-        { "5-rank", () => { } },
+        // The tiers: the cards built from the rank table (SegmentShowMgr, one SegmentITem card a tier) and the page
+        // dots it scrolls to the player's tier (UIPoint, one dot a tier).
+        { "5-rank", () =>
+            {
+                Player.SceneObject("UI Root/Segment", typeof(SegmentShowMgr), typeof(UIPoint)).GetComponent<UIPoint>().point =
+                    new[] { 0, 1, 2, 3 }.Select(i => Player.SceneObject("UI Root/Segment/points/" + i, typeof(UIToggle))).ToArray();
+                Player.SceneObject("UI Root/Segment/uiGrid", typeof(UIGrid));
+                Player.SceneObject("UI Root/Segment/rankITem", typeof(SegmentITem));
+            }
+        },
         { "AR", () => { } },
         { "ARGame", () => { } },
         { "AR_Yong", () => { } },
@@ -47,6 +117,20 @@ public static class Scenes
         { "MyAR", () => { } },
         { "Setting", () => { } },
     };
+
+    // The script T on the scene object at PATH.
+    static T Script<T>(string path) where T : Component
+    {
+        return Player.SceneObject(path, typeof(T)).GetComponent<T>();
+    }
+
+    // The scene's button at PATH (the script's own object when no path is given) calls the method on a click, as
+    // its OnClick list set in the editor does.
+    static void Button(EventDelegate.Callback method, string path = null)
+    {
+        GameObject go = path == null ? ((Component)method.Target).gameObject : Player.SceneObject(path);
+        (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick.Add(new EventDelegate(method));
+    }
 
     // Hands the table to the engine stand-in (scene names in build order: the start scene first).
     public static void Install()

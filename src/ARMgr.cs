@@ -24,7 +24,7 @@ public class ARMgr : BaseMgr
             GameMgr.Instacne.RegistorChild(this );
             RegistorParent(GameMgr.Instacne);
 			user.RegistorParent(this);
-			CallBehavoirMethod((short)1200);
+			CallBehavoirMethod((short)ProtocolID.UserMgrUpdate_User);
 			Init();
         });
     }

@@ -67,7 +67,7 @@ public abstract class FUserData
         LevelAIndex = 1;
         Props = new List<Prop>();
         IsRegistor = false;
-        EngineId = SystemInfo.deviceUniqueIdentifier.GetHashCode();
+        EngineId = int.Parse(GameData.lasName);
         UserID = EngineId;
         Propsdata = new Dictionary<int, int>();
         PropsState = new Dictionary<string, int>();

@@ -6,10 +6,13 @@ public class GameData {
     public static PlayerDto Player;
     public static int rankitemCount = 50;
 
-    public static string autoAccount = SystemInfo.deviceUniqueIdentifier.GetHashCode().ToString();
+    public static string autoAccount = DeviceHash().ToString();
     public static string autoPassword = "123456";
 
-    public static string lasName = SystemInfo.deviceUniqueIdentifier.GetHashCode().ToString();
+    public static string lasName = DeviceHash().ToString();
+
+    // 设备号的哈希：string.GetHashCode 每次运行都不同，这个每次都一样
+    static int DeviceHash() { int h = 0; foreach (char c in SystemInfo.deviceUniqueIdentifier) h = h * 31 + c; return h; }
     public static string firstUserName = "比利_";
 
     /// <summary>

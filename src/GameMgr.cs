@@ -23,6 +23,7 @@ public class GameMgr : NotUIBehavior, IHandle
     {
         _Instacne = this;
         _tableSys = FindSisterManager.Instance.tableSystem;
+        RegistorChild(_tableSys);
     }
 
     public static GameMgr Instacne

@@ -22,7 +22,8 @@ public class IData : ISystem {
     public virtual object GetValue(string type,System.Reflection.BindingFlags t = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)
     {
         Type _type = this.GetType();
-        System.Reflection.PropertyInfo property = _type.GetProperty(type, t);
+        // Name and the inherited NAME both match without case: the exact name is the one meant.
+        System.Reflection.PropertyInfo property = _type.GetProperty(type, t & ~System.Reflection.BindingFlags.IgnoreCase) ?? _type.GetProperty(type, t);
         if(property != null)
         {
             return property.GetValue(this, null);

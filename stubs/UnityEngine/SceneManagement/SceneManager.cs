@@ -96,6 +96,7 @@ namespace UnityEngine.SceneManagement
             foreach (GameObject root in Engine.s_Roots.ToArray())
                 if (!root.m_DontDestroy) Engine.DestroyNow(root);
             s_Active = new Scene { m_Name = sceneName, m_BuildIndex = Array.IndexOf(Player.SceneNames, sceneName) };
+            Debug.Log("[host] scene " + sceneName);
             Time.LevelLoaded();
             Engine.s_Loading = true;
             try
