@@ -291,7 +291,12 @@ public class UserHandle : NotUIBehavior, IUserHandle
     public object AddGrade(UnityAction<object> call =null)
     {
         object obj = userPhandle.AddGrade(null); 
-        runCall.RunCallback(3, obj);
+        if (obj != null)
+        {
+            runCall.RunCallback(3, obj);
+            if (call != null)
+                call(obj);
+        }
         return obj;
     }
 

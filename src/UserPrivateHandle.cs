@@ -48,7 +48,10 @@ public class UserPrivateHandle  :IUserPrivateHandle  {
     public override void SAVE(bool isUpdate)
     {
         if(isUpdate)
+        {
+            userdata.Version++;
             serverhandle.UptateToServe();
+        }
         userdata.SaveInfoToLocal();
     }   
 
@@ -64,6 +67,7 @@ public class UserPrivateHandle  :IUserPrivateHandle  {
                 // 等级提升
                 userdata.Grades = (int)(userdata.Grades + 1);
                 int coins = data.RewardCoins;
+                userdata.Coins += coins;
                 returnobj = data;
                 if (call != null)
                 {
@@ -201,17 +205,8 @@ public class UserPrivateHandle  :IUserPrivateHandle  {
     // 初始化方法 判断 连接服务器 
     public override void Init(UnityAction call = null)
     {
+        // 登录成功后 ServerHandle 再比较版本
         serverhandle.ConnectServer();
-        // 判断是否是最新版本
-        if (serverhandle.EqualVersionToServer())
-        {
-            serverhandle.UptateToServe();
-        }
-        else
-        {
-            serverhandle.UptateToLocal();
-            SAVE(false);
-        }
         object obj = ranktable.GetObjFromKey(userdata.RankIndex.ToString());
         if (obj != null)
         {

@@ -139,6 +139,7 @@ public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
                     continue;
                 }
                 userdata.UpdatePropS(PropFactory.GetPropName(index), int.Parse(css[1]));
+                userdata.UpdatePropS(index, int.Parse(css[1]));
             }
         }
         Save(isUpdate);
@@ -156,6 +157,7 @@ public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
                 return;
             }
             bmobm.userData.division = userdata.RankIndex;
+            bmobm.userData.level = userdata.LevelAIndex;
             bmobm.userData.name = userdata.Name;
             bmobm.userData.grade = userdata.Grades;
             bmobm.userData.coin = userdata.Coins;
@@ -164,7 +166,7 @@ public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
             bmobm.userData.win = userdata.RemoteRaceWinNum;
             bmobm.userData.fight = userdata.RemoteRaceNum;
             int winper = userdata.RemoteRaceNum <= 0 ? 0 : (int)((float)userdata.RemoteRaceWinNum / userdata.RemoteRaceNum * 100);
-            bmobm.userData.winpercent.Set(winper);
+            bmobm.userData.winpercent = winper;
 
             StringBuilder sb = new StringBuilder();
             foreach (var item in userdata.PropsState)
@@ -295,11 +297,11 @@ public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
     {
         int rewardpropnum = reward.RewardPropsNum;
         ArrayList arrlist = new ArrayList();
-        int propone = UnityEngine.Random.Range(1, 6);
+        int propone = UnityEngine.Random.Range(1, PropFactory.GetPropCount() + 1);
         int proptwo;
         do
         {
-            int temp = UnityEngine.Random.Range(1, 6);
+            int temp = UnityEngine.Random.Range(1, PropFactory.GetPropCount() + 1);
             if (temp != propone)
             {
                 proptwo = temp;

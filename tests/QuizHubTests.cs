@@ -39,4 +39,66 @@ public class QuizHubTests
             Assert.Contains("[host] scene 3-Game", back);
         }
     }
+
+    // The tables as TableSys loads them for the app: each holds rows found by their key, and every theme the quiz
+    // draws questions from (TitleIndex 1-10) has a first-difficulty question whose answers are icons.
+    [Fact]
+    public void GameTablesHoldTheRowsTheJobsDrawFrom()
+    {
+        TableSys tables = new TableSys();
+        tables.Init();
+        foreach (string name in new[] { "LevelT", "PropT", "QuestionT", "IconT", "ExpT", "SimulationUserT", "RankT", "NewUserQTC" })
+            Assert.True(tables.GetTable(name).GetTableCount() > 1, name);
+        Assert.Equal("海底世界", ((XmlLevelData)tables.GetTable("LevelT").GetObjFromKey("2")).Title);
+        Assert.Equal(200.0, ((EmpData)tables.GetTable("ExpT").GetObjFromKey("2")).AllEmpirical);
+        ITableHandle icons = tables.GetTable("IconT");
+        for (int title = 1; title <= 10; title++)
+        {
+            object[] questions = tables.GetTable("QuestionT").GETTableDatas("TitleIndex", title);
+            Assert.Contains(questions, q => ((QuestionsData)q).difficulty == 1);
+            foreach (QuestionsData q in questions)
+                foreach (string answer in q.Anss) Assert.NotNull(icons.GetObjFromKey(answer));
+        }
+    }
+
+    // The game scenes' part of the player's progress, through the user handle as they join it: experience, two level-ups
+    // with their reward coins, props got and used, coins; then the next start shows it.
+    [Fact]
+    public void ProgressChangesByTheRulesAndSurvivesARestart()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Hub);
+            Environment.SetEnvironmentVariable("GAME_DATA", run.Data);
+            try
+            {
+                FindSisterManager.Instance.Init();
+                GameMgr.Instacne.Init();
+                UserHandle user = new UserHandle(GameMgr.Instacne.userhandle);
+                user.Init();
+                BehaviorState up = new BehaviorState();
+                user.CallBehavoirMethod(1103, null, 250);
+                user.CallBehavoirMethod(1109, up);
+                Assert.Equal(1, ((EmpData)up.BehaviorData).Grade);
+                user.CallBehavoirMethod(1109, up);
+                user.CallBehavoirMethod(1109, up);
+                Assert.Null(up.BehaviorData);
+                user.CallBehavoirMethod(1105, null, 3, 2);
+                user.CallBehavoirMethod(1106, null, 3);
+                user.CallBehavoirMethod(1101, null, 100);
+                user.CallBehavoirMethod(1117, null, true);
+            }
+            finally
+            {
+                GameMgr.Instacne.Dispose();
+                FindSisterManager.Instance.Dispose();
+                Environment.SetEnvironmentVariable("GAME_DATA", null);
+            }
+            string hub = InScene(run.Run(HubAgain + "; tree Main/MainMgr/UserMgr"), "2-Main");
+            Assert.Contains("UserMgr\n  name [比利_", hub);
+            Assert.Contains("  grade [2]\n  coins [160]\n  exp [0.2]\n", hub);
+            string saved = File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml"));
+            Assert.Contains("<Prop3>\n      <number>1</number>\n      <NAME>自动答题</NAME>", saved.Replace("\r", ""));
+        }
+    }
 }
