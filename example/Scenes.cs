@@ -70,6 +70,8 @@ public static class Scenes
                 Script<UIWidget>("Main/Level/LevelNGUI/Size").width = 400;
                 Script<UIWidget>("Main/MainMgr/LevelMgr/Size").width = 400;
                 Player.SceneObject("Main/Level/LevelUI", typeof(ToggleGroup));
+                foreach (string popup in new[] { "Level/LevelNGUI", "Level/LevelUI", "MainMgr/LevelMgr/LevelActive" })
+                    Player.SceneObject("Main/" + popup + "/MessabeObj").SetActive(false);
                 Player.SceneObject("Main/MainMgr", typeof(MainMgr));
                 Player.SceneObject("Main/MainMgr/UserMgr", typeof(UserMgr));
                 Player.SceneObject("Main/MainMgr/UserMgr/name", typeof(UNameBhv));

@@ -16,6 +16,11 @@ public class LevelActive : BaseBhv
     private IEnumerator InitActiveInfo()
     {
         Transform Tran = this.transform.parent.Find("levelITems").GetChild(0);
+        // LevelInit 每帧加一个关卡：等关卡表的关卡都在
+        BehaviorState table = new BehaviorState();
+        CallBehavoirMethod(4003, table);
+        while (Tran.childCount < ((IGetTableITemCount)table.BehaviorData).GetTableCount())
+            yield return null;
         int alindex = activel;
         for (int i = 0; i < Tran.childCount; i++)
         {

@@ -72,7 +72,7 @@ public class LevelUI : MonoBehaviour {
         {
             Debug.Log("-------选择这个关卡：" + gradeActive + "--------");
 
-            FindSisterManager.Instance.levelindex = this.gradeIndex + 1;
+            FindSisterManager.Instance.levelindex = this.gradeIndex;
         }
     }
 }

@@ -101,4 +101,39 @@ public class QuizHubTests
             Assert.Contains("<Prop3>\n      <number>1</number>\n      <NAME>自动答题</NAME>", saved.Replace("\r", ""));
         }
     }
+
+    // The saved profile with a value changed, as a game scene saves it (its version raised above the cloud copy's).
+    static void Saved(StartRun run, string node, string value)
+    {
+        string file = Path.Combine(run.Data, "files", "UserData.xml");
+        string xml = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<Version>\\d+</Version>", "<Version>99</Version>");
+        File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(xml, "<" + node + ">[^<]*<", "<" + node + ">" + value + "<"));
+    }
+
+    // Level select in its three versions (the behaviour tree's LevelMgr, the NGUI and the uGUI managers): levels above
+    // the grade are locked; once the grade rises, the newly unlocked level is announced, and only once; a level
+    // chosen in the uGUI list is the one the NGUI list then starts.
+    [Fact]
+    public void LevelSelectLocksAnnouncesOnceAndStartsTheChosenLevel()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string first = InScene(run.Run(Hub + "; tree Main"), "2-Main");
+            Assert.Contains("        2 [False]\n          _selectObj\n          _nameShow [海底世界]\n          _bgShow [youxizhuye_2]\n"
+                + "          difficulty [难度 2]\n          _activeGrade [2级解锁]\n          _activeHide\n", first);
+            Assert.DoesNotContain("MessabeObj", first);
+            Saved(run, "Grades", "2");
+            string unlocked = InScene(run.Run("wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 3; tree Main/Level/LevelUI/MessabeObj; "
+                + "tree Main/MainMgr/LevelMgr/LevelActive; tap Main/MainMgr/LevelMgr/LevelActive/MessabeObj/btn; tree Main/MainMgr/LevelMgr/LevelActive; wait 2"), "2-Main");
+            Assert.Contains("LevelActive\n  MessabeObj\n    btn\n  Messagetitle [youxijiesuo_2]\n", unlocked);
+            Assert.Contains("LevelActive\n  Messagetitle [youxijiesuo_2]\n", unlocked);
+            Assert.Contains("  title [恭喜解锁关卡 海底世界]\n", unlocked);
+            string again = InScene(run.Run(HubAgain + "; tree Main; tap Main/Level/LevelUI/m_Content/leveliTem(Clone); tap Main/Level/LevelNGUI/grid/1; wait 2"), "2-Main");
+            Assert.DoesNotContain("MessabeObj", again);
+            Assert.Contains("        2 [False]\n          _selectObj []\n          _nameShow [海底世界]\n          _bgShow [youxizhuye_2]\n"
+                + "          difficulty [难度 2]\n          _activeGrade [2级解锁]\n          _activeShow\n", again);
+            Assert.Contains("TrackEventWithLabel(1级关卡, 认知大作战)", again);
+            Assert.Contains("[host] scene 3-Game", again);
+        }
+    }
 }
