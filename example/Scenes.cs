@@ -84,8 +84,7 @@ public static class Scenes
                 Player.SceneObject("Main/MainMgr/LevelMgr/LevelActive", typeof(LevelActive));
                 Player.SceneObject("Main/Guide", typeof(GuideMgr));
                 Player.SceneObject("Main/Rank", typeof(UIRank));
-                Player.SceneObject("Main/UserLogin/anchor_topLeft/User/InputAccBtn");
-                Player.SceneObject("Main/UserLogin", typeof(UserLogin));
+                Script<UserLogin>("Main/UserLogin").User = Player.SceneObject("Main/UserLogin/anchor_topLeft/User/InputAccBtn").transform.parent.gameObject;
                 Player.SceneObject("Main/UserLogin/PanelLogin", typeof(PanelLogin));
                 Player.SceneObject("Main/UserLogin/PanelSignUp", typeof(PanelSignUp));
                 InforPHP form = Script<InforPHP>("Main/Register");

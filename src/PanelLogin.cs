@@ -70,7 +70,7 @@ public class PanelLogin : MonoBehaviour
 
     private void loginClick(GameObject go)
     {
-
+        Login();
 
 
     }

@@ -3,6 +3,7 @@
 // old sign-up form and the ranks; then the branches they rest on.
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using Xunit;
 
 public class QuizHubTests
@@ -106,7 +107,7 @@ public class QuizHubTests
     static void Saved(StartRun run, string node, string value)
     {
         string file = Path.Combine(run.Data, "files", "UserData.xml");
-        string xml = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<Version>\\d+</Version>", "<Version>99</Version>");
+        string xml = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<Version>\\d+</Version>", "<Version>999</Version>");
         File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(xml, "<" + node + ">[^<]*<", "<" + node + ">" + value + "<"));
     }
 
@@ -135,5 +136,45 @@ public class QuizHubTests
             Assert.Contains("TrackEventWithLabel(1级关卡, 认知大作战)", again);
             Assert.Contains("[host] scene 3-Game", again);
         }
+    }
+
+    // The Bmob account header: sign-up refuses an empty name, a short password and a repeat that differs, then signs
+    // up and logs in; the login form comes pre-filled and a wrong password gets the service's refusal. The profile
+    // then syncs by version: a newer cloud copy comes down, a newer local one goes up.
+    [Fact]
+    public void BmobAccountsSignUpLogInAndSyncTheProfileByVersion()
+    {
+        const string SignUp = "Main/UserLogin/PanelSignUp/", LogIn = "Main/UserLogin/PanelLogin/";
+        using (var run = new StartRun(withServer: true))
+        {
+            string output = InScene(run.Run(Hub + "; tap Main/UserLogin/anchor_topLeft/User/InputAccBtn; tap " + LogIn + "SignUpBtn; "
+                + "tap " + SignUp + "SignUpBtn; type " + SignUp + "labelAccount/account lily; type " + SignUp + "labelPwd/password abc; tap " + SignUp + "SignUpBtn; "
+                + "type " + SignUp + "labelPwd/password abcd; type " + SignUp + "labelRepeadPwd/repeadPwd abce; tap " + SignUp + "SignUpBtn; tree Golbal/Prompt; "
+                + "type " + SignUp + "labelRepeadPwd/repeadPwd abcd; tap " + SignUp + "SignUpBtn; wait 1; tree Main/UserLogin; "
+                + "tap Main/UserLogin/anchor_topLeft/User/InputAccBtn; tree " + LogIn + "bg; type " + LogIn + "bg/labelPwd/password abce; tap " + LogIn + "SignInBtn; "
+                + "wait 0.5; tree Golbal/Prompt"), "2-Main");
+            Assert.Contains("注册的用户名不能为空！", output);
+            Assert.Contains("label [注册的密码不合法！]\n", output);
+            Assert.Contains("label [请确保两次输入的密码一致！]\n", output);
+            Assert.Contains("      name [lily]\n", output);
+            Assert.Contains("bg\n  labelAccount\n    account [lily]\n  labelPwd\n    password [abcd]\n", output);
+            Assert.Contains("label [登录失败, 失败原因为：username or password incorrect.]\n", output);
+
+            string store = Path.Combine(run.Data, "files", "bmob_tables.json");
+            JsonNode cloud = JsonNode.Parse(File.ReadAllText(store));
+            cloud["_User"][0]["coin"] = 500;
+            cloud["_User"][0]["version"] = 500;
+            File.WriteAllText(store, cloud.ToJsonString());
+            Assert.Contains("  coins [500]\n", InScene(run.Run(HubAgain + "; tree Main/MainUI/UserInfo"), "2-Main"));
+            Saved(run, "Coins", "300");
+            run.Run(HubAgain);
+            Assert.Equal("300", Row(store, "coin"));
+        }
+    }
+
+    // A column of the auto account's row (the first the app signed up) in the Bmob stand-in's store.
+    static string Row(string store, string column)
+    {
+        return JsonNode.Parse(File.ReadAllText(store))["_User"][0][column].ToString();
     }
 }
