@@ -177,4 +177,33 @@ public class QuizHubTests
     {
         return JsonNode.Parse(File.ReadAllText(store))["_User"][0][column].ToString();
     }
+
+    // The Photon account, signed in by itself on entering the hub: the first time it registers the device's account
+    // and logs in, later it finds the account there and logs in; the duel then opens (scene "4"). With another
+    // password on the server the login is refused and the duel button asks to connect instead.
+    [Fact]
+    public void PhotonAccountRegistersAndSignsInByItself()
+    {
+        const string Duel = "; tap Main/MainBtns/RemoteBtn; wait 0.5; tap Main/MainBtns/RemoteBtn; wait 1; tree Main/MainBtns";
+        using (var run = new StartRun(withServer: true))
+        {
+            string first = InScene(run.Run(Hub), "2-Main");
+            Assert.Contains("ReturnCode: 0 (注册成功)", first);
+            Assert.Contains("ReturnCode: 0 (登录成功)", first);
+            Saved(run, "Grades", "10");
+            string again = InScene(run.Run(HubAgain + Duel), "2-Main");
+            Assert.Contains("ReturnCode: -1 (账号已存在)", again);
+            Assert.Contains("ReturnCode: 0 (登录成功)", again);
+            Assert.Contains("[host] scene 4", again);
+
+            string server = Path.Combine(run.Data, "files", "photon_server.json");
+            JsonNode accounts = JsonNode.Parse(File.ReadAllText(server));
+            accounts["Accounts"][0]["Password"] = "654321";
+            File.WriteAllText(server, accounts.ToJsonString());
+            string refused = InScene(run.Run(HubAgain + Duel), "2-Main");
+            Assert.Contains("ReturnCode: -2 (密码错误)", refused);
+            Assert.DoesNotContain("[host] scene 4", refused);
+            Assert.Contains("eff_promptLabel(Clone) [网络未链接]\n", refused);
+        }
+    }
 }
