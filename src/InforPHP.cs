@@ -164,6 +164,10 @@ public class InforPHP : MonoBehaviour {
         }
      
         ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + num.ToString());  
+        userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + num;
+        userdata.username = m_text[0].text;
+        userdata.password = m_text[1].text;
+        userdata.tel = m_text[4].text;
     	userdata.email = m_text[5].text;
     	userdata.address = m_text[6].text;
     	userdata.description = m_text[7].text;
@@ -215,6 +219,7 @@ public class InforPHP : MonoBehaviour {
         WWWForm form = new WWWForm();
      
         form.AddField("id",userdata.id);
+        form.AddField("username", userdata.username);
         form.AddField("password", userdata.password);
         form.AddField("tel",userdata.tel);
         form.AddField("email",userdata.email);

@@ -206,4 +206,23 @@ public class QuizHubTests
             Assert.Contains("eff_promptLabel(Clone) [网络未链接]\n", refused);
         }
     }
+
+    // The old sign-up form: it names the first field that fails its checks, posts a user that passes them to the web
+    // server's UploadScore.php, which keeps it, and is refused when another sign-up takes the same name.
+    [Fact]
+    public void OldSignUpFormChecksPostsAndIsRefusedATakenName()
+    {
+        string form = "; type Main/Register/field1 123456; type Main/Register/field2 123456; type Main/Register/field3 Lily; "
+            + "type Main/Register/field4 13812345678; type Main/Register/field5 lily@example.cn; type Main/Register/field6 北京; "
+            + "type Main/Register/field7 喜欢恐龙; tap Main/Register/submit; wait 1; tree Main/Register/m_warningtext";
+        using (var run = new StartRun(withServer: true))
+        {
+            string first = InScene(run.Run(Hub + "; type Main/Register/field0 lily; tap Main/Register/submit; tree Main/Register/m_warningtext" + form), "2-Main");
+            Assert.Contains("m_warningtext [带*项为必填项，不能为空]\n", first);
+            Assert.Contains("New record created successfully", first);
+            string taken = InScene(run.Run(HubAgain + "; type Main/Register/field0 lily" + form), "2-Main");
+            Assert.Contains("Error: username lily is taken", taken);
+            Assert.Contains("m_warningtext [注册失败，请重新注册]\n", taken);
+        }
+    }
 }

@@ -6,7 +6,8 @@
  *   HEAD (Content-Length only), 404 where no file. The query is ignored (the app adds "?v<random>").
  *   androidVersion.php is such a file: its text is the version reply "version|info|url".
  * - PHP endpoints, answered from what was posted before (kept in memory while the server runs):
- *   UploadScore.php stores a user row (every posted field, keyed by "id"), CheckLogin.php and
+ *   UploadScore.php stores a user row (every posted field, keyed by "id"; a "username" that another id
+ *   holds is refused), CheckLogin.php and
  *   DownloadScore.php return the matching rows, DownloadScores.php the top 20 by "scores", each as
  *   one JSON object {id: {field: value}} ("{}" when none); UpLoad/UnityUpload.php keeps the posted
  *   picture ("Name", "post"), which then answers at UpLoad/NAME.jpg and UpLoad/NAME.html.
@@ -184,7 +185,7 @@ public static class Program
 
     #region PHP endpoints
 
-    /// <summary>UploadScore.php: inserts or replaces the row with the posted "id"; the app looks for "successfully".</summary>
+    /// <summary>UploadScore.php: inserts or replaces the row with the posted "id", unless another id holds its "username"; the app looks for "successfully".</summary>
     private static void UploadScore(HttpListenerContext context)
     {
         Dictionary<string, string> form = ReadForm(context.Request, null);
@@ -194,8 +195,15 @@ public static class Program
             Reply(context, 200, "text/plain", "Error: no id");
             return;
         }
+        string name;
         lock (storeLock)
         {
+            if (form.TryGetValue("username", out name) && name != ""
+                && users.Exists(u => u["id"] != id && u.TryGetValue("username", out string held) && held == name))
+            {
+                Reply(context, 200, "text/plain", "Error: username " + name + " is taken");
+                return;
+            }
             users.RemoveAll(u => u["id"] == id);
             users.Add(form);
         }
