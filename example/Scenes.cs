@@ -59,7 +59,7 @@ public static class Scenes
                     Script<LevelNGUIManager>("Main/Level/LevelNGUI"), Script<LevelUIManager>("Main/Level/LevelUI"),
                     Script<UserDataCtrl>("Main/MainUI/UserData"),
                 };
-                Player.SceneObject("Main/MainUI/UserShow", typeof(UpdateUserShowUI), typeof(UpdateSegmentShowUI));
+                Player.SceneObject("Main/MainUI/UserShow", typeof(UpdateUserShowUI), typeof(UpdateSegmentShowUI), typeof(ShowUserRank));
                 Button(Script<RANKBtn>("Main/MainUI/RankBtn").rankScene);
                 MainUIBtnMgr btns = Script<MainUIBtnMgr>("Main/MainBtns");
                 btns.RemoteBtn = Player.SceneObject("Main/MainBtns/RemoteBtn", typeof(RemoteBtn));

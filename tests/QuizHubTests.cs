@@ -225,4 +225,49 @@ public class QuizHubTests
             Assert.Contains("m_warningtext [注册失败，请重新注册]\n", taken);
         }
     }
+
+    // The ranks: the rank button's lists from the Bmob stand-in, each ordered by its column, with the player's own
+    // place; the tiers from the rank table with the player's; and, with no network, the list's warning.
+    [Fact]
+    public void RanksListPlayersByColumnAndTiersShowThePlayers()
+    {
+        const string Lists = "; tap Main/MainBtns/ShowRankBtn; wait 0.5; tap Main/MainBtns/ShowRankBtn; wait 1; tree Main/Rank/RankPanel/Content";
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Hub);
+            string store = Path.Combine(run.Data, "files", "bmob_tables.json");
+            JsonNode cloud = JsonNode.Parse(File.ReadAllText(store));
+            cloud["_User"].AsArray().Add(JsonNode.Parse("{\"username\":\"u1\",\"name\":\"小明\",\"grade\":5,\"coin\":80,\"winpercent\":75}"));
+            cloud["_User"].AsArray().Add(JsonNode.Parse("{\"username\":\"u2\",\"name\":\"小红\",\"grade\":3,\"coin\":300,\"winpercent\":90}"));
+            File.WriteAllText(store, cloud.ToJsonString());
+            Saved(run, "Grades", "4");
+            Saved(run, "Coins", "100");
+            Saved(run, "RankIndex", "6");
+            string output = InScene(run.Run(HubAgain + Lists + "; tap Main/Rank/RankPanel/BtnGrup/Btn2; wait 1; tree Main/Rank/RankPanel/Content; "
+                + "tap Main/Rank/RankPanel/BtnGrup/Btn4; wait 1; tree Main/Rank/RankPanel/Content; tap Main/Rank/RankPanel/BtnClose; "
+                + "tap Main/MainBtns/ShowSegmentBtn; wait 3; tree UI Root/Segment/uiGrid"), "2-Main");
+            string[] lists = output.Split("\nContent\n");
+            Assert.True(Order(lists[1], "lblMyRank [我的排名：第2名]", "PlayerName [小明]", "Score [5]", "ScoreName [等级 ：]", "PlayerName [比利_",
+                "PlayerName [小红]"), lists[1]);
+            Assert.True(Order(lists[2], "PlayerName [小红]", "PlayerName [比利_", "PlayerName [小明]"), lists[2]);
+            Assert.True(Order(lists[3], "PlayerName [小红]", "Score [90%]", "PlayerName [小明]", "Score [75%]"), lists[3]);
+            string tiers = InScene(output, "5-rank");
+            Assert.True(Order(tiers, "ranklabel [青铜 I]", "curentlabel [当前段位]\n    ranklabel [白银 II]", "ranklabel [黄金 I]", "startxt [+0]"), tiers);
+
+            run.Server = null;
+            Assert.Contains("NetTip [查询失败，请检查网络连接!]", run.Run(HubAgain + Lists + "; tree Main/Rank/RankPanel/NetTipPanel"));
+        }
+    }
+
+    // The texts stand in the output in this order.
+    static bool Order(string output, params string[] texts)
+    {
+        int at = 0;
+        foreach (string text in texts)
+        {
+            at = output.IndexOf(text, at, StringComparison.Ordinal);
+            if (at < 0) return false;
+        }
+        return true;
+    }
 }
