@@ -72,21 +72,17 @@ public static class Scenes
                 Player.SceneObject("Main/Level/LevelUI", typeof(ToggleGroup));
                 foreach (string popup in new[] { "Level/LevelNGUI", "Level/LevelUI", "MainMgr/LevelMgr/LevelActive" })
                     Player.SceneObject("Main/" + popup + "/MessabeObj").SetActive(false);
-                Player.SceneObject("Main/MainMgr", typeof(MainMgr));
-                Player.SceneObject("Main/MainMgr/UserMgr", typeof(UserMgr));
-                Player.SceneObject("Main/MainMgr/UserMgr/name", typeof(UNameBhv));
-                Player.SceneObject("Main/MainMgr/UserMgr/grade", typeof(UGradeBhv));
-                Player.SceneObject("Main/MainMgr/UserMgr/coins", typeof(UCoinsBhv));
-                Player.SceneObject("Main/MainMgr/UserMgr/exp", typeof(EXPBhv));
-                Player.SceneObject("Main/MainMgr/LevelMgr", typeof(LevelMgr));
-                Player.SceneObject("Main/MainMgr/LevelMgr/levelITems", typeof(LevelInit));
-                Player.SceneObject("Main/MainMgr/LevelMgr/levelITems/grid", typeof(UIGrid));
-                Player.SceneObject("Main/MainMgr/LevelMgr/LevelActive", typeof(LevelActive));
-                Player.SceneObject("Main/Guide", typeof(GuideMgr));
-                Player.SceneObject("Main/Rank", typeof(UIRank));
+                foreach (var o in new (string, Type)[]
+                {
+                    ("MainMgr", typeof(MainMgr)), ("MainMgr/UserMgr", typeof(UserMgr)), ("MainMgr/UserMgr/name", typeof(UNameBhv)),
+                    ("MainMgr/UserMgr/grade", typeof(UGradeBhv)), ("MainMgr/UserMgr/coins", typeof(UCoinsBhv)), ("MainMgr/UserMgr/exp", typeof(EXPBhv)),
+                    ("MainMgr/LevelMgr", typeof(LevelMgr)), ("MainMgr/LevelMgr/levelITems", typeof(LevelInit)),
+                    ("MainMgr/LevelMgr/levelITems/grid", typeof(UIGrid)), ("MainMgr/LevelMgr/LevelActive", typeof(LevelActive)),
+                    ("Guide", typeof(GuideMgr)), ("Rank", typeof(UIRank)),
+                    ("UserLogin/PanelLogin", typeof(PanelLogin)), ("UserLogin/PanelSignUp", typeof(PanelSignUp)),
+                })
+                    Player.SceneObject("Main/" + o.Item1, o.Item2);
                 Script<UserLogin>("Main/UserLogin").User = Player.SceneObject("Main/UserLogin/anchor_topLeft/User/InputAccBtn").transform.parent.gameObject;
-                Player.SceneObject("Main/UserLogin/PanelLogin", typeof(PanelLogin));
-                Player.SceneObject("Main/UserLogin/PanelSignUp", typeof(PanelSignUp));
                 InforPHP form = Script<InforPHP>("Main/Register");
                 form.m_text = new InputField[8];
                 for (int i = 0; i < form.m_text.Length; i++) form.m_text[i] = Script<InputField>("Main/Register/field" + i);
