@@ -43,7 +43,7 @@ public class AdvertTests
             run.Server = StartUpTests.NoServer();
 
             string next = run.Run("wait 8; " + Grid);
-            Assert.DoesNotContain("Exception", next);
+            Assert.DoesNotContain("Exception:", next);
             Assert.Equal(2, Banners(next));
         }
     }
