@@ -1,6 +1,6 @@
 // The scripts on a card's 3D content, which no scene of the app holds (the AR scan places them), driven through
 // the engine stand-in's host API as the card's models would hold them: the drag puzzle and the character parade.
-// And the model view scene from the scene table: its back button leaves through the loading scene.
+// And the model view scene, run from the start: its back button leaves through the loading scene.
 using System;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -107,17 +107,14 @@ public class CardContentTests : IDisposable
     [Fact]
     public void ModelViewBackButtonReturnsThroughTheLoadingSceneToTheSceneItWasOpenedFrom()
     {
-        const string from = "BearGame";
-        Player.Boot(from);
-        SceneManager.LoadScene("ModelView");
-        Player.Frame();
-        Assert.Equal("Loading", Application.loadedLevelName);
-        Player.Wait(2);
-        Assert.Equal("ModelView", Application.loadedLevelName);
-
-        Assert.True(Player.Tap("UI Root/goback"));
-        Assert.Equal("Loading", Application.loadedLevelName);
-        Player.Wait(2);
-        Assert.Equal(from, Application.loadedLevelName);
+        using (var run = new StartRun())
+        {
+            string output = run.Run("wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 3; tap UI Root/PanelManager/enter_modelView; wait 3; tap UI Root/goback; wait 3");
+            // Into the model view and back out, each time through the loading scene.
+            int view = output.IndexOf("[host] scene ModelView", StringComparison.Ordinal);
+            Assert.True(view > output.IndexOf("[host] scene Loading", StringComparison.Ordinal), output);
+            int back = output.IndexOf("[host] scene Loading", view, StringComparison.Ordinal);
+            Assert.True(back > 0 && output.IndexOf("[host] scene StartSence", back, StringComparison.Ordinal) > back, output);
+        }
     }
 }

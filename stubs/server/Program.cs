@@ -7,7 +7,8 @@
  *   A body goes out at about 1 MB/s, as over a real network, so that a download can be watched and paused.
  *   androidVersion.php is such a file: its text is the version reply "version|info|url".
  * - PHP endpoints, answered from what was posted before (kept in memory while the server runs):
- *   UploadScore.php stores a user row (every posted field, keyed by "id"), CheckLogin.php and
+ *   UploadScore.php stores a user row (every posted field, keyed by "id"; a "username" that another id
+ *   holds is refused), CheckLogin.php and
  *   DownloadScore.php return the matching rows, DownloadScores.php the top 20 by "scores", each as
  *   one JSON object {id: {field: value}} ("{}" when none); UpLoad/UnityUpload.php keeps the posted
  *   picture ("Name", "post"), which then answers at UpLoad/NAME.jpg and UpLoad/NAME.html.
@@ -186,7 +187,7 @@ public static class Program
 
     #region PHP endpoints
 
-    /// <summary>UploadScore.php: inserts or replaces the row with the posted "id"; the app looks for "successfully".</summary>
+    /// <summary>UploadScore.php: inserts or replaces the row with the posted "id", unless another id holds its "username"; the app looks for "successfully".</summary>
     private static void UploadScore(HttpListenerContext context)
     {
         Dictionary<string, string> form = ReadForm(context.Request, null);
@@ -196,8 +197,15 @@ public static class Program
             Reply(context, 200, "text/plain", "Error: no id");
             return;
         }
+        string name;
         lock (storeLock)
         {
+            if (form.TryGetValue("username", out name) && name != ""
+                && users.Exists(u => u["id"] != id && u.TryGetValue("username", out string held) && held == name))
+            {
+                Reply(context, 200, "text/plain", "Error: username " + name + " is taken");
+                return;
+            }
             users.RemoveAll(u => u["id"] == id);
             users.Add(form);
         }
