@@ -67,10 +67,12 @@ public static class Scenes
         { "3-Game", () => { } },
         { "4", () => { } },
         { "5-rank", () => { } },
-        { "AR", () => { } },
-        { "ARGame", () => { } },
+        // The AR scan, and the same scan opening the book chosen in the catalogue panels (SurfaceDataLoad).
+        { "AR", () => { ARScan(); Player.SceneObject("GameManage", typeof(SurfaceDataLoad)); } },
+        { "ARGame", ARScan },
         { "AR_Yong", () => { } },
-        { "AR_field", () => { } },
+        // The field browser's AR scan opens the book chosen there, as "AR" does.
+        { "AR_field", () => { ARScan(); Player.SceneObject("GameManage", typeof(SurfaceDataLoad)); } },
         // The help and settings screens load their panel from the scene's UI bundle under UIContainer.
         { "Help", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadHelpUI)) },
         // The loading screen between scenes (SceneManager -> AsynLoading; the bar is the persistent LoadingView).
@@ -92,6 +94,34 @@ public static class Scenes
         },
         { "Setting", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadSettingUI)) },
     };
+
+    // The AR scan screen. The AR camera (VuforiaBehaviour opens the camera and runs the tracker; CameraDeviceChange
+    // switches it) with its "Camera", from which the tap scripts raycast, and which GameManage glides while no target
+    // is tracked; the tracking loop and the card models (GameManage, SimpleManage, Modelmanage; ScriptForTest for the
+    // painting cards), the covers' dataset (loadinitfaceandupdateface); the screen (ARUIView, ARUIB; the download
+    // panels hold their buttons), the warning panel (errorMessage), and the scene's UI package (sceneload, which closes
+    // the loading bar).
+    static void ARScan()
+    {
+        GameObject arCamera = Player.SceneObject("ARCamera", typeof(Vuforia.VuforiaBehaviour), typeof(Vuforia.CameraDeviceChange));
+        Player.SceneObject("ARCamera/Camera", typeof(Camera)).tag = "MainCamera";
+        GameObject manage = Player.SceneObject("GameManage", typeof(GameManage), typeof(SimpleManage), typeof(Modelmanage),
+            typeof(loadinitfaceandupdateface), typeof(ScriptForTest));
+        manage.GetComponent<GameManage>().m_MainCameraOfAR = arCamera.transform;
+        manage.GetComponent<Modelmanage>().mArCamera = arCamera;
+        GameObject ui = Player.SceneObject("UI Root", typeof(UIRoot), typeof(ARUIView), typeof(ARUIB), typeof(errorMessage), typeof(sceneload));
+        ui.GetComponent<errorMessage>().error = (GameObject)Placeholders.Create(typeof(GameObject), "wrningplane");
+        ARUIB buttons = ui.GetComponent<ARUIB>();
+        buttons.downALLAsset = Player.SceneObject("UI Root/downPanel_all/downALLAsset");
+        buttons.downIdentify = Player.SceneObject("UI Root/downPanel_all/downIdentify");
+        buttons.closeDownPanel_all = Player.SceneObject("UI Root/downPanel_all/closeDownPanel_all");
+        buttons.downModel = Player.SceneObject("UI Root/downPanel_model/downModel");
+        buttons.closeDownPanel_model = Player.SceneObject("UI Root/downPanel_model/closeDownPanel_model");
+        // What the screen only shows when the code says so.
+        foreach (string hidden in new[] { "downPanel_all", "downPanel_model", "downIdentifyProgess", "downModelProgress", "model_doing",
+            "text_describe", "bookMask", "baike" })
+            Player.SceneObject("UI Root/" + hidden).SetActive(false);
+    }
 
     // Hands the table to the engine stand-in (scene names in build order: the start scene first).
     public static void Install()

@@ -270,6 +270,7 @@ public class DownThread
             // The error is reported to DownloadManager and the streams are released, and the
             // exception is not thrown further.
             ValnoniaDebug.Log(downloadVo.name + " :下载出错:" + ex.StackTrace);
+            downloadVo.error = DownloadVo.Error.download_error;
             DownloadManager.instance.OnDownloadError(this);
             Close();
         }

@@ -18,9 +18,9 @@ public class SurfaceDataLoad : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		string surfacename = string.Empty;
-		if (PlayerPrefs.HasKey("lastBookName")) 
+		if (PlayerPrefs.HasKey("LastKey")) 
 		{
-			surfacename = PlayerPrefs.GetString("lastBookName");
+			surfacename = PlayerPrefs.GetString("LastKey");
 		}
 		
 		ValnoniaDebug.Log("load data set"+surfacename);

@@ -28,7 +28,7 @@ public class ScreensTests
         return output.Split(new[] { "\nUI Root\n" }, StringSplitOptions.None).Skip(1).ToArray();
     }
 
-    static void InOrder(string output, params string[] parts)
+    internal static void InOrder(string output, params string[] parts)
     {
         int at = 0;
         foreach (string part in parts)

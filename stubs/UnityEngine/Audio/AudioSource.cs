@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AudioSource (Unity engine): nothing is heard. A source plays its clip for the clip's
-// length of game time (for ever when it loops), so isPlaying and time behave as on a device.
+// length of game time (for ever when it loops), so isPlaying and time behave as on a device; the host logs what
+// starts playing ("[host] OBJECT plays CLIP"), the speaker being the device's.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -39,6 +40,7 @@ namespace UnityEngine
         public void Play()
         {
             if (m_Clip == null) return;
+            Debug.Log("[host] " + gameObject.name + " plays " + m_Clip.name);
             m_Playing = true;
             m_PlayStart = Time.time - m_Position;
         }

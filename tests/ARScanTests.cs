@@ -1,0 +1,123 @@
+// The AR scan jobs of scene "ARGame", each run from the start as a user does (StartRun) against the web-server
+// stand-in, the start saying which target the camera sees (`track NAME` / `lose NAME`): a book cover (download panel,
+// progress, the book's targets and cards; a downloaded cover goes straight on; offline, the no-internet prompt), a
+// card (its model downloaded with the wait icon, loaded with its narration, unloaded for the next card; a failed
+// download reaches the warning panel), the scan screen's buttons, the taps on a model, and the fixed-video book.
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class ARScanTests
+{
+    const string Agree = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 6";
+    const string ToAR = "tap UI Root/UIContainer/MainMenuUI(Clone)/ar; wait 4";
+    const string Panel = "UI Root/downPanel_all/";
+    const string English = "tap UI Root/setting; wait 3; tap UI Root/UIContainer/SettingUI(Clone)/EN; tap UI Root/UIContainer/SettingUI(Clone)/goback; wait 4";
+
+    static string Prefs(StartRun run)
+    {
+        return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json"));
+    }
+
+    static int Count(string output, string text)
+    {
+        return Regex.Matches(output, Regex.Escape(text)).Count;
+    }
+
+    [Fact]
+    public void CoverOpensTheDownloadPanelShowsProgressThenLoadsTheBooksTargetsAndCards()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string output = run.Run(Agree + "; " + ToAR + "; tree UI Root; track AnimalBook; wait 1; tree UI Root; tap " + Panel + "downALLAsset; wait 2; tree UI Root; "
+                + "wait 14; tree UI Root; track Bear; wait 3");
+            string[] screens = output.Split("\nUI Root\n");
+            Assert.Contains("\n  textPrompt\n  scanObject\n", screens[1]);
+            Assert.StartsWith("  downPanel_all\n    downALLAsset\n    downIdentify\n    closeDownPanel_all\n", screens[2]);
+            float progress = float.Parse(Regex.Match(screens[3], @"downIdentifyProgess \[([0-9.]+)\]").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            Assert.True(progress > 0.2f && progress < 1f, screens[3]);
+            Assert.Contains("\n  bookMask [ 0]\n", screens[4]);
+            Assert.Contains("\n  m_UITexture [AnimalBook]\n", screens[4]);
+            Assert.Contains("Prompt [加载成功！]", screens[4]);
+            Assert.Contains("[host] m_audio plays bear55_audio\n", output);
+            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
+
+            // Downloaded, the last book opens at once; the cover of one that isn't asks for the network when offline.
+            Assert.Contains("\n  m_UITexture [AnimalBook]\n", run.Run("wait 3; " + ToAR + "; tree UI Root"));
+            run.Server = null;
+            output = run.Run("wait 3; " + ToAR + "; tap UI Root/scanFace; wait 3; track OceanBook; wait 1; tree UI Root");
+            Assert.Contains("[host] scene ARGame\n", output.Substring(output.IndexOf("[host] scene ARGame") + 1));
+            Assert.Contains("  Prompt [没有网络，请检查网络设置！]", output);
+            Assert.DoesNotContain("downPanel_all", output);
+        }
+    }
+
+    [Fact]
+    public void CardDownloadsWithTheWaitIconThenShowsItsModelWithNarrationAndAFailedDownloadIsReported()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string output = run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downIdentify; wait 3; track Bear; wait 1; tree UI Root; "
+                + "wait 15; tree; lose Bear; wait 1; tree; track AnimalBook");
+            string[] screens = output.Split("\nBgAudio\n");
+            var waiting = Regex.Match(screens[0], @"\n  model_doing\n  bookMask \[ (0\.[0-9]+)\]\n  baike\n  model_doingText \[([0-9]+)%\]");
+            Assert.True(waiting.Success, screens[0]);
+            Assert.Contains("\nbear55(Clone)\n", screens[1]);
+            Assert.DoesNotContain("model_doing\n", screens[1]);
+            Assert.Contains("[host] m_audio plays bear55_audio\n", output);
+            // Lost, the card's model stays and its name shows while the camera holds the view.
+            Assert.Contains("\n  text_describe [小熊]\n", screens[2]);
+            Assert.Contains("\nbear55(Clone)\n", screens[2]);
+
+            // The server is gone: the next card's download fails, the warning panel says so, and its button quits.
+            run.Server = StartUpTests.NoServer();
+            output = run.Run("wait 3; " + ToAR + "; track Rabbit; wait 2; tree UI Root/wrningplane(Clone); tap UI Root/wrningplane(Clone)/okButton");
+            Assert.Contains("wrningplane(Clone)\n  label [文件错误,服务器已更新此类，请后台关闭app，并重新打开！！]\n", output);
+            Assert.Contains("Application.Quit()", output);
+        }
+    }
+
+    [Fact]
+    public void ButtonsSwitchNarrationCameraAndLanguageRescanAndLeave()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downALLAsset; wait 14");
+            string output = run.Run("wait 3; " + ToAR + "; track Bear; wait 3; tap UI Root/englishLanguage; tap UI Root/chineseLanguage; tap UI Root/baike; "
+                + "tap UI Root/cameraSwitch; tap UI Root/cameraSwitch; " + English + "; track Bear; wait 3; tap UI Root/scanFace; wait 2; tree UI Root; tap UI Root/back; wait 4");
+            ScreensTests.InOrder(output, "plays bear55_audio\n", "plays bear55_audio_en\n", "plays bear55_audio\n", "plays bear55_audio_baike\n",
+                "camera CAMERA_FRONT initialised\n", "camera CAMERA_BACK initialised\n", "scene Setting\n",
+                // Back from the settings in English, the card speaks English; rescan forgets the book and scans again.
+                "scene ARGame\n", "plays bear55_audio_en\n", "scene ARGame\n", "scene Loading\n", "scene StartSence\n");
+            Assert.Contains("\n  textPrompt\n  scanObject\n", output);
+            Assert.DoesNotContain("lastBookName", Prefs(run));
+        }
+    }
+
+    [Fact]
+    public void TapOnAModelPlaysItsActionSoundAfterItsCooldownAndAPlainAnimationStaysSilent()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downALLAsset; wait 14");
+            string output = run.Run("wait 3; " + ToAR + "; track Rabbit; wait 3; tap rabbit55(Clone); wait 1; tap rabbit55(Clone); wait 2; tap rabbit55(Clone); "
+                + "lose Rabbit; track Bear; wait 3; tap bear55(Clone); wait 1");
+            Assert.Equal(2, Count(output, "[host] m_AudioSourceOfShout plays rabbit55_audio_shout0\n"));
+            Assert.Equal(0, Count(output, "plays bear55_audio_shout0\n"));
+        }
+    }
+
+    [Fact]
+    public void FixedVideoBookPlaysTheFilmOfTheChosenLanguage()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string film = Path.Combine(run.Data, "files", "Face", "VideoBook", "VideoBook.");
+            string output = run.Run(Agree + "; " + ToAR + "; track VideoBook; wait 1; tap " + Panel + "downALLAsset; wait 4; tree UI Root; " + English
+                + "; track VideoBook; wait 3");
+            Assert.Contains("Handheld.PlayFullScreenMovie: file://" + film + "dat (CancelOnInput)\n", output);
+            Assert.Contains("\n  textPrompt\n  scanObject\n", output);
+            Assert.Contains("Handheld.PlayFullScreenMovie: file://" + film + "xml (CancelOnInput)\n", output);
+        }
+    }
+}
