@@ -2,8 +2,8 @@
  * Holds the tracking state of up to three picture cards and drives the AR camera. Card handlers
  * write each slot through SetStateOfEvent and call ControlARMainCamera when a card is lost or
  * found. Every frame, Update first glides the camera toward a fixed pose while control is held. It
- * then reads the slots and, when two or more cards are tracked, points the first two ModelRender
- * entries at the second one's position. SetLoadModel turns a download record for a tracked slot
+ * then reads the slots and, when two or more cards are tracked, turns the ModelRender entries of a
+ * tracked pair toward each other. SetLoadModel turns a download record for a tracked slot
  * into a ShowObject and either loads the model or starts its download, and the first instance to
  * wake is published as the static instance the handlers reach.
  */
@@ -139,25 +139,25 @@ public class MultiGameManage : MonoBehaviour
          {
              ValnoniaDebug.Log(sortlist[i]);
          }
-         // For any tracked pair, mr[0] and mr[1] both receive mr[1]'s position as target, so mr
-         // needs at least two entries; with fewer than two tracked cards every entry is told to
-         // drop its target.
+         // The two models of a tracked pair each receive the other's position as target, so mr
+         // needs an entry for each slot that can be tracked; with fewer than two tracked cards
+         // every entry is told to drop its target.
          if (sortlist.Count >= 2)
          {
              if (sortlist.Contains(0) && sortlist.Contains(1))
              {
                  mr[0].SetTargetVector(true, mr[1].transform.position);
-                 mr[1].SetTargetVector(true, mr[1].transform.position);
+                 mr[1].SetTargetVector(true, mr[0].transform.position);
              } 
              else if (sortlist.Contains(0) && sortlist.Contains(2))
              {
-                 mr[0].SetTargetVector(true, mr[1].transform.position);
-                 mr[1].SetTargetVector(true, mr[1].transform.position);
+                 mr[0].SetTargetVector(true, mr[2].transform.position);
+                 mr[2].SetTargetVector(true, mr[0].transform.position);
              } 
              else if (sortlist.Contains(1) && sortlist.Contains(2))
              {
-                 mr[0].SetTargetVector(true, mr[1].transform.position);
-                 mr[1].SetTargetVector(true, mr[1].transform.position);
+                 mr[1].SetTargetVector(true, mr[2].transform.position);
+                 mr[2].SetTargetVector(true, mr[1].transform.position);
              }
          }
          else

@@ -1,10 +1,16 @@
-// The AR scan jobs of scene "ARGame", each run from the start as a user does (StartRun) against the web-server
+// The AR scan jobs of scene "ARGame" (and "AR", opened from the catalogue panels), each run from the start as a user does (StartRun) against the web-server
 // stand-in, the start saying which target the camera sees (`track NAME` / `lose NAME`): a book cover (download panel,
 // progress, the book's targets and cards; a downloaded cover goes straight on; offline, the no-internet prompt), a
 // card (its model downloaded with the wait icon, loaded with its narration, unloaded for the next card; a failed
 // download reaches the warning panel), the scan screen's buttons, the taps on a model, and the fixed-video book.
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Vuforia;
 using Xunit;
 
 public class ARScanTests
@@ -49,6 +55,24 @@ public class ARScanTests
             Assert.Contains("[host] scene ARGame\n", output.Substring(output.IndexOf("[host] scene ARGame") + 1));
             Assert.Contains("  Prompt [没有网络，请检查网络设置！]", output);
             Assert.DoesNotContain("downPanel_all", output);
+        }
+    }
+
+    // The catalogue panels open "AR" with the book chosen there (SurfaceSceneManage's key), which the scan then shows.
+    [Fact]
+    public void BookChosenInThePanelsOpensInTheARScene()
+    {
+        const string Panels = "UI Root/PanelManager/PanelContainer/";
+        const string Shelves = Panels + "Panel_All(Clone)/BookListOfKindContainer/BookListOfKind(Clone)/";
+        using (var run = new StartRun(withServer: true))
+        {
+            string output = run.Run(Agree + "; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tap " + Panels
+                + "Panel_Kind(Clone)/BookListItemContainer/BookListItem(Clone)/down; wait 14; tap " + Panels + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves
+                + "BookListOfTypeContainer/BookListOfType(Clone); wait 3; tree UI Root; track Bear; wait 3");
+            string screen = output.Substring(output.IndexOf("[host] scene AR\n"));
+            Assert.Contains("\n  bookMask [ 0]\n", screen);
+            Assert.Contains("\n  m_UITexture [AnimalBook]\n", screen);
+            Assert.Contains("[host] m_audio plays bear55_audio\n", screen);
         }
     }
 
@@ -119,5 +143,125 @@ public class ARScanTests
             Assert.Contains("\n  textPrompt\n  scanObject\n", output);
             Assert.Contains("Handheld.PlayFullScreenMovie: file://" + film + "xml (CancelOnInput)\n", output);
         }
+    }
+}
+
+// The AR camera's glide and the model move (job 7), and the multi-card AR (job 6), run in this process on the engine
+// stand-in: the camera, the tracking loop and the loaders from the "ARGame" scene of the scene table; the multi-card
+// parts as a scene would hold them on its image targets (no scene the app loads holds them).
+public class ARCameraAndMultiCardTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "ar-camera-test-" + Guid.NewGuid().ToString("N"));
+
+    public ARCameraAndMultiCardTests()
+    {
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("GAME_DATA", dir);
+        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Player.Reset();
+        Scenes.Install();
+    }
+
+    // The tracker outlives the game, as the SDK does: the next test starts with no active dataset.
+    public void Dispose()
+    {
+        ObjectTracker tracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
+        foreach (DataSet active in tracker.GetActiveDataSets()) tracker.DeactivateDataSet(active);
+        Player.Reset();
+        Directory.Delete(dir, true);
+    }
+
+    // A downloaded dataset of these image targets (its XML and .dat).
+    string Dataset(params string[] targets)
+    {
+        string xml = Path.Combine(dir, "cards.xml");
+        File.WriteAllText(xml, "<QCARConfig><Tracking>" + string.Concat(targets.Select(t => "<ImageTarget name=\"" + t + "\" />")) + "</Tracking></QCARConfig>");
+        File.WriteAllText(Path.ChangeExtension(xml, ".dat"), "");
+        return xml;
+    }
+
+    [Fact]
+    public void LostCardGlidesTheCameraToItsViewWhereTheModelTurnsUnderTheFinger()
+    {
+        Player.Boot("ARGame");
+        var book = new SurfaceDownloadVo();
+        book.xml.localUrl = Dataset("Bear");
+        Assert.True(SDCardDataSetLoader.share().LoadDataSetByPath(book));
+        string bundle = Path.Combine(dir, "bear55.assetbundle");
+        File.WriteAllText(bundle, "bear55\n");
+        Player.Wait(2.5f);
+        Modelmanage.instance.LoadModel(new ShowObject { name = "bear", localPath = "file://" + bundle, cardtype = 1 });
+        Player.Wait(1.5f);
+        Transform camera = GameObject.Find("ARCamera").transform;
+        GameObject model = GameObject.Find("bear55(Clone)");
+        Player.SceneObject("right").transform.position = new Vector3(100, 0, 0);
+
+        TrackerStandIn.Track("Bear");
+        Player.Frames(2);
+        TrackerStandIn.Lose("Bear");
+        Player.Drag("bear55(Clone)", "right", 0.5f);
+        Assert.Equal(Quaternion.identity, model.transform.rotation);
+        Assert.False(GameManage.instance.CanTranslateModel());
+
+        Player.Wait(12f);
+        Assert.Equal(new Vector3(0, 154, -233), camera.position);
+        Assert.Equal(Quaternion.Euler(30, 0, 0), camera.rotation);
+        Assert.True(GameManage.instance.CanTranslateModel());
+        Player.Drag("bear55(Clone)", "right", 0.5f);
+        Assert.True(model.transform.eulerAngles.y > 180f && model.transform.eulerAngles.y < 359f, model.transform.eulerAngles.ToString());
+
+        // Seen again, the card gives the camera back to the tracker.
+        TrackerStandIn.Track("Bear");
+        Player.Frames(2);
+        Assert.False(GameManage.instance.CanTranslateModel());
+    }
+
+    [Fact]
+    public void TwoTrackedCardsShowTheirModelsFacingEachOther()
+    {
+        GameObject arCamera = Player.SceneObject("ARCamera", typeof(VuforiaBehaviour));
+        Player.SceneObject("ARCamera/Camera", typeof(Camera)).tag = "MainCamera";
+        MultiGameManage multi = Player.SceneObject("MultiGameManage", typeof(MultiGameManage)).GetComponent<MultiGameManage>();
+        multi.m_MainCameraOfAR = arCamera.transform;
+        Player.Frame();
+        ObjectTracker tracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
+        DataSet cards = tracker.CreateDataSet();
+        Assert.True(cards.Load(Dataset("Bear", "Rabbit"), VuforiaUnity.StorageType.STORAGE_ABSOLUTE));
+        tracker.ActivateDataSet(cards);
+        // Each image target holds its handler and, under it, its model with a ModelRender.
+        var models = new List<GameObject>();
+        var renders = new List<ModelRender>();
+        foreach (TrackableBehaviour target in TrackerManager.Instance.GetStateManager().GetTrackableBehaviours())
+        {
+            if (target.TrackableName != "Bear" && target.TrackableName != "Rabbit") continue;
+            int slot = target.TrackableName == "Bear" ? 0 : 1;
+            target.transform.position = new Vector3(slot == 0 ? -10 : 10, 0, 0);
+            target.gameObject.AddComponent<MultiTrackableEventHandler>().m_SetNum = slot;
+            var holder = new GameObject(target.TrackableName + "Model");
+            holder.transform.SetParent(target.transform, false);
+            ModelRender render = holder.AddComponent<ModelRender>();
+            render.m_particle = holder.AddComponent<ParticleSystem>();
+            render.m_Gobj = new GameObject("mesh", typeof(MeshRenderer));
+            render.m_Gobj.transform.SetParent(holder.transform, false);
+            models.Insert(Math.Min(slot, models.Count), render.m_Gobj);
+            renders.Insert(Math.Min(slot, renders.Count), render);
+        }
+        multi.mr = renders.ToArray();
+        Player.Frames(2);
+        Assert.False(models[0].GetComponent<MeshRenderer>().enabled);
+
+        TrackerStandIn.Track("Bear");
+        Player.Wait(1f);
+        Assert.True(models[0].GetComponent<MeshRenderer>().enabled);
+        Assert.False(models[1].GetComponent<MeshRenderer>().enabled);
+        TrackerStandIn.Track("Rabbit");
+        Player.Wait(1f);
+        Assert.True(models[1].GetComponent<MeshRenderer>().enabled);
+        Assert.True(Vector3.Distance(Vector3.right, models[0].transform.forward) < 1e-3f, models[0].transform.forward.ToString());
+        Assert.True(Vector3.Distance(-Vector3.right, models[1].transform.forward) < 1e-3f, models[1].transform.forward.ToString());
+
+        TrackerStandIn.Lose("Rabbit");
+        Player.Wait(1f);
+        Assert.False(models[1].GetComponent<MeshRenderer>().enabled);
     }
 }

@@ -39,13 +39,15 @@ namespace UnityEngine
 
         static readonly Queue<FrameState> s_Queue = new Queue<FrameState>();
         static FrameState s_Now = new FrameState();
-        static Vector3 s_MousePosition;
+        static Vector3 s_MousePosition, s_MouseDelta;
         static Gyroscope s_Gyro;
 
         internal static void NextFrame()
         {
             s_Now = s_Queue.Count > 0 ? s_Queue.Dequeue() : new FrameState();
+            Vector3 last = s_MousePosition;
             if (s_Now.Mouse.HasValue) s_MousePosition = s_Now.Mouse.Value;
+            s_MouseDelta = s_MousePosition - last;
         }
 
         internal static void Reset()
@@ -90,6 +92,7 @@ namespace UnityEngine
             {
                 fingerId = 0,
                 position = new Vector2(s_MousePosition.x, s_MousePosition.y),
+                deltaPosition = new Vector2(s_MouseDelta.x, s_MouseDelta.y),
                 deltaTime = Time.deltaTime,
                 tapCount = 1,
                 phase = s_Now.Touch.Value
