@@ -68,11 +68,11 @@ public static class Scenes
         { "4", () => { } },
         { "5-rank", () => { } },
         // The AR scan, and the same scan opening the book chosen in the catalogue panels (SurfaceDataLoad).
-        { "AR", () => { ARScan(); Player.SceneObject("GameManage", typeof(SurfaceDataLoad)); } },
-        { "ARGame", ARScan },
+        { "AR", () => ARScan(true) },
+        { "ARGame", () => ARScan(false) },
         { "AR_Yong", () => { } },
         // The field browser's AR scan opens the book chosen there, as "AR" does.
-        { "AR_field", () => { ARScan(); Player.SceneObject("GameManage", typeof(SurfaceDataLoad)); } },
+        { "AR_field", () => ARScan(true) },
         // The help and settings screens load their panel from the scene's UI bundle under UIContainer.
         { "Help", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadHelpUI)) },
         // The loading screen between scenes (SceneManager -> AsynLoading; the bar is the persistent LoadingView).
@@ -100,8 +100,9 @@ public static class Scenes
     // is tracked; the tracking loop and the card models (GameManage, SimpleManage, Modelmanage; ScriptForTest for the
     // painting cards), the covers' dataset (loadinitfaceandupdateface); the screen (ARUIView, ARUIB; the download
     // panels hold their buttons), the warning panel (errorMessage), and the scene's UI package (sceneload, which closes
-    // the loading bar).
-    static void ARScan()
+    // the loading bar); and, opening a chosen book, SurfaceDataLoad. The frame books (fields 2 and 7) make one copy of
+    // the region-capture prefab.
+    static void ARScan(bool chosenBook)
     {
         GameObject arCamera = Player.SceneObject("ARCamera", typeof(Vuforia.VuforiaBehaviour), typeof(Vuforia.CameraDeviceChange));
         Player.SceneObject("ARCamera/Camera", typeof(Camera)).tag = "MainCamera";
@@ -109,6 +110,10 @@ public static class Scenes
             typeof(loadinitfaceandupdateface), typeof(ScriptForTest));
         manage.GetComponent<GameManage>().m_MainCameraOfAR = arCamera.transform;
         manage.GetComponent<Modelmanage>().mArCamera = arCamera;
+        GameObject regionCapture = (GameObject)Placeholders.Create(typeof(GameObject), "Region_Capture_Unity");
+        regionCapture.AddComponent<Region_Capture>();
+        manage.GetComponent<GameManage>().Region_capture = regionCapture;
+        if (chosenBook) manage.AddComponent<SurfaceDataLoad>().Region_capture = regionCapture;
         GameObject ui = Player.SceneObject("UI Root", typeof(UIRoot), typeof(ARUIView), typeof(ARUIB), typeof(errorMessage), typeof(sceneload));
         ui.GetComponent<errorMessage>().error = (GameObject)Placeholders.Create(typeof(GameObject), "wrningplane");
         ARUIB buttons = ui.GetComponent<ARUIB>();

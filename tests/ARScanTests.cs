@@ -106,15 +106,22 @@ public class ARScanTests
     {
         using (var run = new StartRun(withServer: true))
         {
-            run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downALLAsset; wait 14");
+            // The cover's files, then the models from their own panel, with their progress.
+            string models = run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downIdentify; wait 3; tap UI Root/showDownPanel_model; "
+                + "tap UI Root/downPanel_model/downModel; wait 2; tree UI Root; wait 14; tree UI Root");
+            Assert.Matches(@"\n  downModelProgress \[0\.[0-9]+\]\n  text_describe \[\]\n  bookMask \[ 0\.[0-9]+\]\n", models);
+            Assert.Contains("Prompt [成功下载书本所有资源]", models);
             string output = run.Run("wait 3; " + ToAR + "; track Bear; wait 3; tap UI Root/englishLanguage; tap UI Root/chineseLanguage; tap UI Root/baike; "
-                + "tap UI Root/cameraSwitch; tap UI Root/cameraSwitch; " + English + "; track Bear; wait 3; tap UI Root/scanFace; wait 2; tree UI Root; tap UI Root/back; wait 4");
+                + "tap UI Root/cameraSwitch; tap UI Root/cameraSwitch; " + English + "; track Bear; wait 3; tap UI Root/scanFace; wait 2; tree UI Root; track AnimalBook; wait 2; tap UI Root/cameraSwitch; tap UI Root/back; wait 4");
             ScreensTests.InOrder(output, "plays bear55_audio\n", "plays bear55_audio_en\n", "plays bear55_audio\n", "plays bear55_audio_baike\n",
                 "camera CAMERA_FRONT initialised\n", "camera CAMERA_BACK initialised\n", "scene Setting\n",
                 // Back from the settings in English, the card speaks English; rescan forgets the book and scans again.
                 "scene ARGame\n", "plays bear55_audio_en\n", "scene ARGame\n", "scene Loading\n", "scene StartSence\n");
-            Assert.Contains("\n  textPrompt\n  scanObject\n", output);
-            Assert.DoesNotContain("lastBookName", Prefs(run));
+            string rescanned = output.Split("\nUI Root\n")[1];
+            Assert.Contains("\n  textPrompt\n  scanObject\n", rescanned);
+            Assert.DoesNotContain("chineseLanguage", rescanned);
+            // The reloaded scene's camera switch is the only one listening.
+            Assert.Equal(2, Count(output, "camera CAMERA_FRONT initialised\n"));
         }
     }
 

@@ -44,6 +44,10 @@ namespace Vuforia
         {
 
         }
+        void OnDestroy()
+        {
+            EventListener.deleteEvent("CAMERA_DEVICE_CHANGE", SetCamera);
+        }
         /// <summary>
         /// 切换是否按镜像翻转转到AR前端，翻转摄像机源角度
         /// </summary>
