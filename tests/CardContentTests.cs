@@ -109,6 +109,9 @@ public class CardContentTests : IDisposable
     {
         const string from = "BearGame";
         Player.Boot(from);
+        // The start scene's background music, which stays across scenes and which the loading scene uses.
+        Player.SceneObject("BgAudio", typeof(BgAudioManage));
+        Player.Frame();
         SceneManager.LoadScene("ModelView");
         Player.Frame();
         Assert.Equal("Loading", Application.loadedLevelName);
