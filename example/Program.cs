@@ -1,7 +1,7 @@
 // The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
 // commands from standard input, one a line; frames run only through `wait` and a few after each command.
 //   wait SECONDS | tap PATH (or X,Y: a point of the screen) | press PATH SECONDS | key KEYCODE | type PATH TEXT |
-//   track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
+//   aim PATH [TEXT] | track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -60,13 +60,16 @@ public static class Program
                 Player.Key(rest);
                 break;
             case "type":
+            case "aim":
                 {
                     // PATH may hold spaces: the text is what follows the longest prefix that names an active object.
                     int split = -1;
                     for (int i = rest.Length; i > 0; i--)
                         if ((i == rest.Length || rest[i] == ' ') && Player.Find(rest.Substring(0, i)) != null) { split = i; break; }
+                    string text = split < rest.Length ? rest.Substring(split + 1) : "";
                     if (split < 0) Console.WriteLine("[host] no active object in '" + rest + "'");
-                    else Player.Type(rest.Substring(0, split), split < rest.Length ? rest.Substring(split + 1) : "");
+                    else if (cmd == "type") Player.Type(rest.Substring(0, split), text);
+                    else Player.Aim(rest.Substring(0, split), text.Length > 0 ? text : null);
                 }
                 break;
             case "track":

@@ -65,7 +65,63 @@ public static class Scenes
         { "Vuforia-VideoPlayback", () => { } },
         { "BearGame", () => { } },
         { "1-AR", () => { } },
-        { "1-url", () => { } },
+        // The AR quiz: the behaviour-tree root (ARMgr) on the cube rig that GYLimite keeps in the camera's view, with the
+        // off-view arrow (DPrompUIMgr, its rig point "Point") and the back/download/shop buttons (FARUIManager); the cube
+        // launcher on "Point" (CubeMgr: launch and end points under "11"/"12"), then the managers of the player labels,
+        // the props, the effects and the answer dialogs with their behaviours, each dialog hidden until shown; the AR
+        // camera (Camera.main) with the rig's rest point "CanvasPoint", and the UI camera.
+        { "1-url", () =>
+            {
+                GameObject camera = Player.SceneObject("ARCamera", typeof(Camera));
+                camera.tag = "MainCamera";
+                camera.transform.position = new Vector3(0, 0, -200);
+                Player.SceneObject("ARCamera/CanvasPoint").transform.localPosition = new Vector3(0, 0, 100);
+                Player.SceneObject("ARMgr", typeof(ARMgr), typeof(GYLimite), typeof(DPrompUIMgr), typeof(FARUIManager));
+                CubeMgr cubes = Script<CubeMgr>("ARMgr/Point");
+                cubes.minDuration = 6;
+                cubes.maxDuration = 8;
+                cubes.Anims = new[] { Resources.Load<RuntimeAnimatorController>("fly") };
+                cubes.Point = cubes.transform;
+                cubes.AnsPoint = Player.SceneObject("ARCamera/CanvasPoint").transform;
+                foreach (string point in new[] { "11/fashe", "11/zhongdian", "12/fashe", "12/zhongdian" })
+                    Player.SceneObject("ARMgr/Point/" + point + "/0");
+                foreach (string button in new[] { "download", "urlobj" })
+                    Player.SceneObject("ARMgr/" + button + "/0");
+                Player.SceneObject("ARMgr/UI Root/Camera", typeof(Camera));
+                foreach (var o in new (string, Type)[]
+                {
+                    ("UserMgr", typeof(UserMgr)), ("UserMgr/name", typeof(UNameBhv)), ("UserMgr/grade", typeof(UGradeBhv)),
+                    ("UserMgr/coins", typeof(UCoinsBhv)), ("UserMgr/exp", typeof(EXPBhv)),
+                    ("PropMgr", typeof(PropMgr)), ("PropMgr/AddTime", typeof(AddTimePropBhv)), ("PropMgr/FiveCoins", typeof(FiveCoinsPropBhv)),
+                    ("PropMgr/AutoAns", typeof(AutoAnsPropBhv)), ("PropMgr/DoubleCoins", typeof(DoubleCoinsPropBhv)),
+                    ("EFFMgr", typeof(EFFMgr)), ("EFFMgr/UIEff", typeof(UIEffBhv)), ("EFFMgr/CubeEff", typeof(CubeEffBhv)),
+                    ("EFFMgr/Barbette", typeof(BarbetteEffMgr)), ("EFFMgr/Audio", typeof(AudioMgr)),
+                    ("AnsMgr", typeof(AnsMgr)), ("AnsMgr/AnStBhv", typeof(AnStBhv)), ("AnsMgr/AddBhv", typeof(AddBhv)),
+                    ("AnsMgr/FailedBhv", typeof(FailedBhv)), ("AnsMgr/WinBhv", typeof(WinBhv)), ("AnsMgr/UpTimerBhv", typeof(UpTimerBhv)),
+                    ("AnsMgr/BarbetteBhv", typeof(BarbetteBhv)), ("AnsMgr/TouchMgr", typeof(TouchMgr)), ("AnsMgr/TouchMgr", typeof(BoxCollider)),
+                })
+                    Player.SceneObject("ARMgr/UI Root/" + o.Item1, o.Item2);
+                // Each dialog's parts (its GameObject fields) lie in its mContainer, which shows and hides them together.
+                foreach (string dialog in new[] { "AnStBhv", "AddBhv", "FailedBhv", "WinBhv" })
+                {
+                    string path = "ARMgr/UI Root/AnsMgr/" + dialog + "/mContainer";
+                    Component script = Player.SceneObject(path).transform.parent.GetComponent(dialog);
+                    foreach (var field in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.Name != "mContainer"))
+                        field.SetValue(script, Player.SceneObject(path + "/" + field.Name));
+                    Player.SceneObject(path).SetActive(false);
+                }
+                // The question's progress dots (ten, one a question) in the intro and win dialogs; the win dialog's suns.
+                Player.SceneObject("ARMgr/UI Root/AnsMgr/AnStBhv/mContainer/title", typeof(UIGrid));
+                Player.SceneObject("ARMgr/UI Root/AnsMgr/WinBhv/mContainer/qindex", typeof(UIGrid));
+                for (int i = 1; i <= 10; i++)
+                    foreach (string dots in new[] { "AnStBhv/mContainer/title/", "WinBhv/mContainer/qindex/" })
+                        Player.SceneObject("ARMgr/UI Root/AnsMgr/" + dots + i, typeof(ASAnsCUIBehavoir));
+                // The fail dialog's short prompt that there are not coins enough to go on.
+                Player.SceneObject("ARMgr/UI Root/AnsMgr/FailedBhv/mContainer/Propmt", typeof(PromptEffBehavoir)).SetActive(false);
+                Script<WinBhv>("ARMgr/UI Root/AnsMgr/WinBhv").StarReward = new[] { 1, 2, 3 }
+                    .Select(i => Player.SceneObject("ARMgr/UI Root/AnsMgr/WinBhv/mContainer/sun" + i, typeof(UIToggle))).ToArray();
+            }
+        },
         // The quiz hub: its loop (MainSceneLoop) with the global objects it brings (the Golbal prefab, whose
         // Photon manager signs in by itself), the start-up bar (StartLoading) and the hub's UI under "Main": the
         // UI manager with its panels (player info, level lists, tier), the main buttons, the behaviour-tree root

@@ -68,7 +68,7 @@ public class ARFacade  {
         {
             effmgr = (EFFMgr)data;
         }
-        if (data.GetType().Name == "RAnsMgr")
+        if (data is AnsMgr)
         {
             ansmgr = (AnsMgr)data;
         }

@@ -15,6 +15,7 @@ public class ARMgr : BaseMgr
 	private BaseMgr eFFMgr;
     void Start()
     {
+        GameMgr.Instacne.IsRemote = false;
         GameMgr.Instacne.Init(() =>
         {
 			// 初始化玩家
@@ -36,6 +37,9 @@ public class ARMgr : BaseMgr
         fasheIcon.transform.parent = transform;
 		ansSys = new AnsSysHandle(new AnsSys(GameMgr.Instacne.tableSys,fasheIcon),ARState); // Ar场景的答题系统
         facade = new ARFacade(ARState); // 创建门面 --管理Ar场景元素 gamestate等
+        LocalRequireMgr require = new LocalRequireMgr(ansSys); // 单机的请求者：出题、答对、下一题、结束
+        require.RegistorParent(this);
+        RegistorChild(require);
 		userMgr.InitCallBack=()=>
 		{
 			propMgr.Init(GameMgr.Instacne.tableSys,ARState);
@@ -46,8 +50,9 @@ public class ARMgr : BaseMgr
 		};
 		ansMgr.InitCallBack=()=>
 		{
-			cubeMgr.Init(facade,ARState,ansSys);
+			cubeMgr.Init(facade,ARState,ansSys,require);
 		};
+		cubeMgr.InitCallBack = () => require.RequireQDs();
 		propMgr.InitCallBack=()=>
 		{
 			eFFMgr.Init(GameMgr.Instacne.tableSys,ARState,ansSys);
@@ -75,5 +80,10 @@ public class ARMgr : BaseMgr
                 eFFMgr = (BaseMgr)bhv;
                 break;
         }
+    }
+
+    void OnDestroy()
+    {
+        GameMgr.Instacne.Dispose(null);
     }
 }

@@ -12,6 +12,7 @@ public enum AnsCtrlID
     ReAnsQD = (int)AnsCtrlEnum.AnsContinue,
     PlayerLose = (int)AnsCtrlEnum.AnsEnd,
     AnsRight = (int)AnsCtrlEnum.AnsRight,
+    AnsWrong = (int)AnsCtrlEnum.AnsWrong,
     GetCurQDData = (int)AnsCtrlEnum.GetCurrentQD,
     GetqdLeftAnsCount = (int)AnsCtrlEnum.GetLeftAnsCount,
     GetQDCount = (int)AnsCtrlEnum.GetAllQDCount,

@@ -278,7 +278,7 @@ public class AnsSysHandle : NotUIBehavior, IAnsSys, AnsCallBack
     public void InitQuestion(int grade)
     {
         ansSys.InitQuestion(grade);
-        gstate.SetAnsState(AnsState.None);
+        gstate.SetAnsState(AnsState.Waiting);
         runCall.RunCallback((int)AnsStaus.InitQuestion, null);
     }
 
@@ -316,6 +316,7 @@ public class AnsSysHandle : NotUIBehavior, IAnsSys, AnsCallBack
         IDs.Add((short)AnsCtrlID.GetqdLeftAnsCount);
 
         IDs.Add((short)AnsCtrlID.AnsRight);
+        IDs.Add((short)AnsCtrlID.AnsWrong);
 
     }
 
@@ -357,6 +358,9 @@ public class AnsSysHandle : NotUIBehavior, IAnsSys, AnsCallBack
                 break;
             case (short)AnsCtrlID.AnsRight:
                 AnsRight(data);
+                break;
+            case (short)AnsCtrlID.AnsWrong:
+                runCall.RunCallback((int)AnsStaus.AnsWrong, null);
                 break;
             case (short)AnsCtrlID.PalyerWin:
             case (short)AnsCtrlID.ReAnsQD:
@@ -624,14 +628,7 @@ public class FasheICON : MonoBehaviour,InitIcons
 
     public void Dispose()
     {
-        List<int> keys = new List<int>(FasheEvent.Keys);
-        for (int i = 0; i < keys.Count; i++)
-        {
-            foreach (var item in FasheEvent[keys[i]])
-            {
-                StopCoroutine(IECall(item.Interval, FaICON, item));
-            }
-        }
+        StopAllCoroutines();
         FasheEvent.Clear();
         ICData.Clear();
     }

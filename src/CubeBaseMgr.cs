@@ -70,17 +70,17 @@ public abstract class CubeBaseMgr : CubeBaseMgrData
         if (IsLeft)
         {
             //发射起始点
-            StartPoint = LeftStartPoses[UnityEngine.Random.Range(0, LeftStartPoses.Count - 1)];
+            StartPoint = LeftStartPoses[UnityEngine.Random.Range(0, LeftStartPoses.Count)];
             //终点
-            EndPoint = LeftEndPoses[UnityEngine.Random.Range(0, LeftEndPoses.Count - 1)];
+            EndPoint = LeftEndPoses[UnityEngine.Random.Range(0, LeftEndPoses.Count)];
             IsLeft = false;
         }
         else
         {
             //发射起始点
-            StartPoint = RightStartPoses[UnityEngine.Random.Range(0, RightStartPoses.Count - 1)];
+            StartPoint = RightStartPoses[UnityEngine.Random.Range(0, RightStartPoses.Count)];
             //终点
-            EndPoint = RightEndPoses[UnityEngine.Random.Range(0, RightEndPoses.Count - 1)];
+            EndPoint = RightEndPoses[UnityEngine.Random.Range(0, RightEndPoses.Count)];
             IsLeft = true;
         }
 

@@ -182,7 +182,7 @@ public class CubeMgr : CubeBaseMgr,IAnsFactory
 
     public void RequireRight(short id)
     {
-        RemoteRequireMgr.Instance.RequireRight(new object[] { id });
+        (GAM ?? RemoteRequireMgr.Instance).RequireRight(id);
     }
 
 

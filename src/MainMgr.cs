@@ -14,10 +14,10 @@ public class MainMgr : BaseMgr
         {
             UserHandle uhandle = new UserHandle(GameMgr.Instacne.userhandle);
             uhandle.Init(null);
-            GameMgr.Instacne.RegistorChild(uhandle);
+            this.RegistorChild(uhandle);
             GameMgr.Instacne.RegistorChild(this);
             this.RegistorParent(GameMgr.Instacne);
-            uhandle.RegistorParent(GameMgr.Instacne);
+            uhandle.RegistorParent(this);
             CallBehavoirMethod(5001, null);
             this.Init();
         });

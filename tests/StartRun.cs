@@ -41,6 +41,38 @@ public sealed class StartRun : IDisposable
         }
     }
 
+    // The start kept running for a test that acts on what the screen shows, as a user does: each Do runs a batch of
+    // commands and returns their output once they have run (a `tree` of no object marks the batch's end).
+    public Session Open(string scene = null)
+    {
+        return new Session(Start("Example.dll", scene, Server));
+    }
+
+    public sealed class Session : IDisposable
+    {
+        const string End = "[host] no active object 'end-of-batch'";
+        readonly Process p;
+
+        internal Session(Process p) { this.p = p; }
+
+        public string Do(string commands)
+        {
+            p.StandardInput.Write(commands.Replace("; ", "\n") + "\ntree end-of-batch\n");
+            p.StandardInput.Flush();
+            System.Text.StringBuilder output = new System.Text.StringBuilder();
+            string line;
+            while ((line = p.StandardOutput.ReadLine()) != null && line != End) output.Append(line).Append('\n');
+            return output.ToString();
+        }
+
+        public void Dispose()
+        {
+            p.StandardInput.Close();
+            if (!p.WaitForExit(120000)) p.Kill();
+            p.Dispose();
+        }
+    }
+
     Process Start(string dll, string arg, string gameServer)
     {
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, dll) + "\"" + (arg == null ? "" : " " + arg))

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Physics, Ray, RaycastHit, Collider, BoxCollider and MeshCollider (Unity engine). Nothing is simulated: a raycast hits what the host's tap touches in that frame (its
-// enabled collider, if its layer is in the mask), and nothing otherwise. Colliders only touch: each physics step,
+// enabled collider, if its layer is in the mask), or, through the screen's centre, what the host aims at (Player.Aim), and
+// nothing otherwise. Colliders only touch: each physics step,
 // enabled colliders of two objects whose boxes overlap (BoxCollider center and size, else a unit box, placed and
 // scaled by the transform, axis-aligned) are in contact; nothing pushes anything, so a contact is reported as a
 // trigger to both objects with the other's collider: OnTriggerEnter as it begins, OnTriggerStay, OnTriggerExit.
@@ -53,6 +54,7 @@ namespace UnityEngine
     {
         const int DefaultRaycastLayers = -5;
         static HashSet<KeyValuePair<Collider, Collider>> s_Touching = new HashSet<KeyValuePair<Collider, Collider>>();
+        internal static GameObject s_Aimed;   // what the AR camera's crosshair is on (Player.Aim)
 
         internal static void Step()
         {
@@ -119,6 +121,8 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             GameObject target = Input.TapTarget;
+            Camera cam = Camera.main;
+            if (Object.IsAlive(s_Aimed) && cam != null && Vector3.Angle(ray.direction, cam.transform.forward) < 1f) target = s_Aimed;
             if (target == null || !target.activeInHierarchy || (layerMask & (1 << target.layer)) == 0) return false;
             Collider col = null;
             foreach (Component c in target.FindAllLocal(typeof(Collider)))

@@ -391,6 +391,38 @@ namespace UnityEngine.StandIn
             return data;
         }
 
+        // The user turns the AR camera so that its crosshair (the screen's centre) is on the object at PATH, or, with
+        // SHOWS, on the first active object under PATH whose screen shows that text (`tree`'s [text]): a ray through
+        // the screen's centre (Physics.Raycast) then hits that object while it is active with an enabled collider.
+        public static bool Aim(string path, string shows = null)
+        {
+            GameObject go = Target(path);
+            if (go != null && shows != null) go = Showing(go, shows);
+            Physics.s_Aimed = go;
+            if (go == null) return false;
+            Camera cam = Camera.main;
+            if (cam != null && cam.transform.position != go.transform.position) cam.transform.LookAt(go.transform.position);
+            return true;
+        }
+
+        static GameObject Showing(GameObject go, string text)
+        {
+            if (!go.activeInHierarchy) return null;
+            foreach (Component c in go.m_Components)
+            {
+                IShowsOnScreen s = c as IShowsOnScreen;
+                Behaviour b = c as Behaviour;
+                if (s != null && !c.m_Destroyed && (b == null || b.m_Enabled) && s.ScreenText == text) return go;
+            }
+            foreach (Transform child in go.m_Transform.m_Children.ToArray())
+            {
+                GameObject found = Showing(child.m_GameObject, text);
+                if (found != null) return found;
+            }
+            Debug.Log("[host] nothing under '" + go.name + "' shows '" + text + "'");
+            return null;
+        }
+
         // A key is down for one frame and up the next.
         public static bool Key(string keyCode)
         {
@@ -458,6 +490,7 @@ namespace UnityEngine.StandIn
                 string text;
                 try { text = s.ScreenText; }
                 catch (Exception e) { text = "<" + e.GetType().Name + ">"; }
+                if (text == null && c is Renderer) continue;
                 sb.Append(" [").Append((text ?? "").Replace("\n", "\\n")).Append(']');
             }
             sb.Append('\n');

@@ -1,9 +1,10 @@
 // Stand-in for UnityEngine.Renderer and its kinds MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, TrailRenderer,
 // and for MeshFilter (Unity engine). Nothing is drawn: a renderer holds its on/off flag and its materials; reading
-// `material`/`materials` gives this renderer its own copies of them, as in Unity.
+// `material`/`materials` gives this renderer its own copies of them, as in Unity. The screen (`tree`) shows the
+// texture a renderer that is on draws.
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public class Renderer : Component, StandIn.IShowsOnScreen
     {
         bool m_Enabled = true;
         [SerializeField] Material m_Material;          // the first material slot
@@ -13,6 +14,11 @@ namespace UnityEngine
         {
             get { return m_Enabled; }
             set { m_Enabled = value; }
+        }
+
+        string StandIn.IShowsOnScreen.ScreenText
+        {
+            get { return m_Enabled && m_Material != null && m_Material.mainTexture != null ? m_Material.mainTexture.name : null; }
         }
 
         public Material sharedMaterial

@@ -1,0 +1,118 @@
+// The AR quiz's jobs (scene "1-url", from the quiz hub's AR button), each run from the start as a user does: a round
+// of questions with its cubes, the props, and the win with its level-up; then the fail dialog's branches. The tests act
+// on what the screen shows (StartRun.Session): they aim the camera's crosshair at a cube and tap the screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Xunit;
+
+public class ARQuizTests
+{
+    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    const string Quiz = "wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4; tap Main/MainUI/urlObj; wait 4";
+    const string AnsMgr = "ARMgr/UI Root/AnsMgr", Dialogs = AnsMgr + "/";
+    const string Props = "ARMgr/UI Root/PropMgr/";
+    const string Start = "tap " + Dialogs + "AnStBhv/mContainer/startbtn; wait 0.5";
+    const string Shoot = "; tap " + Dialogs + "TouchMgr; wait 0.6";
+
+    // Each question of the tables the app reads, by its text: answers, answers needed, difficulty and time.
+    static readonly Dictionary<string, XElement> Questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Question"))
+        .SelectMany(f => XDocument.Load(f).Root.Elements("question")).ToDictionary(q => (string)q.Attribute("name"));
+
+    static int Number(string question, string attribute)
+    {
+        return (int)Questions[question].Attribute(attribute);
+    }
+
+    // The question the screen's question bar shows.
+    static string Question(StartRun.Session s)
+    {
+        return Regex.Match(s.Do("tree " + Dialogs + "BarbetteBhv"), @"qcontent \[(.*) \]").Groups[1].Value;
+    }
+
+    // The icons of the cubes in flight, as the screen shows them.
+    static List<string> Cubes(StartRun.Session s)
+    {
+        return Regex.Matches(s.Do("tree ARMgr/Point/Active"), @"box \[(.*)\]").Select(m => m.Groups[1].Value).ToList();
+    }
+
+    static bool Right(string cube, string question)
+    {
+        return ((string)Questions[question].Attribute("answers")).Split(',').Contains(cube.Substring(cube.LastIndexOf('_') + 1));
+    }
+
+    static string Label(string output, string name)
+    {
+        return Regex.Match(output, name + @" \[(.*)\]").Groups[1].Value;
+    }
+
+    // Starts the question on the screen and shoots its right cubes (and the cubes showing `also`) as they fly in, until
+    // it is answered; returns its text.
+    static string Answer(StartRun.Session s, string also = "-")
+    {
+        string question = Question(s);
+        s.Do(Start);
+        for (int i = 0; i < 150; i++)
+        {
+            string cube = Cubes(s).FirstOrDefault(c => Right(c, question) || c.StartsWith(also));
+            string bar = s.Do((cube == null ? "wait 0.3" : "aim ARMgr/Point/Active " + cube + Shoot) + "; tree " + Dialogs + "BarbetteBhv");
+            if (!bar.Contains("qcontent [" + question + " ]") || Regex.IsMatch(bar, @"qleftcount \[(\d+) \]\n\s*qallcount \[/\1 \]"))
+                return question;
+        }
+        throw new Exception("not answered: " + question);
+    }
+
+    static string Saved(StartRun run)
+    {
+        return File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml")).Replace("\r", "");
+    }
+
+    // The saved profile with values changed, as a game scene saves it (its version raised above the cloud copy's).
+    static void Save(StartRun run, params (string Node, string Value)[] values)
+    {
+        string xml = Regex.Replace(Saved(run), "<Version>\\d+</Version>", "<Version>999</Version>");
+        foreach (var v in values)
+            xml = Regex.Replace(xml, v.Node.StartsWith("Prop") ? "(<" + v.Node + ">\\s*<number>)\\d+" : "(<" + v.Node + ">)[^<]*", "${1}" + v.Value);
+        File.WriteAllText(Path.Combine(run.Data, "files", "UserData.xml"), xml);
+    }
+
+    // A round: the question's intro (text, answers needed, countdown, progress dots), then its timer and counts; cubes fly
+    // in on the schedule; a wrong cube costs a second, a right one counts and pays coins; once answered the next comes.
+    [Fact]
+    public void RoundIntroducesEachQuestionAndScoresTheCubesShot()
+    {
+        using (var run = new StartRun(withServer: true))
+        using (var s = run.Open())
+        {
+            s.Do(Hub + "; tap Main/MainUI/urlObj; wait 4");
+            string question = Question(s), intro = s.Do("tree " + Dialogs + "AnStBhv/mContainer");
+            Assert.Contains("content [" + question + " ]\n  anscount [X" + Number(question, "anscount") + "]", intro);
+            Assert.Contains("timetxt [00:09]", intro);
+            Assert.Contains("title\n    1\n      index\n", intro);
+            string started = s.Do(Start + "; tree " + AnsMgr);
+            Assert.DoesNotContain("mContainer", started);
+            Assert.Equal("00:" + Number(question, "timer"), Label(started, "lable"));
+            Assert.Contains("qleftcount [0 ]\n    qallcount [/" + Number(question, "anscount") + " ]", started);
+
+            s.Do("wait 5");
+            List<string> cubes = Cubes(s);
+            Assert.Contains(cubes, c => Right(c, question));
+            string timer = Label(s.Do("tree " + Dialogs + "UpTimerBhv"), "lable");
+            string wrong = s.Do("aim ARMgr/Point/Active " + cubes.First(c => !Right(c, question)) + Shoot + "; tree " + Dialogs + "UpTimerBhv; tree ARMgr/UI Root/EFFMgr");
+            Assert.Equal(int.Parse(timer.Substring(3)) - 1, int.Parse(Label(wrong, "lable").Substring(3)));
+            Assert.Contains("eff_-1miao(Clone)", wrong);
+            string right = s.Do("aim ARMgr/Point/Active " + cubes.First(c => Right(c, question)) + Shoot + "; tree " + Dialogs + "BarbetteBhv; tree ARMgr/UI Root/EFFMgr");
+            Assert.Contains("qleftcount [1 ]", right);
+            Assert.Contains("eff_addcoinsLabel(Clone) [+5金币]", right);
+
+            Assert.Equal(question, Answer(s));
+            string next = s.Do("wait 1.5; tree " + Dialogs + "AnStBhv/mContainer");
+            Assert.Matches(@"content \[(?!" + question + @" \])", next);
+            Assert.Contains("title\n    1\n      huang\n", next);
+            Assert.Matches(@"\n    2\n(      .*\n)*      index\n    3\n", next);
+        }
+    }
+}
