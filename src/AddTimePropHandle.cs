@@ -20,6 +20,11 @@ public class AddTimePropHandle : IPropHandle {
     {
         this.PType = PropType.PerTimer;
     }
+    // 加时当场生效、没有持续时间：每用一次加一次时间，不占着同类道具的位置
+    public override void Init()
+    {
+        StartU();
+    }
     protected override void StartU()
     {
         CallBehavoirMethod(2101, null, (int)this.PValue);

@@ -115,4 +115,48 @@ public class ARQuizTests
             Assert.Matches(@"\n    2\n(      .*\n)*      index\n    3\n", next);
         }
     }
+
+    // Props: the add-time prop adds its seconds at each use; a coins prop runs for its time (its slider) and multiplies
+    // the coins of a right cube, and a higher one used meanwhile waits for it; the auto-answer prop marks the right
+    // cubes; a prop cube shot adds that prop, which the saved progress keeps.
+    [Fact]
+    public void PropsRunTheirEffectsInTurnAndPropCubesAddThem()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Hub);
+            Save(run, ("Grades", "67"), ("Prop1", "2"), ("Prop2", "1"), ("Prop3", "1"), ("Prop4", "1"));
+            using (var s = run.Open())
+            {
+                s.Do(Quiz + "; " + Start + "; wait 4");
+                string question = Question(s);
+                int timer = int.Parse(Label(s.Do("tree " + Dialogs + "UpTimerBhv"), "lable").Substring(3));
+                string added = s.Do("tap " + Props + "AddTime; tap " + Props + "AddTime; tree " + Dialogs + "UpTimerBhv; tree " + Props + "AddTime");
+                Assert.Equal("00:" + (timer + 10), Label(added, "lable"));
+                Assert.Contains("AddTime [0]", added);
+
+                string coins = s.Do("tap " + Props + "FiveCoins; tap " + Props + "DoubleCoins; tree ARMgr/UI Root/PropMgr");
+                Assert.Matches(@"FiveCoins \[0\]\n    slider \[0\.\d+\]", coins);
+                Assert.Contains("DoubleCoins [0]\n    slider [1]", coins);
+                string five = s.Do("aim ARMgr/Point/Active " + Cubes(s).First(c => Right(c, question)) + Shoot + "; tree ARMgr/UI Root/EFFMgr");
+                Assert.Contains("[+25金币]", five);
+                string after = s.Do("wait 10; tree ARMgr/UI Root/PropMgr");
+                Assert.Matches(@"FiveCoins \[0\]\n    eff_get", after);
+                Assert.Matches(@"DoubleCoins \[0\]\n    slider \[0\.\d+\]", after);
+                Assert.Contains("[+10金币]", s.Do("aim ARMgr/Point/Active " + Cubes(s).First(c => Right(c, question)) + Shoot + "; tree ARMgr/UI Root/EFFMgr"));
+
+                string auto = s.Do("tap " + Props + "AutoAns; wait 3; tree ARMgr/Point/Active");
+                Assert.Matches(@"box \[[^\]]*_(" + ((string)Questions[question].Attribute("answers")).Replace(',', '|') + @")\]\n      eff_auto-1\(Clone\)", auto);
+
+                int got = 0;
+                for (int i = 0; i < 10 && got == 0; i++)
+                {
+                    Answer(s, "daoju");
+                    got = Regex.Matches(s.Do("wait 1.5; tree ARMgr/UI Root/PropMgr"), @"\[(\d)\]").Sum(m => int.Parse(m.Groups[1].Value));
+                }
+                Assert.Equal(1, got);
+            }
+            Assert.Single(Regex.Matches(Saved(run), "<number>[1-9]</number>"));
+        }
+    }
 }
