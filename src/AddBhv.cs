@@ -22,7 +22,8 @@ public class AddBhv : BaseBhv
         BtnEnter.GetComponent < UIButton>().onClick.Add(new EventDelegate(() => 
             {
                 Debug.Log("AddGrade");
-                CallMethod(1103, null, 0);
+                UpdateInfo();
+                CallBehavoirMethod(1109, null);
             }));
         
         // 注册回调 用于等级提升 有函数正在 执行调用回调函数

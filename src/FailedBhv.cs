@@ -54,6 +54,8 @@ public class FailedBhv : BaseBhv, IAnsContinueHandle
         CallBehavoirMethod(1102, bs);
         if (((int)bs.BehaviorData) > 100)
         {
+            CallBehavoirMethod(1101, null, -100);
+            CallBehavoirMethod(1117, null, true);
             CallBehavoirMethod(2007, null);
             return true;
         }

@@ -125,6 +125,7 @@ public class WinBhv : BaseBhv
         SetStarZero();
         mContainer.transform.Find("eff_jingyan").gameObject.SetActive(false);
         CallBehavoirMethod(1103, null, (int)EMPValue);
+        CallBehavoirMethod(1109, null);
         EMPValue = 0;
         mContainer.SetActive(false);
     }

@@ -159,4 +159,75 @@ public class ARQuizTests
             Assert.Single(Regex.Matches(Saved(run), "<number>[1-9]</number>"));
         }
     }
+
+    // A round won: the win dialog shows the experience earned, the suns and the ten questions done; its next button pays
+    // the experience, and the level-up dialog shows the new grade, its coins and two reward props until OK; back in the
+    // hub the player shows them, and the saved progress keeps them.
+    [Fact]
+    public void WinPaysExperienceAndALevelUpRewardsTwoProps()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            int exp = 0, answers = 0;
+            using (var s = run.Open())
+            {
+                s.Do(Hub + "; tap Main/MainUI/urlObj; wait 4");
+                for (int i = 0; i < 10; i++)
+                {
+                    string question = Answer(s);
+                    answers += Number(question, "anscount");
+                    exp += Number(question, "anscount") * (5 + 3 * Number(question, "difficulty"));
+                    s.Do("wait 1.5");
+                }
+                string win = s.Do("tree " + Dialogs + "WinBhv");
+                Assert.Contains("EMPReward [经验值+" + exp + "点]", win);
+                Assert.Contains("sun1 [True]", win);
+                Assert.Contains("    10\n        xing\n        huang\n", win);
+                string up = s.Do("tap " + Dialogs + "WinBhv/mContainer/nextbtn; wait 4; tree " + AnsMgr);
+                Assert.DoesNotContain("WinBhv\n    mContainer", up);
+                Assert.Contains("gradeTxt [1]\n      coinsTxt [+20]", up);
+                Assert.Equal(2, Regex.Matches(up, @"Prop \[daoju_\d\]\n\s*Label \[\+1\]").Count);
+                string closed = s.Do("tap " + Dialogs + "AddBhv/mContainer/BtnEnter; tree " + Dialogs + "AddBhv; tap ARMgr/back; wait 4; tree Main/MainMgr/UserMgr");
+                Assert.Contains("AddBhv\n[host] scene Loading", closed);
+                Assert.Contains("grade [1]\n  coins [" + (5 * answers + 20) + "]", closed);
+            }
+            string saved = Saved(run);
+            Assert.Contains("<Grades>1</Grades>", saved);
+            Assert.Contains("<EmpiricalValue>" + exp + "</EmpiricalValue>", saved);
+            Assert.Equal(2, Regex.Matches(saved, "<number>1</number>").Count);
+        }
+    }
+
+    // The fail dialog when a question's time runs out: going on costs 100 coins, which the saved progress keeps, and
+    // gives the question its time and cubes again; without the coins it is refused with a prompt; starting again
+    // draws a new round from its first question.
+    [Fact]
+    public void FailGoesOnForCoinsOrStartsANewRound()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Hub);
+            Save(run, ("Coins", "150"));
+            using (var s = run.Open())
+            {
+                s.Do(Quiz);
+                int timer = Number(Question(s), "timer");
+                string failed = s.Do(Start + "; wait " + (timer + 2) + "; tree " + AnsMgr);
+                Assert.Contains("FailedBhv\n    mContainer\n      continueobj\n      resetobj\n", failed);
+                Assert.Contains("lable [00:00]", failed);
+                string again = s.Do("tap " + Dialogs + "FailedBhv/mContainer/continueobj; tree " + AnsMgr);
+                Assert.Contains("FailedBhv\n  WinBhv", again);
+                Assert.Equal("00:" + timer, Label(again, "lable"));
+                s.Do("wait 5");
+                Assert.NotEmpty(Cubes(s));
+                Assert.Contains("<Coins>50</Coins>", Saved(run));
+                string refused = s.Do("wait " + (timer - 3) + "; tap " + Dialogs + "FailedBhv/mContainer/continueobj; tree " + Dialogs + "FailedBhv");
+                Assert.Contains("resetobj\n    Propmt\n", refused);
+                string restarted = s.Do("tap " + Dialogs + "FailedBhv/mContainer/resetobj; wait 1.5; tree " + AnsMgr);
+                Assert.Contains("FailedBhv\n  WinBhv", restarted);
+                Assert.Contains("title\n        1\n          index\n", restarted);
+                Assert.Empty(Cubes(s));
+            }
+        }
+    }
 }
