@@ -54,6 +54,7 @@ public class LocalRequireMgr : NotUIBehavior, IRequireInfoHandle
             return;
         ARFacade.Instance.ResAnsCube((short)data[0]);
         CallBehavoirMethod(1101, null, (int)(AnsConfig.ansConfig.CoinsPercent * AnsConfig.ansConfig.RewardCoins));
+        CallBehavoirMethod((short)ProtocolID.UserMgrUpdate_User);
         rd.EmpiricalValue += AnsConfig.ansConfig.Empiritical + (int)rd.qd.GetValue("difficulty") * AnsConfig.ansConfig.Empirvalue;
         ansSys.AnsRight();
     }

@@ -104,8 +104,9 @@ public class ARQuizTests
             string wrong = s.Do("aim ARMgr/Point/Active " + cubes.First(c => !Right(c, question)) + Shoot + "; tree " + Dialogs + "UpTimerBhv; tree ARMgr/UI Root/EFFMgr");
             Assert.Equal(int.Parse(timer.Substring(3)) - 1, int.Parse(Label(wrong, "lable").Substring(3)));
             Assert.Contains("eff_-1miao(Clone)", wrong);
-            string right = s.Do("aim ARMgr/Point/Active " + cubes.First(c => Right(c, question)) + Shoot + "; tree " + Dialogs + "BarbetteBhv; tree ARMgr/UI Root/EFFMgr");
+            string right = s.Do("aim ARMgr/Point/Active " + cubes.First(c => Right(c, question)) + Shoot + "; tree " + Dialogs + "BarbetteBhv; tree ARMgr/UI Root/EFFMgr; tree ARMgr/UI Root/UserMgr");
             Assert.Contains("qleftcount [1 ]", right);
+            Assert.Contains("coins [5]", right);
             Assert.Contains("eff_addcoinsLabel(Clone) [+5金币]", right);
 
             Assert.Equal(question, Answer(s));

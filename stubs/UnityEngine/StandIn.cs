@@ -397,7 +397,7 @@ namespace UnityEngine.StandIn
         public static bool Aim(string path, string shows = null)
         {
             GameObject go = Target(path);
-            if (go != null && shows != null) go = Showing(go, shows);
+            if (go != null && shows != null && (go = Showing(go, shows)) == null) Debug.Log("[host] nothing under '" + path + "' shows '" + shows + "'");
             Physics.s_Aimed = go;
             if (go == null) return false;
             Camera cam = Camera.main;
@@ -419,7 +419,6 @@ namespace UnityEngine.StandIn
                 GameObject found = Showing(child.m_GameObject, text);
                 if (found != null) return found;
             }
-            Debug.Log("[host] nothing under '" + go.name + "' shows '" + text + "'");
             return null;
         }
 
