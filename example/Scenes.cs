@@ -67,9 +67,10 @@ public static class Scenes
         { "1-AR", () => { } },
         // The AR quiz: the behaviour-tree root (ARMgr) on the cube rig that GYLimite keeps in the camera's view, with the
         // off-view arrow (DPrompUIMgr, its rig point "Point") and the back/download/shop buttons (FARUIManager); the cube
-        // launcher on "Point" (CubeMgr: launch and end points under "11"/"12"), then the managers of the player labels,
-        // the props, the effects and the answer dialogs with their behaviours, each dialog hidden until shown; the AR
-        // camera (Camera.main) with the rig's rest point "CanvasPoint", and the UI camera.
+        // launcher on "Point" (CubeMgr: launch and end points under "11"/"12"; first of ARMgr's children, so a restart's
+        // clearing, id 5008, reaches it), then the managers of the player labels, the props, the effects and the answer
+        // dialogs with their behaviours, each dialog hidden until shown; the AR camera (Camera.main), away from the world's
+        // origin, with the rig's rest point "CanvasPoint" in front of it, and the UI camera.
         { "1-url", () =>
             {
                 GameObject camera = Player.SceneObject("ARCamera", typeof(Camera));
