@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using cn.bmob.api;
+using cn.sharesdk.unity3d;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -204,6 +205,35 @@ public static class Scenes
         foreach (string hidden in new[] { "downPanel_all", "downPanel_model", "downIdentifyProgess", "downModelProgress", "model_doing",
             "text_describe", "bookMask", "baike" })
             Player.SceneObject("UI Root/" + hidden).SetActive(false);
+        ARExtras(ui, buttons);
+    }
+
+    // The extras of the scan screen. For a paint figure (ARPaintModel) ARUIB shows the frame scenes' menu (HuaKuangMgr on
+    // its button), the reset button (GoReset; the markers it and the menu reset to are scene objects) and the voice
+    // button, whose recorder (RecordingVoice, which the voice plugin answers by its name) writes on YuYingLabel while
+    // the recording icon turns (ReconderAnimation). The photo (ShotView) blurs the camera's picture (BoxBlurShaderCtrl,
+    // off until then) behind the photo frame, which holds the photo and the share and close buttons; the share
+    // (ShareView) uploads it and shares through Demo and its ShareSDK, which the plugin answers by its object's name.
+    static void ARExtras(GameObject ui, ARUIB buttons)
+    {
+        Player.SceneObject("UI Root/huakuang", typeof(HuaKuangMgr));
+        Player.SceneObject("UI Root/resetBtn", typeof(GoReset));
+        Player.SceneObject("resetPos");
+        Player.SceneObject("huakuangResetPos");
+        Player.SceneObject("RecordingVoice", typeof(RecordingVoice));
+        Player.SceneObject("UI Root/YuYingLabel", typeof(UILabel));
+        ReconderAnimation recording = Script<ReconderAnimation>("UI Root/reconderState");
+        recording.aniCount = 3;
+        recording.fRate = 0.2f;
+        Script<BoxBlurShaderCtrl>("ARCamera/Camera").enabled = false;
+        ui.AddComponent<ShotView>().m_tex = Script<UITexture>("UI Root/photoFrame/m_tex");
+        ui.AddComponent<ShareView>();
+        buttons.closeShare = Player.SceneObject("UI Root/photoFrame/closeShare");
+        buttons.wechatFriend = Player.SceneObject("UI Root/photoFrame/wechatFriend");
+        buttons.wechatZone = Player.SceneObject("UI Root/photoFrame/wechatZone");
+        foreach (string hidden in new[] { "UI Root/PhotoUI", "UI Root/photoFrame", "UI Root/sharePanel", "UI Root/uploadSlider", "ShareSDK/failedObj", "ShareSDK/m_progress" })
+            Player.SceneObject(hidden).SetActive(false);
+        Player.SceneObject("ShareSDK", typeof(ShareSDK), typeof(Demo));
     }
 
     // Hands the table to the engine stand-in (scene names in build order: the start scene first).

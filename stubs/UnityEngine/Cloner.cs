@@ -44,6 +44,7 @@ namespace UnityEngine
             dst.m_Tag = src.m_Tag;
             dst.layer = src.layer;
             dst.m_Placeholder = src.m_Placeholder;
+            dst.m_OnlyNamed = src.m_OnlyNamed;
             map[src] = dst;
             Transform st = src.m_Transform;
             if (st is RectTransform) Engine.AddComponent(dst, typeof(RectTransform));

@@ -14,6 +14,7 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         internal bool m_IsAsset;          // part of a prefab/asset, not of a scene
         internal bool m_Placeholder;      // blank stand-in for missing art: answers lookups
+        internal bool m_OnlyNamed;        // its prefab description names all the app's scripts it holds ("only")
         internal string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -98,7 +99,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             Component c = FindLocal(type);
-            if (c == null && m_Placeholder) c = Engine.AddBlank(this, type);
+            if (c == null && AnswersBlank(type)) c = Engine.AddBlank(this, type);
             return c;
         }
 
@@ -126,7 +127,7 @@ namespace UnityEngine
         public Component[] GetComponents(Type type)
         {
             List<Component> list = FindAllLocal(type);
-            if (list.Count == 0 && m_Placeholder) AddBlankTo(list, type);
+            if (list.Count == 0 && AnswersBlank(type)) AddBlankTo(list, type);
             return list.ToArray();
         }
 
@@ -136,6 +137,13 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) list.Add(c);
             return list;
+        }
+
+        // A placeholder answers a lookup of a missing T with a blank T, unless its description names all the app's
+        // scripts it holds and T is another of them.
+        bool AnswersBlank(Type type)
+        {
+            return m_Placeholder && !(m_OnlyNamed && type.Assembly != typeof(Object).Assembly);
         }
 
         // A placeholder asked for all its T and holding none answers with one blank T (its art held at least one).
@@ -157,7 +165,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component c = FindInChildren(type, includeInactive);
-            if (c == null && m_Placeholder && (includeInactive || activeInHierarchy || m_IsAsset))
+            if (c == null && AnswersBlank(type) && (includeInactive || activeInHierarchy || m_IsAsset))
                 c = Engine.AddBlank(this, type);
             return c;
         }
@@ -188,7 +196,7 @@ namespace UnityEngine
         {
             List<Component> list = new List<Component>();
             CollectInChildren(type, includeInactive, list);
-            if (list.Count == 0 && m_Placeholder && (includeInactive || activeInHierarchy || m_IsAsset)) AddBlankTo(list, type);
+            if (list.Count == 0 && AnswersBlank(type) && (includeInactive || activeInHierarchy || m_IsAsset)) AddBlankTo(list, type);
             return list.ToArray();
         }
 

@@ -64,7 +64,8 @@ namespace UnityEngine.StandIn
         }
 
         // A placeholder prefab that holds the app's scripts its description names, one line an object:
-        // "[child/path:] Class Class ... [field=path|path]" (no path: the prefab's root; "inactive": the object starts hidden). Missing art stays blank; the scripts a view
+        // "[child/path:] Class Class ... [field=path|path]" (no path: the prefab's root; "inactive": the object starts hidden;
+        // "only": of the app's scripts it holds those named and no other, so a lookup of another finds none). Missing art stays blank; the scripts a view
         // carries are data the app's jobs need (src/Resources/NAME.prefab, or a bundle line "asset: ...").
         internal static GameObject Prefab(string name, IEnumerable<string> description)
         {
@@ -85,6 +86,11 @@ namespace UnityEngine.StandIn
                     if (cls == "inactive")
                     {
                         t.m_GameObject.SetActive(false);
+                        continue;
+                    }
+                    if (cls == "only")
+                    {
+                        t.m_GameObject.m_OnlyNamed = true;
                         continue;
                     }
                     int eq = cls.IndexOf('=');

@@ -129,7 +129,8 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.m_Children)
                     if (c.m_GameObject.name == part) { next = c; break; }
-                if (next == null && t.m_GameObject.m_Placeholder && !t.m_Destroyed)
+                // A placeholder answers with a blank child, but never with a copy: art holds no "(Clone)", Instantiate names it.
+                if (next == null && t.m_GameObject.m_Placeholder && !t.m_Destroyed && !part.EndsWith("(Clone)"))
                     next = Placeholders.Child(t, part);
                 if (next == null) return null;
                 t = next;

@@ -3,7 +3,8 @@
 // layer 0 whose normalized time advances with game time and speed (a state lasts its clip's length, 1 s when it has
 // no clip). The controller's graph is art and is not here, so the stand-in follows this plain model of it:
 // - the default state plays the controller's first clip; a blank controller (missing art) has one state "Idle";
-// - SetTrigger(name) goes to a state of that name, which plays once and returns to the default state;
+// - SetTrigger(name) goes to a state of that name, which plays once and returns to the default state (the host logs
+//   "[host] OBJECT animates NAME", what the user would see);
 // - Play(state) goes to that state, which then keeps playing (its normalized time goes on past 1).
 // An animator without a controller stays in no state, as in Unity.
 using System.Collections.Generic;
@@ -80,6 +81,7 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
+            Debug.Log("[host] " + gameObject.name + " animates " + name);
             SetParam(name, true);
             Advance();
             Enter(name, 0f, true);
