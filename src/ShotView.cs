@@ -92,7 +92,7 @@ public class ShotView : MonoBehaviour {
 		}
 		
 		if(PhotoUI!=null){
-			PhotoUI.SetActive(vo.PhotoFrameActive);
+			PhotoUI.SetActive(vo.PhotoUIActive);
 		}
 		if(photoFrame!=null){
 			ValnoniaDebug.Log(vo.PhotoFrameActive);

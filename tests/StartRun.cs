@@ -2,6 +2,7 @@
 // the web-server stand-in (stubs/server) on a free port of 127.0.0.1, with the commands on standard input.
 // The app keeps its state in statics, so each run is a new process, as each start of the app is.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -11,6 +12,8 @@ public sealed class StartRun : IDisposable
 {
     public readonly string Data = Path.Combine(Path.GetTempPath(), "start-run-" + Guid.NewGuid().ToString("N"));
     public string Server;
+    // More of the device's environment (e.g. GAME_CLIENTS) for the start.
+    public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
     Process server;
 
     public StartRun(bool withServer = false)
@@ -52,6 +55,7 @@ public sealed class StartRun : IDisposable
         info.Environment.Remove("GAME_PLATFORM");
         if (gameServer == null) info.Environment.Remove("GAME_SERVER");
         else info.Environment["GAME_SERVER"] = gameServer;
+        foreach (var e in Env) info.Environment[e.Key] = e.Value;
         return Process.Start(info);
     }
 

@@ -1,9 +1,11 @@
 // Stand-in for ShareSDK (cn.sharesdk.unity3d, the social sharing and sign-in plugin): the ShareSDK component with
 // the result handlers the app assigns, PlatformType and ResponseState. No sharing or sign-in service is rebuilt:
-// the platforms' clients count as installed (IsClientValid), each call is logged, and the answer comes back as the
-// plugin's own does, as a JSON message delivered to the component (Callback) one frame later, which goes to the
-// app's handler. A share or user-info request answers Success with an empty result (nothing is sent anywhere and
-// no user data is made up). The start can deliver any other answer with `send OBJECT Callback JSON`, JSON being
+// the platforms' clients count as installed (IsClientValid) unless the environment variable GAME_CLIENTS lists the
+// ones the device has (comma-separated PlatformType names; "none": none), each call is logged, and the answer comes
+// back as the plugin's own does, as a JSON message delivered to the component (Callback), which goes to the app's
+// handler. A share answers Success with an empty result one frame later (nothing is sent anywhere). A user-info
+// request (the sign-in) waits for the user's answer in the platform's app: no user data is made up. The start
+// delivers that answer, or any other, with `send OBJECT Callback JSON`, JSON being
 // {"reqID":1,"action":"share|auth|userinfo|friends|follow","platform":"WeChat","state":"Success|Fail|Cancel","res":{...}}.
 using System;
 using System.Collections;
@@ -43,7 +45,8 @@ namespace cn.sharesdk.unity3d
         public bool IsClientValid(PlatformType type)
         {
             Debug.Log("ShareSDK: IsClientValid(" + type + ")");
-            return true;
+            string clients = Environment.GetEnvironmentVariable("GAME_CLIENTS");
+            return clients == null || Array.IndexOf(clients.Split(','), type.ToString()) >= 0;
         }
 
         public void ShareContent(int reqID, PlatformType platform, Hashtable content)
@@ -55,7 +58,6 @@ namespace cn.sharesdk.unity3d
         public void GetUserInfo(int reqID, PlatformType platform)
         {
             Debug.Log("ShareSDK: GetUserInfo(" + reqID + ", " + platform + ")");
-            Answer(reqID, "userinfo", platform);
         }
 
         private void Answer(int reqID, string action, PlatformType platform)
