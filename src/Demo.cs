@@ -197,6 +197,12 @@ public class Demo : MonoBehaviour
             ValnoniaDebug.Log(MiniJSON.jsonEncode(result));
             string str = MiniJSON.jsonEncode(result);
             JsonData output = JsonMapper.ToObject(str);
+            // The signed-in WeChat user's fields, by name, become the app's user data.
+            WeiXinUserData user = new WeiXinUserData();
+            foreach (System.Reflection.FieldInfo field in typeof(WeiXinUserData).GetFields())
+                if (output.Keys.Contains(field.Name)) field.SetValue(user, output[field.Name].ToString());
+            shareShouquan.SetUserData(user);
+            m_progress.SetActive(false);
         }
         else if (state == ResponseState.Fail)
         {

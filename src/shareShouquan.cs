@@ -27,7 +27,7 @@ public class shareShouquan : MonoBehaviour
     {
 	
 	}
-    private static WeiXinUserData m_data;
+    private static WeiXinUserData m_data = new WeiXinUserData();
     public static void SetUserData(WeiXinUserData data)
     {
         m_data.unionid = data.unionid;
