@@ -1,7 +1,7 @@
 // The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
 // commands from standard input, one a line; frames run only through `wait` and a few after each command.
 //   wait SECONDS | tap PATH (or X,Y: a point of the screen) | press PATH SECONDS | key KEYCODE | type PATH TEXT |
-//   track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
+//   turn DEGREES | track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -59,6 +59,11 @@ public static class Program
             case "key":
                 Player.Key(rest);
                 break;
+            case "turn":
+                float degrees;
+                if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out degrees)) Player.Turn(degrees);
+                else Console.WriteLine("usage: turn DEGREES");
+                return true;
             case "type":
                 {
                     // PATH may hold spaces: the text is what follows the longest prefix that names an active object.

@@ -41,6 +41,25 @@ public sealed class StartRun : IDisposable
         }
     }
 
+    Process live;
+
+    // Plays the start step by step, as a user who reads the screen before the next step (the scene: the first
+    // step's): returns what these commands print, up to the line that a `tree` of no object prints after them.
+    public string Step(string commands, string scene = null)
+    {
+        if (live == null) live = Start("Example.dll", scene, Server);
+        live.StandardInput.Write(commands.Replace("; ", "\n") + "\ntree ~\n");
+        live.StandardInput.Flush();
+        var output = new System.Text.StringBuilder();
+        while (true)
+        {
+            var line = live.StandardOutput.ReadLineAsync();
+            if (!line.Wait(120000)) live.Kill();
+            if (line.Result == null || line.Result == "[host] no active object '~'") return output.ToString();
+            output.Append(line.Result).Append('\n');
+        }
+    }
+
     Process Start(string dll, string arg, string gameServer)
     {
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, dll) + "\"" + (arg == null ? "" : " " + arg))
@@ -57,6 +76,7 @@ public sealed class StartRun : IDisposable
 
     public void Dispose()
     {
+        if (live != null && !live.HasExited) live.Kill();
         if (server != null && !server.HasExited) server.Kill();
         try { Directory.Delete(Data, true); } catch (IOException) { }
     }

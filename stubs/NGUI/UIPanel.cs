@@ -1,6 +1,7 @@
 // Stands in for NGUI's UIPanel, UIRoot and UICamera (NGUI, a Unity UI library). Nothing is drawn or clipped: a panel
-// holds its alpha and knows its window size; UIRoot marks the top of an NGUI hierarchy; UICamera answers whether a
-// screen point is over NGUI's UI (a collider under a UIRoot or UIPanel, hit by the stand-in physics from its camera).
+// holds its alpha and knows its window size; UIRoot marks the top of an NGUI hierarchy and finds the UI collider that
+// covers the screen, if any; UICamera answers whether a screen point is over NGUI's UI (a collider under a UIRoot or
+// UIPanel, hit by the stand-in physics from its camera).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,6 +54,18 @@ public class UIRoot : MonoBehaviour
 				if (list[i] != null && list[i].transform == t) return true;
 		}
 		return false;
+	}
+
+	/// <summary>The shown UI collider that covers the screen (its widget at least the screen's size), if any.</summary>
+	internal static GameObject ScreenCover()
+	{
+		foreach (UIWidget w in Object.FindObjectsOfType<UIWidget>())
+		{
+			Collider c = (Collider)w.gameObject.FindLocal(typeof(Collider));
+			if (w.enabled && w.width >= Screen.width && w.height >= Screen.height && c != null && c.enabled && IsUI(w.transform))
+				return w.gameObject;
+		}
+		return null;
 	}
 }
 

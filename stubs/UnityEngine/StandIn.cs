@@ -267,9 +267,14 @@ namespace UnityEngine.StandIn
                     Transform t = root.m_Transform;
                     for (int i = 1; i < parts.Length && t != null; i++)
                     {
+                        // "NAME#N": the N-th active child of that name (objects a script makes often share one).
+                        int hash = parts[i].LastIndexOf('#'), n;
+                        string name = parts[i];
+                        if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) n = 1;
+                        else name = name.Substring(0, hash);
                         Transform next = null;
                         foreach (Transform c in t.m_Children)
-                            if (c.m_GameObject.m_ActiveSelf && c.m_GameObject.name == parts[i]) { next = c; break; }
+                            if (c.m_GameObject.m_ActiveSelf && c.m_GameObject.name == name && --n == 0) { next = c; break; }
                         t = next;
                     }
                     if (t != null) { found = t.m_GameObject; break; }
@@ -304,22 +309,26 @@ namespace UnityEngine.StandIn
             if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
             Camera cam = Camera.main;
             Vector3 point = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-            bool collider = false;
-            foreach (Component c in go.FindAllLocal(typeof(Collider))) collider |= ((Collider)c).enabled;
             Input.QueueTap(go, point);
+            // NGUI's camera sees its UI over the world: a tap on a world object lands, for NGUI, on a UI collider
+            // that covers the screen, if one is shown; a camera's raycast still hits the object tapped.
+            GameObject ui = UIRoot.IsUI(go.transform) ? go : UIRoot.ScreenCover() ?? go;
+            bool collider = false, uiCollider = false;
+            foreach (Component c in go.FindAllLocal(typeof(Collider))) collider |= ((Collider)c).enabled;
+            foreach (Component c in ui.FindAllLocal(typeof(Collider))) uiCollider |= ((Collider)c).enabled;
             // NGUI's messages reach only what its camera's ray hits: an object with an enabled collider.
-            if (collider) Messages.Send(go, "OnPress", true, true);
+            if (uiCollider) Messages.Send(ui, "OnPress", true, true);
             Pointer(go, "IPointerDownHandler", "OnPointerDown", point);
             if (collider) Messages.Send(go, "OnMouseDown", null, false);
             Frame();
-            if (collider) Messages.Send(go, "OnPress", false, true);
+            if (uiCollider) Messages.Send(ui, "OnPress", false, true);
             Pointer(go, "IPointerUpHandler", "OnPointerUp", point);
             if (collider)
             {
                 Messages.Send(go, "OnMouseUp", null, false);
                 Messages.Send(go, "OnMouseUpAsButton", null, false);
-                Messages.Send(go, "OnClick", null, false);
             }
+            if (uiCollider) Messages.Send(ui, "OnClick", null, false);
             Pointer(go, "IPointerClickHandler", "OnPointerClick", point);
             Frame();
             return true;
@@ -389,6 +398,15 @@ namespace UnityEngine.StandIn
             PropertyInfo press = type.GetProperty("pointerPress");
             if (press != null && press.CanWrite && press.PropertyType == typeof(GameObject)) press.SetValue(data, go);
             return data;
+        }
+
+        // The user holds the device upright and turns it to the right by DEGREES (left when negative) from where
+        // it first faced; its gyroscope reports the attitude.
+        public static void Turn(float degrees)
+        {
+            double h = -degrees * Math.PI / 360, up = Math.PI / 4;
+            Input.gyro.m_Attitude = new Quaternion(0f, 0f, (float)Math.Sin(h), (float)Math.Cos(h)) * new Quaternion((float)Math.Sin(up), 0f, 0f, (float)Math.Cos(up));
+            Frames(2);
         }
 
         // A key is down for one frame and up the next.

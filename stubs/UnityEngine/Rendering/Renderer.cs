@@ -78,7 +78,14 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
+    // What `tree` prints for a mesh: its material's main texture (the picture on a box or a card), while shown.
+    public class MeshRenderer : Renderer, StandIn.IShowsOnScreen
+    {
+        public string ScreenText
+        {
+            get { return enabled && sharedMaterial != null && sharedMaterial.mainTexture != null ? sharedMaterial.mainTexture.name : ""; }
+        }
+    }
 
     public class SkinnedMeshRenderer : Renderer
     {
