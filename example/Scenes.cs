@@ -119,7 +119,68 @@ public static class Scenes
                 Player.SceneObject("BmobMgr", typeof(BmobMgr), typeof(BmobUnity));
             }
         },
-        { "3-Game", () => { } },
+        // The single-player quiz: the guide's step panels (GuideMgr, ready before the loop starts the guide); the turret
+        // (EffectUIManager: its effect for each coin state, and the energy gauge, which its button spends); the loop
+        // (GameSceneLoop) and its UI (GameSUIManager: back button, level title and the panels it starts in order: player
+        // info, the answer panels with their question intro, grade-up, fail and win, the timer, the question label, the
+        // box launcher, the hit effects, the turret, the crosshair over the screen, the prop buttons, and last the guide,
+        // which starts the first question); the camera the phone turns (gyroscope) and the answer field (CubePoint:
+        // each side's launch points, its first-time launch points and end points; the guide's cube and three targets).
+        { "3-Game", () =>
+            {
+                Player.SceneObject("UI Root", typeof(UIRoot));
+                Script<GuideMgr>("UI Root/Guide");
+                EffectUIManager turret = Script<EffectUIManager>("UI Root/PaoTa");
+                EnergyPower energy = Script<EnergyPower>("UI Root/PaoTa/nengliang");
+                Inspector(energy, "MaxPower", 10f);
+                Inspector(energy, "anim", Script<Animator>("UI Root/PaoTa/nengliang/eff_nengliang"));
+                Inspector(energy, "UIEffPlay", Script<PropUIEffPlay>("UI Root/PaoTa/nengliang/nengliangbaofa"));
+                Button(energy.PlayPower);
+                Player.SceneObject("UI Root/PaoTa/normal", typeof(NormalEffectUIBehavoir));
+                Player.SceneObject("UI Root/PaoTa/yellow", typeof(YellowEffectUIBehavoir));
+                Player.SceneObject("UI Root/PaoTa/red", typeof(RedEffectUIBehavoir));
+                GameSceneLoop loop = Script<GameSceneLoop>("SceneLoop");
+                GameSUIManager ui = Script<GameSUIManager>("UI Root/GameUI");
+                loop.UIM = ui;
+                const string Ans = "UI Root/GameUI/AnsUI/";
+                foreach (var panel in new (string, Type)[] { ("StartUIObj", typeof(AnsStartUIBehavior)), ("AddGradeUIObj", typeof(AddGradeUIBeahavior)),
+                    ("FailedUIObj", typeof(FailedUIBehavior)), ("WinedUIObj", typeof(AnsWniUIBehavoir)), ("FailedUIObj/Propmt", typeof(AnsEffectUIBehavoir)) })
+                    Player.SceneObject(Ans + panel.Item1, panel.Item2).SetActive(false);
+                for (int i = 1; i <= 6; i++)
+                {
+                    Player.SceneObject(Ans + "StartUIObj/title/" + i, typeof(ASAnsCUIBehavoir));
+                    Player.SceneObject(Ans + "WinedUIObj/qindex/" + i, typeof(ASAnsCUIBehavoir));
+                }
+                Script<AnsWniUIBehavoir>(Ans + "WinedUIObj").StarReward = new[] { 1, 2, 3 }.Select(i => Player.SceneObject(Ans + "WinedUIObj/stars/" + i, typeof(UIToggle))).ToArray();
+                Player.SceneObject("UI Root/GameUI/Timer/eff_daojishi").SetActive(false);
+                NewAnsFactoryBehavior boxes = Script<NewAnsFactoryBehavior>("UI Root/GameUI/Boxes");
+                boxes.Anims = new[] { Resources.Load<RuntimeAnimatorController>("box") };
+                string[] props = { "addtime", "fivecoins", "autoans", "doublecoins" };
+                PropsUIManager propButtons = Script<PropsUIManager>("UI Root/GameUI/Props");
+                propButtons.PUIBehavior = new PropUIBehavior[] { Script<PropUIAddTime>("UI Root/GameUI/Props/addtime"), Script<PropUIFiveCoins>("UI Root/GameUI/Props/fivecoins"),
+                    Script<PropUIAutoAns>("UI Root/GameUI/Props/autoans"), Script<PropUIdoubleCoins>("UI Root/GameUI/Props/doublecoins") };
+                foreach (string prop in props) Script<UILabel>("UI Root/GameUI/Props/" + prop + "/num");
+                AnsEffectManager effects = Script<AnsEffectManager>("UI Root/GameUI/Effects");
+                effects.PPos = props.Select(prop => Player.SceneObject("UI Root/GameUI/Props/" + prop)).ToArray();
+                ChoosePicture crosshair = Script<ChoosePicture>("UI Root/zhunxing/touch");
+                crosshair.GetComponent<UIWidget>().width = 1080;
+                crosshair.GetComponent<UIWidget>().height = 1920;
+                crosshair.gameObject.AddComponent<BoxCollider>();
+                ui.UIManagers = new UIBase[]
+                {
+                    Script<UserInfoNGUIManager>("UI Root/GameUI/UserInfo"), Script<AnsUICrlBehavior>("UI Root/GameUI/AnsUI"),
+                    Script<AnsUITimerBehavior>("UI Root/GameUI/Timer"), Script<otherAnsUIQBehavior>("UI Root/GameUI/Question"), boxes, effects, turret,
+                    crosshair, propButtons, Script<GuideManager>("UI Root/GameUI/Guide"),
+                };
+                Player.SceneObject("Main Camera", typeof(Camera), typeof(gyroscope)).tag = "MainCamera";
+                foreach (string side in new[] { "11", "12" })
+                    foreach (string points in new[] { "fashe", "nfashe", "zhongdian" })
+                        Player.SceneObject("Root/CubePoint/" + side + "/" + points + "/1");
+                Player.SceneObject("Root/CubePoint/guadian/Cube");
+                for (int i = 1; i <= 3; i++)
+                    Player.SceneObject("Root/CubePoint/guadian/" + i + "/box", typeof(MeshRenderer), typeof(BoxCollider)).transform.parent.gameObject.AddComponent<AnsGuideUI>();
+            }
+        },
         { "4", () => { } },
         // The tiers: the cards built from the rank table (SegmentShowMgr, one SegmentITem card a tier) and the page
         // dots it scrolls to the player's tier (UIPoint, one dot a tier).
@@ -161,6 +222,12 @@ public static class Scenes
     static T Script<T>(string path) where T : Component
     {
         return Player.SceneObject(path, typeof(T)).GetComponent<T>();
+    }
+
+    // A serialized field of a scene script, as its inspector sets it.
+    static void Inspector(Component script, string field, object value)
+    {
+        script.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(script, value);
     }
 
     // The scene's button at PATH (the script's own object when no path is given) calls the method on a click, as

@@ -170,7 +170,6 @@ public class AnsFactoryBehavior : UIBase
         {
             if (!res.Contains(resActives[i]))
             {
-                res.Add(resActives[i]);
                 this.resActive.Remove(resActives[i]);
                 resActives[i].GetComponent<AnsUIBaseBehavior>().Dispose();
             }

@@ -52,7 +52,7 @@ public class AnswerData: AnsDHandle
             int qdiff = Formula.QuestionDiffiulty(grade);//计算题目的diff值。
             int qtype = UnityEngine.Random.Range(1, 11);
             object[] allqinfos =  GameFacade.Instance.GetQIDiffitulty(qtype, qdiff);
-            if (allqinfos.Length == 0) 
+            if (allqinfos == null || allqinfos.Length == 0) 
             {
               
                 continue;
@@ -198,7 +198,7 @@ public class AnswerData: AnsDHandle
             int qdiff = Formula.QuestionDiffiulty(grade);//计算题目的diff值。
             int qtype = UnityEngine.Random.Range(1, 11);
             object[] allqinfos = GameFacade.Instance.GetQIDiffitulty(qtype, qdiff);
-            if (allqinfos.Length == 0)
+            if (allqinfos == null || allqinfos.Length == 0)
             {
 
                 continue;

@@ -104,7 +104,7 @@ public class QuizHubTests
     }
 
     // The saved profile with a value changed, as a game scene saves it (its version raised above the cloud copy's).
-    static void Saved(StartRun run, string node, string value)
+    internal static void Saved(StartRun run, string node, string value)
     {
         string file = Path.Combine(run.Data, "files", "UserData.xml");
         string xml = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<Version>\\d+</Version>", "<Version>999</Version>");
