@@ -32,7 +32,7 @@ public class PropAddTimer : IProp
 
 public class PropAutoAns : IProp
 {
-    public static int PINDEX = 2;
+    public static int PINDEX = 3;
     public static string PNAME = "自动答题";
     private static bool _AutoAnsRun;
     public static bool AutoAnsRun { get { return _AutoAnsRun; } }
@@ -128,7 +128,9 @@ public class PropFiveCoins : PropdoubleCoins
     }
     protected override void InitSub()
     {
-        base.InitSub();
+        MaxTimer = (int)PValue;
+        Timer = 0;
+        normlper = 1;
         PINDEX = PIndex;
         PNAME =NAME;
         percent = 5;

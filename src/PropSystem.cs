@@ -76,7 +76,7 @@ public class PropSystem : ISystem
                         WProps[_curName] = _curProp;
                     } 
                 }
-                if (_curProp != null)
+                if (WProps.ContainsKey(_curName))
                 {
                     int num = GameFacade.Instance.GetPropNum(_curName);
                     WProps[_curName].InitPropNum(num != -1 ? num : 0);

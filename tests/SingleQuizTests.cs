@@ -108,6 +108,63 @@ public class SingleQuizTests
         }
     }
 
+    // One of each prop: add time adds five seconds and, spent, can't be used again; auto answer and double coins show
+    // their timers; auto answer marks the right boxes launched, double and five coins multiply the coins; all spent.
+    [Fact]
+    public void PropsTakeOneEachShowTheirTimersAndDoWhatTheySay()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Returning(run, "QIndex", "10", "Grades", "33", "number", "1");
+            string used = run.Step(Go + "; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tap "
+                + Props + "doublecoins; tap " + Props + "autoans; wait 6; tree UI Root/GameUI/Timer; tree " + Props.TrimEnd('/') + "; tree Root/CubePoint/Tran");
+            int[] seconds = Seconds(used);
+            Assert.True(seconds[1] >= seconds[0] + 4 && seconds[2] < seconds[1] - 3, used);
+            Assert.Contains("  addtime\n    num [0]\n", used);
+            Assert.Matches(@"autoans\n    num \[0\]\n    slider \[0\.\d+\]", used);
+            Assert.Matches(@"doublecoins\n    num \[0\]\n    sliderObj \[0\.\d+\]", used);
+            Assert.Contains("      eff_auto(Clone)\n", used);
+            Assert.Contains("[+2金币]", Shoot(run, true));
+            run.Step("tap " + Props + "fivecoins");
+            Assert.Contains("[+5金币]", Shoot(run, true));
+            string saved = File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml"));
+            Assert.Equal(4, Regex.Matches(saved, @"<number>0</number>").Count);
+        }
+    }
+
+    // A prop box of a tutorial question: taken, it adds one to the player's count of that prop and flies to its button.
+    [Fact]
+    public void APropBoxTakenAddsThePropAndFliesToItsButton()
+    {
+        string[] buttons = { "addtime", "fivecoins", "autoans", "doublecoins" };
+        string[] effects = { "add", "cf", "auto", "ct" };
+        using (var run = new StartRun(withServer: true))
+        {
+            Returning(run);
+            for (int question = 0; question < 2; question++)
+            {
+                run.Step("wait 2; " + Go);
+                for (int wait = 0; wait < 16; wait++)
+                {
+                    string[] boxes = Regex.Matches(run.Step("tree Root/CubePoint/Tran"), @"yuanbox \[(.*)\]").Select(m => m.Groups[1].Value).ToArray();
+                    int i = Array.FindIndex(boxes, b => b.StartsWith("daoju_"));
+                    if (i < 0)
+                    {
+                        run.Step("wait 0.5");
+                        continue;
+                    }
+                    int prop = int.Parse(boxes[i].Substring(6)) - 1;
+                    string taken = run.Step("tap Root/CubePoint/Tran/box(Clone)#" + (i + 1) + "/yuanbox; wait 0.6; tree " + Props.TrimEnd('/') + "; tree Main Camera");
+                    Assert.Contains(buttons[prop] + "\n    num [1]\n", taken);
+                    Assert.Contains("  eff_feixing_" + effects[prop] + "(Clone)\n", taken);
+                    return;
+                }
+                Shoot(run, true);
+            }
+            throw new InvalidOperationException("no prop box");
+        }
+    }
+
     // The tutorial's questions are questions of the bank too, where the box launcher and the auto answer look up the
     // answers of the question asked.
     [Fact]
