@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using cn.bmob.api;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -70,7 +69,7 @@ public static class Scenes
         // Photon manager signs in by itself), the start-up bar (StartLoading) and the hub's UI under "Main": the
         // UI manager with its panels (player info, level lists, tier), the main buttons, the behaviour-tree root
         // (MainMgr: user labels, level select), the guide, the rank panel, the Bmob account header and forms, the
-        // old sign-up form; and the Bmob service object.
+        // old sign-up form.
         { "2-Main", () =>
             {
                 GameObject golbal = Resources.Load<GameObject>("Golbal");
@@ -116,7 +115,6 @@ public static class Scenes
                 Button(form.UploadInfor, "Main/Register/submit");
                 form.m_warningObj = Player.SceneObject("Main/Register/warning");
                 form.m_warningObj.SetActive(false);
-                Player.SceneObject("BmobMgr", typeof(BmobMgr), typeof(BmobUnity));
             }
         },
         // The single-player quiz: the guide's step panels (GuideMgr, ready before the loop starts the guide); the turret

@@ -6,13 +6,14 @@ public class MainMgr : BaseMgr
 {
     protected BaseMgr usermgr { get; set; }
     protected BaseMgr levelmgr { get; set; }
+    UserHandle uhandle;
 
 
     IEnumerator Start()
     {
         GameMgr.Instacne.Init(delegate
         {
-            UserHandle uhandle = new UserHandle(GameMgr.Instacne.userhandle);
+            uhandle = new UserHandle(GameMgr.Instacne.userhandle);
             uhandle.Init(null);
             GameMgr.Instacne.RegistorChild(uhandle);
             GameMgr.Instacne.RegistorChild(this);
@@ -48,5 +49,6 @@ public class MainMgr : BaseMgr
     private void OnDestroy()
     {
         this.ParentNode.DelChild(this);
+        this.ParentNode.DelChild(uhandle);
     }
 }

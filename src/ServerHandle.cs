@@ -165,6 +165,6 @@ public class ServerHandle : IServerHandle
     }
     public override bool EqualVersionToServer()
     {
-        return bmobm != null ? luserdata.Version > bmobm.userData.version.Get() : true;
+        return bmobm != null ? luserdata.Version >= bmobm.userData.version.Get() : true;
     }
 }

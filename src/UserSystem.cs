@@ -76,7 +76,7 @@ public class UserSystem : BaseHandle,NewUserQIndex,IRankHandle
     private void LoginSuccess()
     {
         Debug.Log("Bmob连接成功连接");
-        if (userdata.Version > bmobm.userData.version.Get())
+        if (userdata.Version >= bmobm.userData.version.Get())
         {
             UpdateInfo();
             return;

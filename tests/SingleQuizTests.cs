@@ -132,6 +132,34 @@ public class SingleQuizTests
         }
     }
 
+    // A failed round goes on for 100 coins, and with fewer the prompt shows; restarted and won, next adds the experience:
+    // the new grade shows its coins and two reward props, and is saved on the device and in the cloud.
+    [Fact]
+    public void FailOffersAPaidContinueOrARestartAndAWinGradesUpWithRewardsAllSaved()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Returning(run, "QIndex", "10", "Coins", "150", "EmpiricalValue", "45");
+            string paid = run.Step(Go + "; wait 35; tap " + Ans + "FailedUIObj/continueobj; wait 1; tree UI Root/GameUI");
+            Assert.DoesNotContain("FailedUIObj", paid);
+            Assert.Contains("coins [50]", paid);
+            string refused = run.Step("wait 35; tap " + Ans + "FailedUIObj/continueobj; tree UI Root/GameUI");
+            Assert.Contains("FailedUIObj\n      Propmt\n", refused);
+            Assert.Contains("coins [50]", refused);
+
+            run.Step("tap " + Ans + "FailedUIObj/resetobj");
+            Win(run);
+            string up = run.Step("tap " + Ans + "WinedUIObj/nextbtn; wait 5; tree " + Ans + "AddGradeUIObj");
+            Assert.Matches(@"gradeTxt \[1\]\n  coinsTxt \[\+20\]\n  BtnEnter\n  PropOne\n    Prop \[daoju_\d\]\n    Label \[\+1\]\n  PropTwo\n    Prop \[daoju_\d\]", up);
+            Assert.Contains("StartUIObj", run.Step("tap " + Ans + "AddGradeUIObj/BtnEnter; wait 3; tree " + Ans.TrimEnd('/')));
+            string saved = File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml"));
+            Assert.Contains("<Grades>1</Grades>", saved);
+            Assert.Equal(2, Regex.Matches(saved, @"<number>1</number>").Count);
+            Assert.Matches(@"<Coins>7\d</Coins>", saved);
+            Assert.Equal(1, (int)System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(run.Data, "files", "bmob_tables.json")))["_User"][0]["grade"]);
+        }
+    }
+
     // A prop box of a tutorial question: taken, it adds one to the player's count of that prop and flies to its button.
     [Fact]
     public void APropBoxTakenAddsThePropAndFliesToItsButton()
@@ -162,6 +190,27 @@ public class SingleQuizTests
                 Shoot(run, true);
             }
             throw new InvalidOperationException("no prop box");
+        }
+    }
+
+    // Coins won in a game: a hub entered again from the main menu shows them when the player comes back, and they are
+    // still there at the next start, against the cloud copy.
+    [Fact]
+    public void CoinsWonStayInAHubEnteredAgainFromTheMainMenuAndAfterARestart()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            run.Run(Hub);
+            QuizHubTests.Saved(run, "IsGuide", "True");
+            QuizHubTests.Saved(run, "QIndex", "10");
+            const string Game = "tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+            run.Step("wait 2; " + Game + "; tap Main/MainUI/back; wait 4; " + Game + "; " + Level + "; wait 1; " + Go);
+            Shoot(run, true);
+            Assert.Contains("  coins [1]\n", run.Step("wait 1; tap UI Root/GameUI/back; wait 4; tree Main/MainMgr/UserMgr; " + Level + "; wait 1; " + Go));
+            Shoot(run, true);
+            run.Step("quit");
+            Assert.Contains("  coins [2]\n", run.Run("wait 2; " + Game + "; tree Main/MainMgr/UserMgr"));
+            Assert.Contains("<Coins>2</Coins>", File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml")));
         }
     }
 
