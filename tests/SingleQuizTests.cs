@@ -160,6 +160,30 @@ public class SingleQuizTests
         }
     }
 
+    // A new player is led through swinging the phone, shooting anywhere and at three targets, gets the three starter
+    // props and plays the tutorial's questions in their order; back in the game the guide does not come again.
+    [Fact]
+    public void ANewPlayerIsLedThroughTheGuideOnceGetsTheStarterPropsAndPlaysTheTutorialFirst()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Assert.Contains("spriteTip [请向右摆动手机]", run.Step(Hub + "; " + Level + "; tree UI Root/Guide"));
+            Assert.Contains("spriteTip [请向左摆动手机]", run.Step("turn 0; wait 5; turn 30; wait 1; tree UI Root/Guide"));
+            Assert.Contains("Guide\n  anyWhereShoot\n", run.Step("turn -30; wait 1; turn 30; wait 1; turn -30; wait 4; tree UI Root/Guide"));
+            Assert.Contains("Guide\n  shootThreeTarget\n    labelCountDown [", run.Step(Shots + "; tree UI Root/Guide"));
+            Assert.Contains("Guide\n  guideFinish\n    enter\n", run.Step(Targets + "; wait 2; tree UI Root/Guide"));
+            string first = run.Step(Enter + "; tree UI Root/GameUI");
+            Assert.Matches(@"addtime\n      num \[1\](.|\n)*fivecoins\n      num \[1\](.|\n)*autoans\n      num \[1\](.|\n)*doublecoins\n      num \[0\]", first);
+            Assert.Matches(@"content \[找出(老虎|熊猫) \]", first);
+            Win(run);
+            Assert.Matches(@"content \[找出(鲸鱼|螃蟹) \]", run.Step("tap " + Ans + "WinedUIObj/nextbtn; wait 5; tree " + Ans + "StartUIObj"));
+            string again = run.Step("tap UI Root/GameUI/back; wait 4; " + Level + "; tree UI Root/Guide; tree " + Ans + "StartUIObj");
+            Assert.Contains("[host] no active object 'UI Root/Guide'", again);
+            Assert.Matches(@"content \[找出(鲸鱼|螃蟹) \]", again);
+            Assert.Contains("<IsGuide>True</IsGuide>", File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml")));
+        }
+    }
+
     // A prop box of a tutorial question: taken, it adds one to the player's count of that prop and flies to its button.
     [Fact]
     public void APropBoxTakenAddsThePropAndFliesToItsButton()
