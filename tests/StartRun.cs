@@ -76,6 +76,16 @@ public sealed class StartRun : IDisposable
         }
     }
 
+    Session live;
+
+    // Plays the start step by step in one session (the scene: the first step's), as a user who reads the screen
+    // before the next step.
+    public string Step(string commands, string scene = null)
+    {
+        if (live == null) live = Open(scene);
+        return live.Do(commands);
+    }
+
     Process Start(string dll, string arg, string gameServer)
     {
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, dll) + "\"" + (arg == null ? "" : " " + arg))
@@ -93,6 +103,7 @@ public sealed class StartRun : IDisposable
 
     public void Dispose()
     {
+        if (live != null) live.Dispose();
         if (server != null && !server.HasExited) server.Kill();
         try { Directory.Delete(Data, true); } catch (IOException) { }
     }
