@@ -73,22 +73,9 @@ public static class Scenes
         // origin, with the rig's rest point "CanvasPoint" in front of it, and the UI camera.
         { "1-url", () =>
             {
-                GameObject camera = Player.SceneObject("ARCamera", typeof(Camera));
-                camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0, 0, -200);
-                Player.SceneObject("ARCamera/CanvasPoint").transform.localPosition = new Vector3(0, 0, 100);
-                Player.SceneObject("ARMgr", typeof(ARMgr), typeof(GYLimite), typeof(DPrompUIMgr), typeof(FARUIManager));
-                CubeMgr cubes = Script<CubeMgr>("ARMgr/Point");
-                cubes.minDuration = 6;
-                cubes.maxDuration = 8;
-                cubes.Anims = new[] { Resources.Load<RuntimeAnimatorController>("fly") };
-                cubes.Point = cubes.transform;
-                cubes.AnsPoint = Player.SceneObject("ARCamera/CanvasPoint").transform;
-                foreach (string point in new[] { "11/fashe", "11/zhongdian", "12/fashe", "12/zhongdian" })
-                    Player.SceneObject("ARMgr/Point/" + point + "/0");
+                CubeRig("ARMgr", typeof(ARMgr), typeof(FARUIManager));
                 foreach (string button in new[] { "download", "urlobj" })
                     Player.SceneObject("ARMgr/" + button + "/0");
-                Player.SceneObject("ARMgr/UI Root/Camera", typeof(Camera));
                 foreach (var o in new (string, Type)[]
                 {
                     ("UserMgr", typeof(UserMgr)), ("UserMgr/name", typeof(UNameBhv)), ("UserMgr/grade", typeof(UGradeBhv)),
@@ -102,15 +89,7 @@ public static class Scenes
                     ("AnsMgr/BarbetteBhv", typeof(BarbetteBhv)), ("AnsMgr/TouchMgr", typeof(TouchMgr)), ("AnsMgr/TouchMgr", typeof(BoxCollider)),
                 })
                     Player.SceneObject("ARMgr/UI Root/" + o.Item1, o.Item2);
-                // Each dialog's parts (its GameObject fields) lie in its mContainer, which shows and hides them together.
-                foreach (string dialog in new[] { "AnStBhv", "AddBhv", "FailedBhv", "WinBhv" })
-                {
-                    string path = "ARMgr/UI Root/AnsMgr/" + dialog + "/mContainer";
-                    Component script = Player.SceneObject(path).transform.parent.GetComponent(dialog);
-                    foreach (var field in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.Name != "mContainer"))
-                        field.SetValue(script, Player.SceneObject(path + "/" + field.Name));
-                    Player.SceneObject(path).SetActive(false);
-                }
+                Dialogs("ARMgr/UI Root/AnsMgr/", "AnStBhv", "AddBhv", "FailedBhv", "WinBhv");
                 // The question's progress dots (ten, one a question) in the intro and win dialogs; the win dialog's suns.
                 Player.SceneObject("ARMgr/UI Root/AnsMgr/AnStBhv/mContainer/title", typeof(UIGrid));
                 Player.SceneObject("ARMgr/UI Root/AnsMgr/WinBhv/mContainer/qindex", typeof(UIGrid));
@@ -237,7 +216,61 @@ public static class Scenes
                     Player.SceneObject("Root/CubePoint/guadian/" + i + "/box", typeof(MeshRenderer), typeof(BoxCollider)).transform.parent.gameObject.AddComponent<AnsGuideUI>();
             }
         },
-        { "4", () => { } },
+        // The duel: the behaviour-tree root (RARMgr) on the AR quizzes' cube rig, the managers of the player's and the
+        // opponent's labels, the props (the frog against the other side too), the effects (the score flights to the blue
+        // and red bars) and the answer dialogs (win, draw and defeat with both sides' tiers), each dialog hidden until
+        // shown; the back button and its prompt; the lobby (MainView: the player goes online, its match button opens
+        // the match) and the match screen (Match: the timer, the AI after no opponent, the fight queue's view and
+        // receiver, and the countdown of a match found), RARMgr's wait screen, hidden until the match button.
+        { "4", () =>
+            {
+                const string UI = "RARMgr/UI Root/";
+                CubeRig("RARMgr", typeof(RARMgr));
+                foreach (var o in new (string, Type)[]
+                {
+                    ("RUserMgr", typeof(RUserMgr)), ("RUserMgr/name", typeof(UNameBhv)), ("RUserMgr/grade", typeof(UGradeBhv)),
+                    ("RUserMgr/coins", typeof(URCoinsBhv)), ("REnemyMgr", typeof(REnemyMgr)),
+                    ("PropMgr", typeof(PropMgr)), ("PropMgr/AddTime", typeof(AddTimePropBhv)), ("PropMgr/FiveCoins", typeof(FiveCoinsPropBhv)),
+                    ("PropMgr/AutoAns", typeof(AutoAnsPropBhv)), ("PropMgr/DoubleCoins", typeof(DoubleCoinsPropBhv)), ("PropMgr/Frog", typeof(FrogPropBhv)),
+                    ("EFFMgr", typeof(EFFMgr)), ("EFFMgr/UIEff", typeof(UIEffBhv)), ("EFFMgr/CubeEff", typeof(CubeEffBhv)),
+                    ("EFFMgr/Barbette", typeof(BarbetteEffMgr)), ("EFFMgr/Audio", typeof(AudioMgr)), ("EFFMgr/Score", typeof(RGetCoinsEffBhv)),
+                    ("RAnsMgr", typeof(RAnsMgr)), ("RAnsMgr/RAnStBhv", typeof(RAnStBhv)), ("RAnsMgr/AddBhv", typeof(AddBhv)),
+                    ("RAnsMgr/RFailedBhv", typeof(RFailedBhv)), ("RAnsMgr/RWinBhv", typeof(RWinBhv)), ("RAnsMgr/RTied", typeof(RTied)),
+                    ("RAnsMgr/UpTimerBhv", typeof(UpTimerBhv)), ("RAnsMgr/BarbetteBhv", typeof(BarbetteBhv)),
+                    ("RAnsMgr/TouchMgr", typeof(TouchMgr)), ("RAnsMgr/TouchMgr", typeof(BoxCollider)),
+                })
+                    Player.SceneObject(UI + o.Item1, o.Item2);
+                Dialogs(UI + "RAnsMgr/", "RAnStBhv", "AddBhv", "RFailedBhv", "RWinBhv", "RTied");
+                // The end dialogs: both sides' tiers, the next duel and the way back to the hub.
+                foreach (string end in new[] { "RFailedBhv", "RWinBhv", "RTied" })
+                {
+                    string path = UI + "RAnsMgr/" + end + "/mContainer/";
+                    Player.SceneObject(path + "tier", typeof(RaceEndSegmentShowUI));
+                    Player.SceneObject(path + "enemyTier", typeof(RaceEndESegmentShowUI));
+                    Component dialog = Player.SceneObject(UI + "RAnsMgr/" + end).GetComponent(end);
+                    Button((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), dialog, "nextquestions"), path + "next");
+                    Script<RemoteBackBhv>(path + "back").isAnsUI = false;
+                }
+                Script<RemoteBackBhv>(UI + "UI/back");
+                Script<RemoteBackBhv>(UI + "MainView/back").isAnsUI = false;
+                RemoteBackPrompt prompt = Script<RemoteBackPrompt>(UI + "UI/BackPrompt");
+                Button(prompt.EnterBack, UI + "UI/BackPrompt/sure");
+                Button(prompt.CancelBack, UI + "UI/BackPrompt/cancel");
+                prompt.gameObject.SetActive(false);
+                MainView lobby = Script<MainView>(UI + "MainView");
+                lobby.gameObject.AddComponent<MatchBeforeReceive>();
+                GameObject match = Player.SceneObject(UI + "Match", typeof(Match), typeof(RemoteConnectAI), typeof(FindSisterFightView), typeof(FindSisterFightReceiver));
+                foreach (string label in new[] { "labelTimer", "labelRight", "labelBottom/labelTimer", "leftPLayer/name", "leftPLayer/PlayerGrade", "rightPLayer/name", "rightPLayer/PlayerGrade" })
+                    Script<UILabel>(UI + "Match/" + label);
+                Script<RemoteAnsInit>(UI + "Match/labelBottom").gameObject.SetActive(false);
+                Script<UIButton>(UI + "Match/stopMatch");
+                Script<UIButton>(UI + "Match/anchor_leftTop/backBtn");
+                UIEventListener.Get(Player.SceneObject(UI + "MainView/match")).onClick = lobby.OnMatchClick;
+                lobby.match = match;
+                Script<RARMgr>("RARMgr").pi = match;
+                match.SetActive(false);
+            }
+        },
         // The tiers: the cards built from the rank table (SegmentShowMgr, one SegmentITem card a tier) and the page
         // dots it scrolls to the player's tier (UIPoint, one dot a tier).
         { "5-rank", () =>
@@ -275,6 +308,42 @@ public static class Scenes
         },
         { "Setting", () => Player.SceneObject("UI Root", typeof(UIRoot), typeof(LoadSettingUI)) },
     };
+
+    // The AR quizzes' rig: the AR camera (Camera.main), away from the world's origin, with the rig's rest point
+    // "CanvasPoint" in front of it; the behaviour-tree root (ROOTCLASS, then MORE) on the cube rig that GYLimite keeps in
+    // the camera's view, with the off-view arrow (DPrompUIMgr); the cube launcher on "Point" (CubeMgr: launch and end
+    // points under "11"/"12"; first of the root's children, so a restart's clearing, id 5008, reaches it); the UI camera.
+    static void CubeRig(string root, Type rootClass, params Type[] more)
+    {
+        GameObject camera = Player.SceneObject("ARCamera", typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 0, -200);
+        Player.SceneObject("ARCamera/CanvasPoint").transform.localPosition = new Vector3(0, 0, 100);
+        Player.SceneObject(root, new[] { rootClass, typeof(GYLimite), typeof(DPrompUIMgr) }.Concat(more).ToArray());
+        CubeMgr cubes = Script<CubeMgr>(root + "/Point");
+        cubes.minDuration = 6;
+        cubes.maxDuration = 8;
+        cubes.Anims = new[] { Resources.Load<RuntimeAnimatorController>("fly") };
+        cubes.Point = cubes.transform;
+        cubes.AnsPoint = Player.SceneObject("ARCamera/CanvasPoint").transform;
+        foreach (string point in new[] { "11/fashe", "11/zhongdian", "12/fashe", "12/zhongdian" })
+            Player.SceneObject(root + "/Point/" + point + "/0");
+        Player.SceneObject(root + "/UI Root/Camera", typeof(Camera));
+    }
+
+    // Each dialog's parts (its GameObject and widget fields) lie in its mContainer, which shows and hides them together.
+    static void Dialogs(string parent, params string[] dialogs)
+    {
+        foreach (string dialog in dialogs)
+        {
+            string path = parent + dialog + "/mContainer";
+            Component script = Player.SceneObject(path).transform.parent.GetComponent(dialog);
+            foreach (var field in script.GetType().GetFields().Where(f => typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && f.Name != "mContainer"))
+                if (field.FieldType == typeof(GameObject)) field.SetValue(script, Player.SceneObject(path + "/" + field.Name));
+                else if (typeof(Component).IsAssignableFrom(field.FieldType)) field.SetValue(script, Player.SceneObject(path + "/" + field.Name, field.FieldType).GetComponent(field.FieldType));
+            Player.SceneObject(path).SetActive(false);
+        }
+    }
 
     // The script T on the scene object at PATH.
     static T Script<T>(string path) where T : Component

@@ -27,6 +27,9 @@ public class RAnsMgr : AnsMgr
             case "TouchMgr":
                 AnsTouch = bhv;
                 break;
+            case "RTied":
+                bhv.Init();
+                break;
         }
     }
     static Dictionary<string, int> acs;

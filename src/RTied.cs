@@ -18,6 +18,8 @@ public class RTied : RWinBhv
         }
 
         int i_coins = 100 * (int)(sc / 10.0f);
+        CallBehavoirMethod(1101, null, i_coins);
+        CallBehavoirMethod(1117, null, true);
         RewardShow(i_coins, array);
         GameObject backprompt = GameUtility.FindDeepChild(transform.root.gameObject, "UI Root/UI/BackPrompt").gameObject;
         backprompt.SetActive(false);

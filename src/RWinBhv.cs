@@ -107,7 +107,7 @@ public class RWinBhv : BaseBhv
         IData data_two = null;
         int index_ = 0;
         int index_two = 0;
-        if (array.Count > 1)
+        if (array.Count > 0)
         {
              data_ = (IData)array[0];
             for (int i = 0; i < array.Count; i++)

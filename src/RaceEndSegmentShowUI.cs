@@ -65,16 +65,18 @@ public class RaceEndSegmentShowUI : UpdateSegmentShowUI {
             }
 
             StarObject.value = allstarnum > 0 ? segmentBody.SegmentStarNum == 0 : false;
-            if (allstarnum == 0)
-            {
-                StarlabelObject.gameObject.SetActive(true);
-            }
-            else
-            {
-                StarlabelObject.gameObject.SetActive(false);
-            }
             StarTrans.Reposition();
 
+        }
+        StarObject.gameObject.SetActive(allstarnum > 0);
+        StarlabelObject.text = "+" + segmentBody.SegmentStarNum;
+        if (allstarnum == 0)
+        {
+            StarlabelObject.gameObject.SetActive(true);
+        }
+        else
+        {
+            StarlabelObject.gameObject.SetActive(false);
         }
     }
 }
