@@ -240,6 +240,7 @@ public static class Scenes
                     ("RAnsMgr/TouchMgr", typeof(TouchMgr)), ("RAnsMgr/TouchMgr", typeof(BoxCollider)),
                 })
                     Player.SceneObject(UI + o.Item1, o.Item2);
+                Player.SceneObject(UI + "PropMgr/Frog/FrogEFF").SetActive(false);
                 Dialogs(UI + "RAnsMgr/", "RAnStBhv", "AddBhv", "RFailedBhv", "RWinBhv", "RTied");
                 // The end dialogs: both sides' tiers, the next duel and the way back to the hub.
                 foreach (string end in new[] { "RFailedBhv", "RWinBhv", "RTied" })

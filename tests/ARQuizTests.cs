@@ -19,7 +19,7 @@ public class ARQuizTests
     const string Shoot = "; tap " + Dialogs + "TouchMgr; wait 0.6";
 
     // Each question of the tables the app reads, by its text: answers, answers needed, difficulty and time.
-    static readonly Dictionary<string, XElement> Questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Question"))
+    internal static readonly Dictionary<string, XElement> Questions = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Question"))
         .SelectMany(f => XDocument.Load(f).Root.Elements("question")).ToDictionary(q => (string)q.Attribute("name"));
 
     static int Number(string question, string attribute)
@@ -39,7 +39,7 @@ public class ARQuizTests
         return Regex.Matches(s.Do("tree ARMgr/Point/Active"), @"box \[(.*)\]").Select(m => m.Groups[1].Value).ToList();
     }
 
-    static bool Right(string cube, string question)
+    internal static bool Right(string cube, string question)
     {
         return ((string)Questions[question].Attribute("answers")).Split(',').Contains(cube.Substring(cube.LastIndexOf('_') + 1));
     }

@@ -30,6 +30,29 @@ public class DuelTests
         return Regex.Match(File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml")), "<" + node + ">([^<]*)<").Groups[1].Value;
     }
 
+    // The question the question bar shows, and the icons of the cubes in flight.
+    static string Question(StartRun run)
+    {
+        return Regex.Match(run.Step("tree " + Dialogs + "BarbetteBhv"), @"qcontent \[(.*) \]").Groups[1].Value;
+    }
+
+    static string[] Cubes(StartRun run)
+    {
+        return Regex.Matches(run.Step("tree RARMgr/Point/Active"), @"box \[(.*)\]").Select(m => m.Groups[1].Value).ToArray();
+    }
+
+    // Aims at a right cube of the question once one flies in and shoots it; returns what the commands then print.
+    static string Shoot(StartRun run, string question, string then)
+    {
+        for (int i = 0; i < 50; i++)
+        {
+            string cube = Cubes(run).FirstOrDefault(c => ARQuizTests.Right(c, question));
+            if (cube != null) return run.Step("aim RARMgr/Point/Active " + cube + "; tap " + Dialogs + "TouchMgr; wait 0.6; " + then);
+            run.Step("wait 0.3");
+        }
+        throw new Exception("no right cube for " + question);
+    }
+
     static string Label(string output, string name)
     {
         return Regex.Match(output, name + @" \[(.*)\]").Groups[1].Value;
@@ -86,6 +109,36 @@ public class DuelTests
             Assert.Contains("rightPLayer\n    name [" + name + "]\n    PlayerGrade [" + ai.Attribute("grade").Value + "]", matched);
             Assert.Contains("EName [" + name + "]\n  EGrade [" + ai.Attribute("grade").Value + "]", matched);
             Assert.Contains("labelBottom []\n    labelTimer [00:04]", matched);
+        }
+    }
+
+    // The duel's round: the five-second countdown, the question set built and sent as JSON and received back the same,
+    // the first question's intro; a right cube scores for the player (its blue score flight), the AI scores on its own,
+    // and the frog, a prop against the other side, is used up without touching the player's own screen.
+    [Fact]
+    public void DuelSendsTheQuestionSetAndScoresBothSides()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Profile(run, 10, frogs: 1);
+            string started = run.Step(Hub + Enter + "; wait 3; tap " + UI + "MainView/match; wait 16.5; tree " + UI + "Match/labelBottom; wait 5; tree " + UI + "Match; tree " + Dialogs + "RAnStBhv");
+            Assert.Contains("labelBottom []\n  labelTimer [00:04]\n", started);
+            string sent = Regex.Match(started, "发送给服务器的数据：(.*)\n").Groups[1].Value;
+            Assert.Contains("服务器返回的数据：" + sent + "\n", started);
+            Assert.Equal(10, System.Text.Json.Nodes.JsonNode.Parse(sent)["qds"].AsArray().Count);
+            Assert.Contains("[host] no active object '" + UI + "Match'", started);
+            Assert.Contains("title [题目总数10]\n    index [第1题]\n", started);
+
+            string question = Question(run);
+            run.Step("tap " + Dialogs + "RAnStBhv/mContainer/startbtn");
+            string scored = Shoot(run, question, "tree " + UI + "RUserMgr; tree " + UI + "EFFMgr");
+            Assert.Contains("coins [10]", scored);
+            Assert.Contains("eff_fenshutexiaoL(Clone)", scored);
+            string enemy = "";
+            for (int i = 0; i < 30 && !enemy.Contains("ECoins [10]"); i++) enemy = run.Step("wait 0.5; tree " + UI + "REnemyMgr");
+            Assert.Contains("ECoins [10]", enemy);
+            string frog = run.Step("tap " + UI + "PropMgr/Frog; tree " + UI + "PropMgr/Frog");
+            Assert.StartsWith("Frog [0]\n  eff_get\n", frog.Substring(frog.IndexOf("Frog [")));
         }
     }
 }
