@@ -5,27 +5,31 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Xml.Linq;
+using ExitGames.Client.Photon;
+using UnityEngine.StandIn;
 using Xunit;
 
 public class DuelTests
 {
-    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    internal const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     const string HubAgain = "wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
-    const string Enter = "; tap Main/MainBtns/RemoteBtn; wait 0.5; tap Main/MainBtns/RemoteBtn; wait 1";
-    const string UI = "RARMgr/UI Root/", Dialogs = UI + "RAnsMgr/";
+    internal const string Enter = "; tap Main/MainBtns/RemoteBtn; wait 0.5; tap Main/MainBtns/RemoteBtn; wait 1";
+    internal const string UI = "RARMgr/UI Root/", Dialogs = UI + "RAnsMgr/";
     // The lobby's match button, then the fifteen seconds with no opponent and the five of the countdown.
     const string Matched = "; wait 3; tap " + UI + "MainView/match; wait 16; wait 5.5";
 
     // The player's saved progress on the device, as a game scene saves it (its version above the cloud copy's).
-    static void Profile(StartRun run, int grade, int rank = 1, int frogs = 0)
+    internal static void Profile(StartRun run, int grade, int rank = 1, int frogs = 0)
     {
         Directory.CreateDirectory(Path.Combine(run.Data, "files"));
         File.WriteAllText(Path.Combine(run.Data, "files", "UserData.xml"), "<root><Version>99999</Version><Grades>" + grade
             + "</Grades><RankIndex>" + rank + "</RankIndex><PropsState><Prop5><number>" + frogs + "</number></Prop5></PropsState></root>");
     }
 
-    static string Saved(StartRun run, string node)
+    internal static string Saved(StartRun run, string node)
     {
         return Regex.Match(File.ReadAllText(Path.Combine(run.Data, "files", "UserData.xml")), "<" + node + ">([^<]*)<").Groups[1].Value;
     }
@@ -41,14 +45,16 @@ public class DuelTests
         return Regex.Matches(run.Step("tree RARMgr/Point/Active"), @"box \[(.*)\]").Select(m => m.Groups[1].Value).ToArray();
     }
 
-    // Aims at a right cube of the question once one flies in and shoots it; returns what the commands then print.
+    // Aims at a right cube of the question once one flies in and shoots it, then runs THEN; null when the question is
+    // over first (both sides have answered it).
     static string Shoot(StartRun run, string question, string then)
     {
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < 150; i++)
         {
             string cube = Cubes(run).FirstOrDefault(c => ARQuizTests.Right(c, question));
             if (cube != null) return run.Step("aim RARMgr/Point/Active " + cube + "; tap " + Dialogs + "TouchMgr; wait 0.6; " + then);
-            run.Step("wait 0.3");
+            string bar = run.Step("wait 0.3; tree " + Dialogs + "BarbetteBhv");
+            if (!bar.Contains("qcontent [" + question + " ]") || Regex.IsMatch(bar, @"qleftcount \[(\d+) \]\n\s*qallcount \[/\1 \]")) return null;
         }
         throw new Exception("no right cube for " + question);
     }
@@ -139,6 +145,145 @@ public class DuelTests
             Assert.Contains("ECoins [10]", enemy);
             string frog = run.Step("tap " + UI + "PropMgr/Frog; tree " + UI + "PropMgr/Frog");
             Assert.StartsWith("Frog [0]\n  eff_get\n", frog.Substring(frog.IndexOf("Frog [")));
+        }
+    }
+
+    // A duel won: every question answered first, the win dialog pays 200 coins and two props a ten grades, shows both
+    // sides and their tiers (the top tier has no stars: its label shows the count), and the rank, the duels and the wins
+    // go up by one, saved.
+    [Fact]
+    public void WinPaysCoinsAndPropsAndRaisesTheRankSaved()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Profile(run, 10, rank: 12);
+            run.Step(Hub + Enter + Matched);
+            string win = "";
+            for (int i = 0; i < 40 && !win.Contains("RWinBhv\n  mContainer"); i++)
+            {
+                string question = Question(run);
+                run.Step("tap " + Dialogs + "RAnStBhv/mContainer/startbtn");
+                while (Shoot(run, question, "") != null) { }
+                win = run.Step("wait 1.5; tree " + Dialogs + "RWinBhv");
+            }
+            Assert.Contains("EnemyName [", win);
+            Assert.Contains("PlayerGrade [10]\n", win);
+            Assert.Contains("RewardCoins [200]\n", win);
+            Assert.Equal(2, Regex.Matches(win, @"RewardP(One|Two) \[\+(\d)\]").Sum(m => int.Parse(m.Groups[2].Value)));
+            Assert.Contains("tier\n      StarTrans\n      StarlabelObject [+0]\n      SegmentNameLable [王者 I]\n", win);
+            Assert.Equal("200", Saved(run, "Coins"));
+            Assert.Equal("13", Saved(run, "RankIndex"));
+            Assert.Equal("1", Saved(run, "RemoteRaceNum"));
+            Assert.Equal("1", Saved(run, "RemoteRaceWinNum"));
+        }
+    }
+
+    // Leaving during a round asks first (cancel goes on); leaving counts as a loss: the defeat dialog shows both sides,
+    // the rank goes down a step, saved, and its back button returns to the hub.
+    [Fact]
+    public void LeavingDuringARoundCountsAsALossSaved()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Profile(run, 10, rank: 5);
+            run.Step(Hub + Enter + Matched + "; tap " + Dialogs + "RAnStBhv/mContainer/startbtn");
+            string asked = run.Step("tap " + UI + "UI/back; tree " + UI + "UI; tap " + UI + "UI/BackPrompt/cancel; tree " + UI + "UI");
+            Assert.Contains("UI\n  back\n  BackPrompt\n    sure\n    cancel\n", asked);
+            Assert.Contains("UI\n  back\n\n", asked + "\n");
+            string lost = run.Step("tap " + UI + "UI/back; tap " + UI + "UI/BackPrompt/sure; tree " + Dialogs + "RFailedBhv; tree " + UI + "UI");
+            Assert.Contains("RFailedBhv\n  mContainer\n    PlayerName [比利_", lost);
+            Assert.Contains("SegmentNameLable [青铜 I]", lost);
+            Assert.Contains("UI\n  back\n", lost);
+            Assert.DoesNotContain("BackPrompt", lost);
+            Assert.Equal("4", Saved(run, "RankIndex"));
+            Assert.Equal("1", Saved(run, "RemoteRaceNum"));
+            Assert.Equal("0", Saved(run, "RemoteRaceWinNum"));
+            Assert.Contains("[host] scene 2-Main", run.Step("tap " + Dialogs + "RFailedBhv/mContainer/back; wait 3"));
+        }
+    }
+}
+
+// The fight lobby's list and a drawn duel, run in this process on the engine stand-in with the start's own commands (and
+// the web-server stand-in): a second device joins the fight queue of the in-process Photon stand-in, which a single
+// start can't, and the round's end is asked for while both sides stand at nothing, which the AI's answers don't allow.
+public class DuelInProcessTests
+{
+    // The start's command handling (example/Program.cs), one command a line.
+    static readonly MethodInfo Command = typeof(Scenes).Assembly.GetType("Program").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static);
+
+    static void Do(string commands)
+    {
+        foreach (string line in commands.Split("; ")) Command.Invoke(null, new object[] { line });
+    }
+
+    // Another player's device: it signs up and in, creates its character, goes online and enters the fight queue.
+    sealed class Device : IPhotonPeerListener
+    {
+        readonly PhotonPeer peer;
+
+        public Device(string name)
+        {
+            peer = new PhotonPeer(this, ConnectionProtocol.Udp);
+            peer.Connect("127.0.0.1:5055", "MOBA");
+            peer.Service();
+            Send(0, 1, name, "123456");
+            Send(0, 0, "{\"Account\":\"" + name + "\",\"Password\":\"123456\"}");
+            Send(1, 1, name);
+            Send(1, 2);
+            Send(4, 0);
+            peer.Service();
+        }
+
+        void Send(byte code, byte sub, params object[] args)
+        {
+            var p = new Dictionary<byte, object> { { 80, sub } };
+            for (byte i = 0; i < args.Length; i++) p[i] = args[i];
+            peer.OpCustom(code, p, true);
+        }
+
+        public void DebugReturn(DebugLevel level, string message) { }
+        public void OnOperationResponse(OperationResponse response) { }
+        public void OnStatusChanged(StatusCode statusCode) { }
+        public void OnEvent(EventData eventData) { }
+    }
+
+    // The match screen's fight view lists the two players the Photon stand-in pairs; the match then goes on against the
+    // AI as the code does. A draw pays 100 coins and a prop a ten grades, shows its one prop, keeps the rank, saved.
+    [Fact]
+    public void FightLobbyListsThePlayersQueuedAndADrawPaysItsShare()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            DuelTests.Profile(run, 10, rank: 5);
+            Environment.SetEnvironmentVariable("GAME_DATA", run.Data);
+            Environment.SetEnvironmentVariable("GAME_SERVER", run.Server);
+            try
+            {
+                Player.Reset();
+                Scenes.Install();
+                Player.Boot(Scenes.Start);
+                Do(DuelTests.Hub + DuelTests.Enter + "; wait 3; tap " + DuelTests.UI + "MainView/match; wait 1");
+                new Device("小红");
+                Do("wait 0.5");
+                Assert.Matches(@"playName \[比利_-?\d+--小红--\]", Player.Tree(DuelTests.UI + "Match"));
+
+                Do("wait 15; wait 5.5");
+                ServiceManager.Instance.RequireEnd();
+                Do("wait 0.5");
+                string tied = Player.Tree(DuelTests.UI + "RAnsMgr/RTied");
+                Assert.Contains("RewardCoins [100]\n    RewardPOne [+1]\n", tied);
+                Assert.Contains("SegmentNameLable [白银 II]", tied);
+                Assert.Equal("100", DuelTests.Saved(run, "Coins"));
+                Assert.Equal("5", DuelTests.Saved(run, "RankIndex"));
+                Assert.Equal("0", DuelTests.Saved(run, "RemoteRaceWinNum"));
+            }
+            finally
+            {
+                Player.Reset();
+                FindSisterManager.Instance.Dispose();
+                Environment.SetEnvironmentVariable("GAME_DATA", null);
+                Environment.SetEnvironmentVariable("GAME_SERVER", null);
+            }
         }
     }
 }
