@@ -261,11 +261,7 @@ public static class Scenes
                 MainView lobby = Script<MainView>(UI + "MainView");
                 lobby.gameObject.AddComponent<MatchBeforeReceive>();
                 GameObject match = Player.SceneObject(UI + "Match", typeof(Match), typeof(RemoteConnectAI), typeof(FindSisterFightView), typeof(FindSisterFightReceiver));
-                foreach (string label in new[] { "labelTimer", "labelRight", "labelBottom/labelTimer", "leftPLayer/name", "leftPLayer/PlayerGrade", "rightPLayer/name", "rightPLayer/PlayerGrade" })
-                    Script<UILabel>(UI + "Match/" + label);
                 Script<RemoteAnsInit>(UI + "Match/labelBottom").gameObject.SetActive(false);
-                Script<UIButton>(UI + "Match/stopMatch");
-                Script<UIButton>(UI + "Match/anchor_leftTop/backBtn");
                 UIEventListener.Get(Player.SceneObject(UI + "MainView/match")).onClick = lobby.OnMatchClick;
                 lobby.match = match;
                 Script<RARMgr>("RARMgr").pi = match;

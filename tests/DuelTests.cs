@@ -102,8 +102,8 @@ public class DuelTests
             Assert.Contains("ReturnCode: 0 (上线成功)", lobby);
             Assert.Contains("label [上线成功]", lobby);
             Assert.Contains("ReturnCode: 0 (进入匹配)", lobby);
-            Assert.Contains("Match\n  labelTimer [00:03]\n  labelRight []\n  leftPLayer\n    name [比利_", lobby);
-            Assert.Contains("PlayerGrade [10]", lobby);
+            Assert.Contains("  leftPLayer\n    name [比利_", lobby);
+            Assert.Contains("    PlayerGrade [10]\n  labelTimer [00:03]\n", lobby);
             string again = run.Step("tap " + UI + "Match/stopMatch; tree " + UI + "MainView; tap " + UI + "MainView/match; wait 1; tree " + UI + "Match");
             Assert.Contains("ReturnCode: 0 (已退出匹配)", again);
             Assert.Contains("MainView\n  back\n  match\n", again);
