@@ -203,9 +203,10 @@ public class DuelTests
     }
 }
 
-// The fight lobby's list and a drawn duel, run in this process on the engine stand-in with the start's own commands (and
-// the web-server stand-in): a second device joins the fight queue of the in-process Photon stand-in, which a single
-// start can't, and the round's end is asked for while both sides stand at nothing, which the AI's answers don't allow.
+// The fight lobby's list and a drawn duel, run in this process on the engine stand-in with the start's own commands and
+// the duel scene of its scene table: a second device joins the fight queue of the in-process Photon stand-in, which a
+// single start can't, and the round's end is asked for while both sides stand at nothing, which the AI's answers don't
+// allow.
 public class DuelInProcessTests
 {
     // The start's command handling (example/Program.cs), one command a line.
@@ -261,8 +262,14 @@ public class DuelInProcessTests
             {
                 Player.Reset();
                 Scenes.Install();
-                Player.Boot(Scenes.Start);
-                Do(DuelTests.Hub + DuelTests.Enter + "; wait 3; tap " + DuelTests.UI + "MainView/match; wait 1");
+                // As the hub leaves them: the game's tables and the player's progress, the global objects with the Photon
+                // connection up (the hub's "Main", which they show, is gone when the duel opens).
+                FindSisterManager.Instance.Init();
+                Player.SceneObject("Main");
+                UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("Golbal")).GetComponent<PhotonManager>().IsAutoRegistAndLogin = true;
+                Player.Wait(1);
+                Player.Boot("4");
+                Do("wait 3; tap " + DuelTests.UI + "MainView/match; wait 1");
                 new Device("小红");
                 Do("wait 0.5");
                 Assert.Matches(@"playName \[比利_-?\d+--小红--\]", Player.Tree(DuelTests.UI + "Match"));
