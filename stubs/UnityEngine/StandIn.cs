@@ -296,6 +296,14 @@ namespace UnityEngine.StandIn
             return go;
         }
 
+        // The object at PATH that a finger touches: a placeholder's art holds the collider that the touch hits.
+        static GameObject Touched(string path)
+        {
+            GameObject go = Target(path);
+            if (go != null && go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
+            return go;
+        }
+
         // A finger taps the object at PATH: press (one frame), release and click (the next frame): NGUI's OnPress
         // and OnClick, the EventSystems pointer handlers, and OnMouseDown/Up when it has a collider.
         // PATH "X,Y" taps that point of the screen (pixels from the bottom left), touching no object.
@@ -310,9 +318,8 @@ namespace UnityEngine.StandIn
                 Frames(2);
                 return true;
             }
-            GameObject go = Target(path);
+            GameObject go = Touched(path);
             if (go == null) return false;
-            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
             Camera cam = Camera.main;
             Vector3 point = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
             Input.QueueTap(go, point);
@@ -344,10 +351,9 @@ namespace UnityEngine.StandIn
         // there; Physics.Raycast hits the pressed object meanwhile.
         public static bool Drag(string path, string to, float seconds)
         {
-            GameObject go = Target(path), onto = Target(to);
+            GameObject go = Touched(path), onto = Target(to);
             Camera cam = Camera.main;
             if (go == null || onto == null || cam == null) return false;
-            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
             int frames = Math.Max(1, (int)Math.Ceiling(seconds / Time.FrameStep - 1e-3));
             Input.QueueDrag(go, cam.WorldToScreenPoint(go.transform.position), cam.WorldToScreenPoint(onto.transform.position), frames);
             Frames(frames + 2);
@@ -358,9 +364,8 @@ namespace UnityEngine.StandIn
         // hold delay (a second) or more, it is a long press (OnLongPress), and lifting the finger makes no click.
         public static bool Press(string path, float seconds)
         {
-            GameObject go = Target(path);
+            GameObject go = Touched(path);
             if (go == null) return false;
-            if (go.m_Placeholder && go.FindLocal(typeof(Collider)) == null) go.AddComponent<BoxCollider>();
             Messages.Send(go, "OnPress", true, true);
             Wait(Math.Min(seconds, 1f));
             if (seconds >= 1f) Messages.Send(go, "OnLongPress", null, false);
