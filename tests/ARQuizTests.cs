@@ -44,7 +44,7 @@ public class ARQuizTests
         return ((string)Questions[question].Attribute("answers")).Split(',').Contains(cube.Substring(cube.LastIndexOf('_') + 1));
     }
 
-    static string Label(string output, string name)
+    internal static string Label(string output, string name)
     {
         return Regex.Match(output, name + @" \[(.*)\]").Groups[1].Value;
     }

@@ -20,11 +20,6 @@ public class ARScanTests
     const string Panel = "UI Root/downPanel_all/";
     const string English = "tap UI Root/setting; wait 3; tap UI Root/UIContainer/SettingUI(Clone)/EN; tap UI Root/UIContainer/SettingUI(Clone)/goback; wait 4";
 
-    static string Prefs(StartRun run)
-    {
-        return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json"));
-    }
-
     static int Count(string output, string text)
     {
         return Regex.Matches(output, Regex.Escape(text)).Count;
@@ -46,7 +41,7 @@ public class ARScanTests
             Assert.Contains("\n  m_UITexture [AnimalBook]\n", screens[4]);
             Assert.Contains("Prompt [加载成功！]", screens[4]);
             Assert.Contains("[host] m_audio plays bear55_audio\n", output);
-            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
+            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
 
             // Downloaded, the last book opens at once; the cover of one that isn't asks for the network when offline.
             Assert.Contains("\n  m_UITexture [AnimalBook]\n", run.Run("wait 3; " + ToAR + "; tree UI Root"));

@@ -19,11 +19,6 @@ public class CatalogueTests
     const string Book = Shelf + "Type(Clone)";
     const string Bear = "Card/AnimalBook/bear55.assetbundle";
 
-    static string Local(StartRun run, string path)
-    {
-        return Path.Combine(run.Data, "files", path);
-    }
-
     internal static byte[] Served(StartRun run, string path)
     {
         using (var http = new HttpClient())
@@ -42,11 +37,6 @@ public class CatalogueTests
         return All(output, @"\n  " + sprite + @" \[ ?([0-9.]*)\]").Select(v => v == "" ? 1f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
     }
 
-    static string Prefs(StartRun run)
-    {
-        return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json"));
-    }
-
     [Fact]
     public void MyARShowsCoversDownloadsPausesResumesAndOpensTheBook()
     {
@@ -62,10 +52,10 @@ public class CatalogueTests
             // The paused part stays; resuming asks for the rest from where it stopped (the bytes written before).
             string[] resumed = All(output, @"位移\D{0,3}([1-9]\d*)");
             Assert.True(resumed.Length == 1 && All(output, @"本次写入文件字节数:(\d+)").Contains(resumed[0]), output);
-            Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
+            Assert.Equal(Served(run, Bear), File.ReadAllBytes(run.Local(Bear)));
 
             Assert.Contains("[host] scene ARGame", output);
-            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
+            Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
         }
     }
 
@@ -75,14 +65,14 @@ public class CatalogueTests
         using (var run = new StartRun(withServer: true))
         {
             run.Run(Agree + "; " + MyAR + "; tap " + Book + "/down; wait 12");
-            Assert.True(File.Exists(Local(run, Bear)));
+            Assert.True(File.Exists(run.Local(Bear)));
 
             string downed = Shelf + "Book(Clone)";
             string output = run.Run(MyAR + "; tree " + downed + "; press " + downed + " 1.5; tree " + downed + "; tap " + downed + "/delete; wait 1");
             Assert.Contains("\nBook(Clone) [AnimalBook]\nBook(Clone) [AnimalBook]\n  delete\n", output);
-            Assert.Equal("{\"BookDatas\":[]}", File.ReadAllText(Local(run, "db1.json")));
+            Assert.Equal("{\"BookDatas\":[]}", File.ReadAllText(run.Local("db1.json")));
             foreach (string file in new[] { Bear, "Card/AnimalBook/rabbit55.assetbundle", "Face/AnimalBook/AnimalBook.dat", "Face/AnimalBook/AnimalBook.json" })
-                Assert.False(File.Exists(Local(run, file)), file);
+                Assert.False(File.Exists(run.Local(file)), file);
 
             Assert.DoesNotContain("Book(Clone)", run.Run(MyAR + "; tree UI Root"));
         }
@@ -108,13 +98,13 @@ public class CatalogueTests
             float[] fills = Fills(output, "m_UISprite");
             Assert.Equal(new[] { "down", "redown", "redown", "delete", "down" }, states);
             Assert.True(fills[1] > 0f && fills[1] < 1f && fills[2] == fills[1] && fills[3] == 0f && fills[4] == 1f, string.Join(" ", fills));
-            Assert.False(File.Exists(Local(run, Bear)));
+            Assert.False(File.Exists(run.Local(Bear)));
 
             output = run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tap " + Item + "/down; wait 14; tap " + Panels
                 + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 1");
-            Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
+            Assert.Equal(Served(run, Bear), File.ReadAllBytes(run.Local(Bear)));
             Assert.Contains("[host] scene AR\n", output);
-            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
         }
     }
 
@@ -133,7 +123,7 @@ public class CatalogueTests
 
             run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 2; tap " + type + "collect_delete");
             Assert.DoesNotContain("CollectListOfType(Clone)", run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tree " + Panels + "Panel_All(Clone)/CollectListOfTypeContainer"));
-            Assert.Contains("\"Collection\": {\n    \"string\": \"\"", Prefs(run));
+            Assert.Contains("\"Collection\": {\n    \"string\": \"\"", run.Prefs());
         }
     }
 
@@ -151,12 +141,12 @@ public class CatalogueTests
             Assert.Contains("m_obj\n  m_Detailprefab\n  m_image [Field0]\n  m_description [动物]\n  m_name [Field0]\n  m_Detailprefab(Clone)", output);
             Assert.Contains("m_text [收藏]\n    m_image [OceanBook 0]\n    m_description [认识大海里的动物朋友]\n    m_chname [海洋世界]", output);
             Assert.Contains("\nm_Detailprefab(Clone)\n  m_down\n  m_startscene\n  m_delete\n  m_collection\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
-            Assert.Equal(Served(run, Bear), File.ReadAllBytes(Local(run, Bear)));
+            Assert.Equal(Served(run, Bear), File.ReadAllBytes(run.Local(Bear)));
 
             output = run.Run("wait 2; " + Open + "; tree " + Detail + "; tap " + Detail + "/m_startscene; wait 1");
             Assert.Contains("\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
             Assert.Contains("[host] scene AR_field\n", output);
-            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", Prefs(run));
+            Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
         }
     }
 }

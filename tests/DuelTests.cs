@@ -59,11 +59,6 @@ public class DuelTests
         throw new Exception("no right cube for " + question);
     }
 
-    static string Label(string output, string name)
-    {
-        return Regex.Match(output, name + @" \[(.*)\]").Groups[1].Value;
-    }
-
     // The duel button: locked below grade 10 (its lock shown, a tap goes nowhere); at grade 10 it opens the duel with its
     // analytics event; with no network it is refused with its prompt.
     [Fact]
@@ -109,7 +104,7 @@ public class DuelTests
             Assert.Contains("MainView\n  back\n  match\n", again);
             Assert.Contains("labelTimer [00:01]", again);
             string matched = run.Step("wait 15; tree " + UI + "Match; tree " + UI + "REnemyMgr");
-            string name = Label(matched, "rightPLayer\n    name");
+            string name = ARQuizTests.Label(matched, "rightPLayer\n    name");
             XElement ai = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "SimulationUserTable.xml")).Root
                 .Elements().Single(u => (string)u.Attribute("name") == name);
             Assert.Contains("rightPLayer\n    name [" + name + "]\n    PlayerGrade [" + ai.Attribute("grade").Value + "]", matched);

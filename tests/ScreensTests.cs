@@ -12,11 +12,6 @@ public class ScreensTests
     const string Setting = "UI Root/UIContainer/SettingUI(Clone)";
     const string Help = "UI Root/UIContainer/HelpUI_panel(Clone)";
 
-    static string Prefs(StartRun run)
-    {
-        return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json"));
-    }
-
     static string Pref(string key, int value)
     {
         return "\"" + key + "\": {\n    \"int\": " + value + "\n  }";
@@ -74,7 +69,7 @@ public class ScreensTests
                 Assert.Contains("\n      " + off + "\n", screens[1]);
             Assert.DoesNotContain("setchineseTrue", screens[1]);
             foreach (string key in new[] { "TextState", "LanguageState", "AduioBg", "AduioAll" })
-                Assert.Contains(Pref(key, 0), Prefs(run));
+                Assert.Contains(Pref(key, 0), run.Prefs());
             InOrder(output, "关闭所有音频", "False 背景音乐：全部音乐 False", "[host] scene StartSence");
             Assert.Contains("MainMenuUI(Clone)", screens[2]);
 

@@ -31,6 +31,17 @@ public sealed class StartRun : IDisposable
         Server = "http://127.0.0.1:" + port;
     }
 
+    // The device's PlayerPrefs file, and a path under its persistentDataPath.
+    public string Prefs()
+    {
+        return File.ReadAllText(Path.Combine(Data, "playerprefs.json"));
+    }
+
+    public string Local(string path)
+    {
+        return Path.Combine(Data, "files", path);
+    }
+
     // The start's output for these commands (one a line); the run ends at the end of input.
     public string Run(string commands, string scene = null)
     {

@@ -22,11 +22,6 @@ public class StartUpTests
         return File.Exists(file) ? File.ReadAllText(file) : "";
     }
 
-    static string Local(StartRun run, string path)
-    {
-        return Path.Combine(run.Data, "files", path);
-    }
-
     // The last screen (`tree`) of a run's output.
     static string LastTree(string output)
     {
@@ -72,9 +67,9 @@ public class StartUpTests
             Assert.Contains("资源版本不对，下载4个json到本地", first);
             Assert.Contains("json下载完成", first);
             Assert.Contains("第一次进入场景", first);
-            Assert.True(File.Exists(Local(run, "Resources/Settings/JsonManager202012.txt")));
+            Assert.True(File.Exists(run.Local("Resources/Settings/JsonManager202012.txt")));
             foreach (string json in new[] { "UIJsonBuilding202012", "UISetting", "InitJson", "JsonBuildingFace" })
-                Assert.True(File.Exists(Local(run, "Json/" + json + "/" + json + ".txt")), json);
+                Assert.True(File.Exists(run.Local("Json/" + json + "/" + json + ".txt")), json);
             Assert.Contains("\"localAssetVersion\": {\n    \"float\": 1", Prefs(run));
 
             string next = run.Run("wait 2");
@@ -95,8 +90,8 @@ public class StartUpTests
             Assert.Contains("size [0.3M/0.3M]", menu);
             Assert.DoesNotContain("panel_loading", menu);
             Assert.DoesNotContain("正在下载和更新资源", menu);
-            Assert.Equal(327680, new FileInfo(Local(run, "Kind/Animal/Animal.png")).Length);
-            Assert.True(File.Exists(Local(run, "InitFace/InitFace.dat")));
+            Assert.Equal(327680, new FileInfo(run.Local("Kind/Animal/Animal.png")).Length);
+            Assert.True(File.Exists(run.Local("InitFace/InitFace.dat")));
 
             string next = run.Run("wait 2; tree");
             Assert.Contains("MainMenuUI(Clone)", LastTree(next));
