@@ -192,7 +192,7 @@ public class ButtonState : MonoBehaviour {
 		UIManager.instance.typeNum = num;
 		UIManager.instance.isloadAsset = true;
 		SurfaceSceneManage.shared ().SetDataSurface (m_sdvo.filename);
-		Application.LoadLevel ("AR");
+		SceneManager.LoadScene ("AR");
 	}
 
 	public void Collect (GameObject button) {

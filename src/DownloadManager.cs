@@ -935,7 +935,7 @@ public class DownloadManager
             {
                 foreach (VRCardDownloadVo vo1 in vrCardPackageData.downloads)
                 {
-                    ProgressCala.Calculate(vo1, true);//* 计算每个字节流中对应的进度
+                    ProgressCala.Calculate(vo1, false);//* 计算每个字节流中对应的进度
                     arcardData.Add(vo1);
                     alldataList.Add(vo1);
                 }
@@ -1094,7 +1094,7 @@ public class DownloadManager
             for (int i = 0; i < num; i++)
             {
                 SurfaceDownloadVo vo = CreateSurfaceDownVo(i, data, "Face_list");
-                ProgressCala.Calculate(vo, true);
+                ProgressCala.Calculate(vo, false);
                 facecardData.Add(vo);
                 alldataList.Add(vo);
             }

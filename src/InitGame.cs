@@ -53,9 +53,9 @@ public class InitGame : MonoBehaviour {
         if (hasLoadSence == false)
         {
             hasLoadSence = true;
-            UIManager.instance.InitGameUI();
 			DownloadManager.instance.ReadInitFile ();
 			DownloadManager.instance.ReadFaceFile ();
+            UIManager.instance.InitGameUI();
             if (PlayerPrefs.HasKey("lastBookName"))
             {
                 Record.lastBookName = PlayerPrefs.GetString("lastBookName");

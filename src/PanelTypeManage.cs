@@ -353,7 +353,7 @@ public class PanelTypeManage : MonoBehaviour {
         UIManager.instance.isloadAsset = true;
         ///  设置AR场景
         SurfaceSceneManage.shared().SetDataSurface(m_sdvo.filename);
-        Application.LoadLevel("AR");
+        SceneManager.LoadScene("AR");
     }
     /// <summary>
     /// 收藏

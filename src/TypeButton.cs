@@ -56,12 +56,12 @@ public class TypeButton : MonoBehaviour {
 		if(m_Progress.fillAmount<=0){
 			ValnoniaDebug.Log("加载新的场景");
 			
-			// The surface's filename, type and number are handed over before LoadLevel, so the AR
+			// The surface's filename, type and number are handed over before LoadScene, so the AR
 			// scene can read which item was chosen.
 			SurfaceSceneManage.shared().SetDataSurface(m_sdvo.filename);
 			UIManager.instance.type = type;
 			UIManager.instance.typeNum = num;
-			Application.LoadLevel ("AR");
+			SceneManager.LoadScene ("AR");
 		}
 		else{
 			ValnoniaDebug.Log("type :"+type+"num :"+num);

@@ -176,7 +176,7 @@ public class detailmanage : MonoBehaviour {
 			// 保存
 			SurfaceSceneManage.shared ().SetDataSurface (m_sdvo.filename);
 			
-			Application.LoadLevel ("AR_field");
+			SceneManager.LoadScene ("AR_field");
 
 		} else {
 

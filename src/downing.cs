@@ -123,7 +123,7 @@ public class downing : MonoBehaviour {
 			// 保存
 			SurfaceSceneManage.shared ().SetDataSurface (m_sdvo.filename);
 
-			Application.LoadLevel ("AR_field");
+			SceneManager.LoadScene ("AR_field");
 			return;
 		}
 

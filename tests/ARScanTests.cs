@@ -53,7 +53,8 @@ public class ARScanTests
         }
     }
 
-    // The catalogue panels open "AR" with the book chosen there (SurfaceSceneManage's key), which the scan then shows.
+    // The catalogue panels open "AR" with the book chosen there (SurfaceSceneManage's key), which the scan then shows;
+    // back returns to them.
     [Fact]
     public void BookChosenInThePanelsOpensInTheARScene()
     {
@@ -63,11 +64,13 @@ public class ARScanTests
         {
             string output = run.Run(Agree + "; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tap " + Panels
                 + "Panel_Kind(Clone)/BookListItemContainer/BookListItem(Clone)/down; wait 14; tap " + Panels + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves
-                + "BookListOfTypeContainer/BookListOfType(Clone); wait 3; tree UI Root; track Bear; wait 3");
+                + "BookListOfTypeContainer/BookListOfType(Clone); wait 5; tree UI Root; track Bear; wait 3; tap UI Root/back; wait 4");
             string screen = output.Substring(output.IndexOf("[host] scene AR\n"));
             Assert.Contains("\n  bookMask [ 0]\n", screen);
             Assert.Contains("\n  m_UITexture [AnimalBook]\n", screen);
             Assert.Contains("[host] m_audio plays bear55_audio\n", screen);
+            // Back returns to the panels' scene.
+            Assert.Contains("[host] scene StartSence\n", screen);
         }
     }
 

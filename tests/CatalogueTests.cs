@@ -1,9 +1,9 @@
 // The book store jobs, each run from the start as a user does (StartRun) against the web-server stand-in: the
 // "My AR" browser (kinds and books with covers; a book's download with pause and resume; a downloaded book opens
 // "ARGame"), the downloaded-book list (kept over a restart; long press, then delete), the catalogue panels of the
-// start scene (shelves, a kind's books with download, stop, re-download and delete; a finished book opens "AR"),
-// the favourites (kept over a restart, listed in the collection panel), the field browser of the main menu (a
-// field's description panel with its books: download, favourite, open "AR_field").
+// start scene (shelves, a kind's books with download, stop, re-download and delete, kept over a restart; a finished
+// book opens "AR"), the favourites (kept over a restart, listed in the collection panel), the field browser of the
+// main menu (a field's description panel with its books: download, favourite, open "AR_field", whose back returns).
 using System;
 using System.IO;
 using System.Linq;
@@ -101,10 +101,14 @@ public class CatalogueTests
             Assert.False(File.Exists(run.Local(Bear)));
 
             output = run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tap " + Item + "/down; wait 14; tap " + Panels
-                + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 1");
+                + "Panel_Kind(Clone)/back; wait 2; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 3");
             Assert.Equal(Served(run, Bear), File.ReadAllBytes(run.Local(Bear)));
             Assert.Contains("[host] scene AR\n", output);
             Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
+
+            // After a restart the kind's list shows the book downloaded.
+            output = run.Run("wait 2; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "m_Mainkind; wait 1; tree " + Item);
+            Assert.Contains("\nBookListItem(Clone)\n  delete\n  enter\n", output);
         }
     }
 
@@ -143,9 +147,11 @@ public class CatalogueTests
             Assert.Contains("\nm_Detailprefab(Clone)\n  m_down\n  m_startscene\n  m_delete\n  m_collection\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
             Assert.Equal(Served(run, Bear), File.ReadAllBytes(run.Local(Bear)));
 
-            output = run.Run("wait 2; " + Open + "; tree " + Detail + "; tap " + Detail + "/m_startscene; wait 1");
+            output = run.Run("wait 2; " + Open + "; tree " + Detail + "; tap " + Detail + "/m_startscene; wait 3; tap UI Root/back; wait 4");
             Assert.Contains("\n  m_text [已收藏]\n  m_image [AnimalBook]\n", output);
             Assert.Contains("[host] scene AR_field\n", output);
+            // Back returns to the main menu.
+            Assert.Contains("[host] scene StartSence\n", output.Substring(output.IndexOf("[host] scene AR_field\n")));
             Assert.Contains("\"LastKey\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
         }
     }
