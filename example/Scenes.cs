@@ -389,6 +389,7 @@ public static class Scenes
         buttons.closeDownPanel_all = Player.SceneObject("UI Root/downPanel_all/closeDownPanel_all");
         buttons.downModel = Player.SceneObject("UI Root/downPanel_model/downModel");
         buttons.closeDownPanel_model = Player.SceneObject("UI Root/downPanel_model/closeDownPanel_model");
+        ui.GetComponent<ARUIView>().model_doingText = Player.SceneObject("UI Root/model_doing/model_doingText");
         // What the screen only shows when the code says so.
         foreach (string hidden in new[] { "downPanel_all", "downPanel_model", "downIdentifyProgess", "downModelProgress", "model_doing",
             "text_describe", "bookMask", "baike" })

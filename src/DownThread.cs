@@ -189,7 +189,18 @@ public class DownThread
             if (File.Exists(downloadVo.localUrl))
             {
                 ValnoniaDebug.Log("打开文件:" + downloadVo.localUrl);
-                fs = File.OpenWrite(downloadVo.localUrl);
+                try
+                {
+                    fs = File.OpenWrite(downloadVo.localUrl);
+                }
+                catch (IOException)
+                {
+                    // Another download (the whole book's) is writing this file: a repeated
+                    // download, which leaves the file to that one, as AddLoad does.
+                    ValnoniaDebug.Log("重复下载:" + downloadVo.name);
+                    Close();
+                    return;
+                }
                 //断点续传
                 request.AddRange((int)(downloadVo.LoadedBytes));
                 if (!downloadVo.DownloadCompleted)

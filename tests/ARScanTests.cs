@@ -31,15 +31,18 @@ public class ARScanTests
         using (var run = new StartRun(withServer: true))
         {
             string output = run.Run(Agree + "; " + ToAR + "; tree UI Root; track AnimalBook; wait 1; tree UI Root; tap " + Panel + "downALLAsset; wait 2; tree UI Root; "
-                + "wait 14; tree UI Root; track Bear; wait 3");
+                + "track Bear; wait 14; tree UI Root; wait 3");
             string[] screens = output.Split("\nUI Root\n");
-            Assert.Contains("\n  textPrompt\n  scanObject\n", screens[1]);
+            Assert.StartsWith("  textPrompt\n  scanObject\n", screens[1]);
             Assert.StartsWith("  downPanel_all\n    downALLAsset\n    downIdentify\n    closeDownPanel_all\n", screens[2]);
             float progress = float.Parse(Regex.Match(screens[3], @"downIdentifyProgess \[([0-9.]+)\]").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
             Assert.True(progress > 0.2f && progress < 1f, screens[3]);
-            Assert.Contains("\n  bookMask [ 0]\n", screens[4]);
+            Assert.StartsWith("  bookMask [ 0]\n", screens[4]);
             Assert.Contains("\n  m_UITexture [AnimalBook]\n", screens[4]);
             Assert.Contains("Prompt [加载成功！]", screens[4]);
+            // A card tracked while its book downloads takes its model from the book's download, with no warning.
+            Assert.DoesNotContain("model_doing", screens[4]);
+            Assert.DoesNotContain("wrningplane", output);
             Assert.Contains("[host] m_audio plays bear55_audio\n", output);
             Assert.Contains("\"lastBookName\": {\n    \"string\": \"AnimalBook\"", run.Prefs());
 
@@ -82,10 +85,10 @@ public class ARScanTests
             string output = run.Run(Agree + "; " + ToAR + "; track AnimalBook; wait 1; tap " + Panel + "downIdentify; wait 3; track Bear; wait 1; tree UI Root; "
                 + "wait 15; tree; lose Bear; wait 1; tree; track AnimalBook");
             string[] screens = output.Split("\nBgAudio\n");
-            var waiting = Regex.Match(screens[0], @"\n  model_doing\n  bookMask \[ (0\.[0-9]+)\]\n  baike\n  model_doingText \[([0-9]+)%\]");
+            var waiting = Regex.Match(screens[0], @"\n  model_doing\n    model_doingText \[([0-9]+)%\]\n  bookMask \[ (0\.[0-9]+)\]\n  baike\n");
             Assert.True(waiting.Success, screens[0]);
             Assert.Contains("\nbear55(Clone)\n", screens[1]);
-            Assert.DoesNotContain("model_doing\n", screens[1]);
+            Assert.DoesNotContain("model_doing", screens[1]);
             Assert.Contains("[host] m_audio plays bear55_audio\n", output);
             // Lost, the card's model stays and its name shows while the camera holds the view.
             Assert.Contains("\n  text_describe [小熊]\n", screens[2]);
@@ -116,7 +119,7 @@ public class ARScanTests
                 // Back from the settings in English, the card speaks English; rescan forgets the book and scans again.
                 "scene ARGame\n", "plays bear55_audio_en\n", "scene ARGame\n", "scene Loading\n", "scene StartSence\n");
             string rescanned = output.Split("\nUI Root\n")[1];
-            Assert.Contains("\n  textPrompt\n  scanObject\n", rescanned);
+            Assert.StartsWith("  textPrompt\n  scanObject\n", rescanned);
             Assert.DoesNotContain("chineseLanguage", rescanned);
             // The reloaded scene's camera switch is the only one listening.
             Assert.Equal(2, Count(output, "camera CAMERA_FRONT initialised\n"));
