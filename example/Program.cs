@@ -1,7 +1,7 @@
 // The start: does Unity's part and no more. Boots the first scene (default: the app's start scene), then reads
 // commands from standard input, one a line; frames run only through `wait` and a few after each command.
 //   wait SECONDS | tap PATH (or X,Y: a point of the screen) | press PATH SECONDS | key KEYCODE | type PATH TEXT |
-//   aim PATH [TEXT] | turn DEGREES | track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
+//   drag PATH DX DY | aim PATH [TEXT] | turn DEGREES | track NAME | lose NAME | send OBJECT METHOD ARG | tree [PATH] | quit
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -54,6 +54,17 @@ public static class Program
                     if (last < 0 || !float.TryParse(rest.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out held))
                         Console.WriteLine("usage: press PATH SECONDS");
                     else Player.Press(rest.Substring(0, last), held);
+                }
+                break;
+            case "drag":
+                {
+                    // PATH may hold spaces: DX and DY are the last two words.
+                    string[] w = rest.Split(' ');
+                    float dx = 0f, dy = 0f;
+                    if (w.Length < 3 || !float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+                        || !float.TryParse(w[w.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+                        Console.WriteLine("usage: drag PATH DX DY");
+                    else Player.Drag(string.Join(" ", w, 0, w.Length - 2), dx, dy, 0.5f);
                 }
                 break;
             case "key":

@@ -360,6 +360,19 @@ namespace UnityEngine.StandIn
             return true;
         }
 
+        // The same drag by DX, DY pixels of the screen (right, up) from where the object at PATH shows.
+        public static bool Drag(string path, float dx, float dy, float seconds)
+        {
+            GameObject go = Touched(path);
+            Camera cam = Camera.main;
+            if (go == null || cam == null) return false;
+            Vector3 from = cam.WorldToScreenPoint(go.transform.position);
+            int frames = Math.Max(1, (int)Math.Ceiling(seconds / Time.FrameStep - 1e-3));
+            Input.QueueDrag(go, from, from + new Vector3(dx, dy, 0f), frames);
+            Frames(frames + 2);
+            return true;
+        }
+
         // A finger holds the object at PATH for SECONDS, then lifts: NGUI's OnPress true, then false. Held for NGUI's
         // hold delay (a second) or more, it is a long press (OnLongPress), and lifting the finger makes no click.
         public static bool Press(string path, float seconds)
