@@ -155,7 +155,8 @@ public static class Scenes
             }
         },
         // The single-player quiz: the guide's step panels (GuideMgr, ready before the loop starts the guide); the turret
-        // (EffectUIManager: its effect for each coin state, and the energy gauge, which its button spends); the loop
+        // (EffectUIManager: its effect for each coin state, the coin props' hidden until one is used, and the energy
+        // gauge, which its button spends, tappable only while its animator has it out: IsIn false); the loop
         // (GameSceneLoop) and its UI (GameSUIManager: back button, level title and the panels it starts in order: player
         // info, the answer panels with their question intro, grade-up, fail and win, the timer, the question label, the
         // box launcher, the hit effects, the turret, the crosshair over the screen, the prop buttons, and last the guide,
@@ -171,9 +172,12 @@ public static class Scenes
                 Inspector(energy, "anim", Script<Animator>("UI Root/PaoTa/nengliang/eff_nengliang"));
                 Inspector(energy, "UIEffPlay", Script<PropUIEffPlay>("UI Root/PaoTa/nengliang/nengliangbaofa"));
                 Button(energy.PlayPower);
+                BoxCollider gauge = energy.gameObject.AddComponent<BoxCollider>();
+                Player.Keys(Script<Animator>("UI Root/PaoTa/nengliang/eff_nengliang"), "IsIn", isIn => gauge.enabled = !isIn);
                 Player.SceneObject("UI Root/PaoTa/normal", typeof(NormalEffectUIBehavoir));
                 Player.SceneObject("UI Root/PaoTa/yellow", typeof(YellowEffectUIBehavoir));
                 Player.SceneObject("UI Root/PaoTa/red", typeof(RedEffectUIBehavoir));
+                foreach (string coins in new[] { "yellow", "red" }) Script<UISprite>("UI Root/PaoTa/" + coins).enabled = false;
                 GameSceneLoop loop = Script<GameSceneLoop>("SceneLoop");
                 GameSUIManager ui = Script<GameSUIManager>("UI Root/GameUI");
                 loop.UIM = ui;

@@ -65,7 +65,8 @@ public class SingleQuizTests
     }
 
     // A round of the first level: a wrong box takes a second; the timer runs out with its warning into the fail panel;
-    // restarted, a right box scores a coin, two seconds and an answer, the round is won, and back leaves.
+    // restarted, the empty energy gauge can't be tapped, a right box scores a coin, two seconds and an answer, the round
+    // is won, and back leaves.
     [Fact]
     public void ARoundTakesTimeForWrongBoxesScoresRightOnesAndEndsInAFailOrAWin()
     {
@@ -81,7 +82,7 @@ public class SingleQuizTests
             Assert.Contains("FailedUIObj", failed);
             Assert.Contains("    eff_daojishi\n    TimerTxt [00:00]\n", failed);
 
-            run.Step("tap " + Ans + "FailedUIObj/resetobj; wait 2; " + Go);
+            run.Step("tap " + Ans + "FailedUIObj/resetobj; wait 2; " + Go + "; tap UI Root/PaoTa/nengliang; wait 2");
             string right = Shoot(run, true);
             Assert.Contains("coins [1]", right);
             Assert.Contains("eff_addcoinsLabel(Clone) [+1金币]", right);
@@ -109,17 +110,20 @@ public class SingleQuizTests
     }
 
     // One of each prop: add time adds five seconds and, spent, can't be used again; auto answer and double coins show
-    // their timers; auto answer marks the right boxes launched, double and five coins multiply the coins; all spent.
+    // their timers, double coins its turret colour, hidden until then; auto answer marks the right boxes launched, double
+    // and five coins multiply the coins; all spent.
     [Fact]
     public void PropsTakeOneEachShowTheirTimersAndDoWhatTheySay()
     {
         using (var run = new StartRun(withServer: true))
         {
             Returning(run, "QIndex", "10", "Grades", "33", "number", "1");
-            string used = run.Step(Go + "; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tap "
-                + Props + "doublecoins; tap " + Props + "autoans; wait 6; tree UI Root/GameUI/Timer; tree " + Props.TrimEnd('/') + "; tree Root/CubePoint/Tran");
+            string used = run.Step("tree UI Root/PaoTa; " + Go + "; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tree UI Root/GameUI/Timer; tap " + Props + "addtime; tap "
+                + Props + "doublecoins; tree UI Root/PaoTa; tap " + Props + "autoans; wait 6; tree UI Root/GameUI/Timer; tree " + Props.TrimEnd('/') + "; tree Root/CubePoint/Tran");
             int[] seconds = Seconds(used);
             Assert.True(seconds[1] >= seconds[0] + 4 && seconds[2] < seconds[1] - 3, used);
+            Assert.Contains("  normal []\n  yellow\n  red\n", used);
+            Assert.Contains("  yellow []\n  red\n", used);
             Assert.Contains("  addtime\n    num [0]\n", used);
             Assert.Matches(@"autoans\n    num \[0\]\n    slider \[0\.\d+\]", used);
             Assert.Matches(@"doublecoins\n    num \[0\]\n    sliderObj \[0\.\d+\]", used);

@@ -245,6 +245,13 @@ namespace UnityEngine.StandIn
             return t.m_GameObject;
         }
 
+        // What the clips of a scene animator's controller key when its bool PARAMETER is set (art that is not here):
+        // KEY is applied with each value the scripts set, e.g. a button's collider that only its "out" state enables.
+        public static void Keys(Animator animator, string parameter, Action<bool> key)
+        {
+            animator.m_Keys += (name, value) => { if (name == parameter) key(value); };
+        }
+
         public static void Frame() { Engine.Frame(); }
 
         public static void Frames(int count)

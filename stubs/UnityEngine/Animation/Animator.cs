@@ -5,7 +5,9 @@
 // - the default state plays the controller's first clip; a blank controller (missing art) has one state "Idle";
 // - SetTrigger(name) goes to a state of that name, which plays once and returns to the default state (the host logs
 //   "[host] OBJECT animates NAME", what the user would see);
-// - Play(state) goes to that state, which then keeps playing (its normalized time goes on past 1).
+// - Play(state) goes to that state, which then keeps playing (its normalized time goes on past 1);
+// - what a clip keys on the objects (e.g. a button's collider) is art too: the scene says it for a bool parameter
+//   (Player.Keys), and each SetBool of it applies it.
 // An animator without a controller stays in no state, as in Unity.
 using System.Collections.Generic;
 
@@ -58,6 +60,7 @@ namespace UnityEngine
         bool m_StateReturns;       // a triggered state: back to the default state after one pass
         float m_Normalized;        // normalized time of the current state at m_Stamp
         float m_Stamp;             // game time up to which m_Normalized is advanced
+        internal System.Action<string, bool> m_Keys;   // what the clips key, by bool parameter (Player.Keys)
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -87,7 +90,11 @@ namespace UnityEngine
             Enter(name, 0f, true);
         }
 
-        public void SetBool(string name, bool value) { SetParam(name, value); }
+        public void SetBool(string name, bool value)
+        {
+            SetParam(name, value);
+            if (m_Keys != null) m_Keys(name, value);
+        }
 
         public void SetInteger(string name, int value) { SetParam(name, value); }
 
