@@ -104,7 +104,8 @@ public static class Scenes
         },
         // The quiz hub: its loop (MainSceneLoop) with the global objects it brings (the Golbal prefab, whose
         // Photon manager signs in by itself), the start-up bar (StartLoading) and the hub's UI under "Main": the
-        // UI manager with its panels (player info, level lists, tier), the main buttons, the behaviour-tree root
+        // UI manager with its panels (player info, level lists, tier; the NGUI list's unlock message closes by its
+        // button), the main buttons, the behaviour-tree root
         // (MainMgr: user labels, level select), the guide, the rank panel, the Bmob account header and forms, the
         // old sign-up form.
         { "2-Main", () =>
@@ -135,6 +136,7 @@ public static class Scenes
                 Player.SceneObject("Main/Level/LevelUI", typeof(ToggleGroup));
                 foreach (string popup in new[] { "Level/LevelNGUI", "Level/LevelUI", "MainMgr/LevelMgr/LevelActive" })
                     Player.SceneObject("Main/" + popup + "/MessabeObj").SetActive(false);
+                Button(Script<LevelNGUIManager>("Main/Level/LevelNGUI").hidejiesuo, "Main/Level/LevelNGUI/MessabeObj/btn");
                 foreach (var o in new (string, Type)[]
                 {
                     ("MainMgr", typeof(MainMgr)), ("MainMgr/UserMgr", typeof(UserMgr)), ("MainMgr/UserMgr/name", typeof(UNameBhv)),

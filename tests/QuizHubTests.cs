@@ -113,7 +113,8 @@ public class QuizHubTests
 
     // Level select in its three versions (the behaviour tree's LevelMgr, the NGUI and the uGUI managers): levels above
     // the grade are locked; once the grade rises, the newly unlocked level is announced, and only once; a level
-    // chosen in the uGUI list is the one the NGUI list then starts.
+    // chosen in the uGUI list is the one the NGUI list then starts; two levels more, the NGUI list's message stays until
+    // its close button.
     [Fact]
     public void LevelSelectLocksAnnouncesOnceAndStartsTheChosenLevel()
     {
@@ -135,6 +136,10 @@ public class QuizHubTests
                 + "          difficulty [难度 2]\n          _activeGrade [2级解锁]\n          _activeShow\n", again);
             Assert.Contains("TrackEventWithLabel(1级关卡, 认知大作战)", again);
             Assert.Contains("[host] scene 3-Game", again);
+            Saved(run, "Grades", "6");
+            string closed = InScene(run.Run(HubAgain + "; wait 6; tree Main/Level/LevelNGUI/MessabeObj; tap Main/Level/LevelNGUI/MessabeObj/btn; tree Main/Level/LevelNGUI"), "2-Main");
+            Assert.Contains("\nMessabeObj\n", closed);
+            Assert.DoesNotContain("  MessabeObj\n", closed);
         }
     }
 
