@@ -40,7 +40,7 @@ public class RemoteConnectAI : BaseBhv
             SimulationUserData sud = null;
             while (sud == null)
             {
-                sud = (SimulationUserData)SimulationUserT.GetObjFromIndex(UnityEngine.Random.Range(0, SimulationUserT.GetTableCount() - 1));
+                sud = (SimulationUserData)SimulationUserT.GetObjFromIndex(UnityEngine.Random.Range(0, SimulationUserT.GetTableCount()));
             }
             //初始化AI
             ServiceManager.Instance.InitUser(new object[] { sud.id, sud.UserName, sud.level, sud.division });
