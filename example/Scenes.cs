@@ -104,7 +104,8 @@ public static class Scenes
         },
         // The quiz hub: its loop (MainSceneLoop) with the global objects it brings (the Golbal prefab, whose
         // Photon manager signs in by itself), the start-up bar (StartLoading) and the hub's UI under "Main": the
-        // UI manager with its panels (player info, level lists, tier), the main buttons, the behaviour-tree root
+        // UI manager with its panels (player info, level lists, tier; the NGUI list's unlock message closes by its
+        // button), the main buttons, the behaviour-tree root
         // (MainMgr: user labels, level select), the guide, the rank panel, the Bmob account header and forms, the
         // old sign-up form.
         { "2-Main", () =>
@@ -135,6 +136,7 @@ public static class Scenes
                 Player.SceneObject("Main/Level/LevelUI", typeof(ToggleGroup));
                 foreach (string popup in new[] { "Level/LevelNGUI", "Level/LevelUI", "MainMgr/LevelMgr/LevelActive" })
                     Player.SceneObject("Main/" + popup + "/MessabeObj").SetActive(false);
+                Button(Script<LevelNGUIManager>("Main/Level/LevelNGUI").hidejiesuo, "Main/Level/LevelNGUI/MessabeObj/btn");
                 foreach (var o in new (string, Type)[]
                 {
                     ("MainMgr", typeof(MainMgr)), ("MainMgr/UserMgr", typeof(UserMgr)), ("MainMgr/UserMgr/name", typeof(UNameBhv)),
@@ -155,7 +157,8 @@ public static class Scenes
             }
         },
         // The single-player quiz: the guide's step panels (GuideMgr, ready before the loop starts the guide); the turret
-        // (EffectUIManager: its effect for each coin state, and the energy gauge, which its button spends); the loop
+        // (EffectUIManager: its effect for each coin state, the coin props' hidden until one is used, and the energy
+        // gauge, which its button spends, tappable only while its animator has it out: IsIn false); the loop
         // (GameSceneLoop) and its UI (GameSUIManager: back button, level title and the panels it starts in order: player
         // info, the answer panels with their question intro, grade-up, fail and win, the timer, the question label, the
         // box launcher, the hit effects, the turret, the crosshair over the screen, the prop buttons, and last the guide,
@@ -171,9 +174,12 @@ public static class Scenes
                 Inspector(energy, "anim", Script<Animator>("UI Root/PaoTa/nengliang/eff_nengliang"));
                 Inspector(energy, "UIEffPlay", Script<PropUIEffPlay>("UI Root/PaoTa/nengliang/nengliangbaofa"));
                 Button(energy.PlayPower);
+                BoxCollider gauge = energy.gameObject.AddComponent<BoxCollider>();
+                Player.Keys(Script<Animator>("UI Root/PaoTa/nengliang/eff_nengliang"), "IsIn", isIn => gauge.enabled = !isIn);
                 Player.SceneObject("UI Root/PaoTa/normal", typeof(NormalEffectUIBehavoir));
                 Player.SceneObject("UI Root/PaoTa/yellow", typeof(YellowEffectUIBehavoir));
                 Player.SceneObject("UI Root/PaoTa/red", typeof(RedEffectUIBehavoir));
+                foreach (string coins in new[] { "yellow", "red" }) Script<UISprite>("UI Root/PaoTa/" + coins).enabled = false;
                 GameSceneLoop loop = Script<GameSceneLoop>("SceneLoop");
                 GameSUIManager ui = Script<GameSUIManager>("UI Root/GameUI");
                 loop.UIM = ui;
