@@ -58,6 +58,7 @@ public class ARMgr : BaseMgr
 			eFFMgr.Init(GameMgr.Instacne.tableSys,ARState,ansSys);
 		};
 		userMgr.Init(GameMgr.Instacne.tableSys,ARState);
+        LoadingManager.Instance.CloseLoadSence();
     }
 
 	protected override void RegistBhv(string type, BaseBhv bhv)

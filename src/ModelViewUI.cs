@@ -6,6 +6,7 @@ public class ModelViewUI : MonoBehaviour {
 
 	void Start () {
 		UIEventListener.Get (goback).onClick = GoToBack;
+		LoadingManager.Instance.CloseLoadSence ();
 	}
 
 	void Update () {

@@ -109,6 +109,12 @@ public class ScreensTests
             Assert.DoesNotContain("panel_loading", screens[4]);
             Assert.Contains("MainMenuUI(Clone)", screens[4]);
             InOrder(output, "[host] scene Loading", "[host] scene Setting", "[host] scene Loading", "[host] scene StartSence");
+
+            // The model view and the hub's AR quiz close it as they start, too.
+            output = run.Run("wait 3; tap UI Root/PanelManager/enter_modelView; wait 3; tree loadingObj; tap UI Root/goback; wait 3; tap " + Menu
+                + "game; wait 4; tap Main/MainUI/urlObj; wait 4; tree loadingObj");
+            InOrder(output, "[host] scene ModelView", "\nloadingObj\n  m_UILabel []\n", "[host] scene 1-url", "\nloadingObj\n  m_UILabel []\n");
+            Assert.DoesNotContain("panel_loading", output);
         }
     }
 
