@@ -85,12 +85,13 @@ public class ScreensTests
     {
         using (var run = new StartRun(withServer: true))
         {
-            string output = run.Run(Agree + "; tap " + Menu + "help; wait 3; tap " + Help + "/next; tree UI Root; tap " + Help
+            string output = run.Run(Agree + "; tap " + Menu + "help; wait 3; tree UI Root; tap " + Help + "/next; tree UI Root; tap " + Help
                 + "/previous; tap " + Help + "/previous; tree UI Root; tap " + Help + "/back; wait 3; tree");
             string[] screens = Screens(output);
-            Assert.Contains("\n      tex\n        1\n      point\n        0 [alpha 0.5]\n        1 []\n        2 [alpha 0.5]", screens[0]);
-            Assert.Contains("\n      tex\n        2\n      point\n        0 [alpha 0.5]\n        1 [alpha 0.5]\n        2 []", screens[1]);
-            Assert.Contains("MainMenuUI(Clone)", screens[2]);
+            Assert.Contains("\n      tex\n        0\n      point\n        0 []\n        1 [alpha 0.5]\n        2 [alpha 0.5]", screens[0]);
+            Assert.Contains("\n      tex\n        1\n      point\n        0 [alpha 0.5]\n        1 []\n        2 [alpha 0.5]", screens[1]);
+            Assert.Contains("\n      tex\n        2\n      point\n        0 [alpha 0.5]\n        1 [alpha 0.5]\n        2 []", screens[2]);
+            Assert.Contains("MainMenuUI(Clone)", screens[3]);
         }
     }
 

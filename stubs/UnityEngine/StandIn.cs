@@ -65,7 +65,8 @@ namespace UnityEngine.StandIn
 
         // A placeholder prefab that holds the app's scripts its description names, one line an object:
         // "[child/path:] Class Class ... [field=path|path]" (no path: the prefab's root; "inactive": the object starts hidden;
-        // "only": of the app's scripts it holds those named and no other, so a lookup of another finds none). Missing art stays blank; the scripts a view
+        // "only": of the app's scripts it holds those named and no other, so a lookup of another finds none; "alpha=N": its widget's
+        // alpha, as the prefab saved it). Missing art stays blank; the scripts a view
         // carries are data the app's jobs need (src/Resources/NAME.prefab, or a bundle line "asset: ...").
         internal static GameObject Prefab(string name, IEnumerable<string> description)
         {
@@ -91,6 +92,11 @@ namespace UnityEngine.StandIn
                     if (cls == "only")
                     {
                         t.m_GameObject.m_OnlyNamed = true;
+                        continue;
+                    }
+                    if (cls.StartsWith("alpha="))
+                    {
+                        ((UIRect)t.m_GameObject.GetComponent(typeof(UIRect))).alpha = float.Parse(cls.Substring(6), CultureInfo.InvariantCulture);
                         continue;
                     }
                     int eq = cls.IndexOf('=');
