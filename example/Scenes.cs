@@ -377,6 +377,8 @@ public static class Scenes
             typeof(loadinitfaceandupdateface), typeof(ScriptForTest));
         manage.GetComponent<GameManage>().m_MainCameraOfAR = arCamera.transform;
         manage.GetComponent<Modelmanage>().mArCamera = arCamera;
+        // The all-sound setting (AllAudio) over the card's narration, its shouts and its particles' sound (Modelmanage's).
+        manage.AddComponent<AllAudio>().m_audio = new[] { "m_audio", "m_AudioSourceOfShout", "m_particlesource" }.Select(s => Script<AudioSource>("GameManage/" + s)).ToArray();
         GameObject regionCapture = (GameObject)Placeholders.Create(typeof(GameObject), "Region_Capture_Unity");
         regionCapture.AddComponent<Region_Capture>();
         manage.GetComponent<GameManage>().Region_capture = regionCapture;

@@ -77,6 +77,12 @@ public class ScreensTests
             Assert.Contains("False 背景音乐：全部音乐 False", next);
             foreach (string off in new[] { "showtextFalse", "setenglishTrue", "audiobgFalse", "audioallFalse" })
                 Assert.Contains("\n      " + off + "\n", Screens(next)[0]);
+
+            // All sound off: the AR scan's paint card speaks not.
+            string scan = run.Run("wait 3; tap " + Menu + "ar; wait 4; track OceanBook; wait 1; tap UI Root/downPanel_all/downALLAsset; wait 3; track d3_Robot; wait 3; tree");
+            Assert.Contains("\nd3_robot55(Clone)\n", scan);
+            Assert.Contains("Warning: Can not play a disabled audio source", scan);
+            Assert.DoesNotContain("m_audio plays", scan);
         }
     }
 

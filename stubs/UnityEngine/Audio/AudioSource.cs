@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.AudioSource (Unity engine): nothing is heard. A source plays its clip for the clip's
 // length of game time (for ever when it loops), so isPlaying and time behave as on a device; the host logs what
-// starts playing ("[host] OBJECT plays CLIP"), the speaker being the device's.
+// starts playing ("[host] OBJECT plays CLIP"), the speaker being the device's. A disabled source plays nothing, and stops when disabled.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -40,6 +40,11 @@ namespace UnityEngine
         public void Play()
         {
             if (m_Clip == null) return;
+            if (!enabled)
+            {
+                Debug.LogWarning("Can not play a disabled audio source");
+                return;
+            }
             Debug.Log("[host] " + gameObject.name + " plays " + m_Clip.name);
             m_Playing = true;
             m_PlayStart = Time.time - m_Position;
@@ -50,6 +55,9 @@ namespace UnityEngine
             m_Playing = false;
             m_Position = 0f;
         }
+
+        // Disabling a source (or its object) stops it.
+        void OnDisable() { Stop(); }
 
         public bool isPlaying
         {
