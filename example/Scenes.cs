@@ -269,11 +269,12 @@ public static class Scenes
             }
         },
         // The tiers: the cards built from the rank table (SegmentShowMgr, one SegmentITem card a tier) and the page
-        // dots it scrolls to the player's tier (UIPoint, one dot a tier).
+        // dots it scrolls to the player's tier (UIPoint, one dot a tier; one toggle group, so one dot is lit).
         { "5-rank", () =>
             {
                 Player.SceneObject("UI Root/Segment", typeof(SegmentShowMgr), typeof(UIPoint)).GetComponent<UIPoint>().point =
                     new[] { 0, 1, 2, 3 }.Select(i => Player.SceneObject("UI Root/Segment/points/" + i, typeof(UIToggle))).ToArray();
+                for (int i = 0; i < 4; i++) Script<UIToggle>("UI Root/Segment/points/" + i).group = 1;
                 Player.SceneObject("UI Root/Segment/uiGrid", typeof(UIGrid));
                 Player.SceneObject("UI Root/Segment/rankITem", typeof(SegmentITem));
             }
