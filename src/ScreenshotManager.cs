@@ -8,9 +8,13 @@ using UnityEngine;
 public class ScreenshotManager
 {
     /// <summary>
-    /// 截图序号（文件名用）
+    /// 截图序号（文件名用），存在 PlayerPrefs 的 "id" 里（同 InforPHP.ScreenShotNumber），重启后接着编号
     /// </summary>
-    public static int ScreenShotNumber;
+    public static int ScreenShotNumber
+    {
+        get { return PlayerPrefs.GetInt("id"); }
+        set { PlayerPrefs.SetInt("id", value); }
+    }
 
     /// <summary>
     /// 等这一帧画完后把屏幕存到 path（相册 album 由设备保存，这里只记日志）

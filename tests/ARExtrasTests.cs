@@ -73,6 +73,11 @@ public class ARExtrasTests
             Assert.Contains("\n  Prompt [成功保存图片到相册]\n", screens[0]);
             Assert.DoesNotContain("PhotoUI", screens[0]);
             Assert.DoesNotContain("photoFrame", screens[1]);
+
+            // After a restart the next photo takes the next number and the first stays.
+            run.Run("wait 3; " + ToAR + "; track d3_Robot; wait 3; " + Photo);
+            Assert.True(File.Exists(Path.Combine(run.Data, "files", file)), file);
+            Assert.True(File.Exists(Path.Combine(run.Data, "files", file.Replace("_1_", "_2_"))));
         }
     }
 
