@@ -407,7 +407,16 @@ public static class Scenes
     // (ShareView) uploads it and shares through Demo and its ShareSDK, which the plugin answers by its object's name.
     static void ARExtras(GameObject ui, ARUIB buttons)
     {
-        Player.SceneObject("UI Root/huakuang", typeof(HuaKuangMgr));
+        // The frame menu holds its sliding panel (sceneMgr, with the frame buttons and the highlight "select") and its
+        // open button. HuaKuangMgr looks its children up by name, depth first: the menu holds no more than these, and
+        // the panel comes first, so no blank answers for a button beside it.
+        GameObject frames = new GameObject("huakuang");
+        frames.transform.SetParent(ui.transform, false);
+        foreach (string button in new[] { "haidi", "tonghua", "kehuan", "huahai", "zhulin", "wu", "select" })
+            Player.SceneObject("sceneMgr/" + button);
+        foreach (string part in new[] { "sceneMgr", "ShowAllBtn" })
+            Player.SceneObject(part).transform.SetParent(frames.transform, false);
+        frames.AddComponent<HuaKuangMgr>();
         Player.SceneObject("UI Root/resetBtn", typeof(GoReset));
         Player.SceneObject("resetPos");
         Player.SceneObject("huakuangResetPos");

@@ -44,14 +44,16 @@ public class ARExtrasTests
     {
         using (var run = new StartRun(withServer: true))
         {
-            const string Menu = "UI Root/huakuang/";
-            string output = run.Run(Figure + "; tree UI Root/huakuang; tap " + Menu + "ShowAllBtn; wait 1; tree UI Root/huakuang; tap " + Menu + "haidi; wait 1; "
-                + "tree UI Root/huakuang; tree HuaKuangSceneParent; tap " + Menu + "ShowAllBtn; wait 1; tap " + Menu + "tonghua; wait 1; tree HuaKuangSceneParent; tap "
-                + Menu + "ShowAllBtn; wait 1; tap " + Menu + "wu; wait 1; tree HuaKuangSceneParent");
+            const string Menu = "UI Root/huakuang/", Panel = Menu + "sceneMgr/";
+            string output = run.Run(Figure + "; tree UI Root/huakuang; tap " + Menu + "ShowAllBtn; wait 1; tree UI Root/huakuang; tap " + Panel + "haidi; wait 1; "
+                + "tree UI Root/huakuang; tree HuaKuangSceneParent; tap " + Menu + "ShowAllBtn; wait 1; tap " + Panel + "tonghua; wait 1; tree HuaKuangSceneParent; tap "
+                + Menu + "ShowAllBtn; wait 1; tap " + Panel + "wu; wait 1; tree HuaKuangSceneParent");
             string[] menus = Trees(output, "huakuang");
-            Assert.StartsWith("  ShowAllBtn\n  haidi\n", menus[0]);
-            Assert.StartsWith("  sceneMgr\n  haidi\n", menus[1]);
-            Assert.StartsWith("  ShowAllBtn\n  sceneMgr\n", menus[2]);
+            // The frame buttons and the highlight are in the panel, which is closed until the menu's button opens it.
+            Assert.StartsWith("  ShowAllBtn\n", menus[0]);
+            Assert.DoesNotContain("haidi", menus[0]);
+            Assert.StartsWith("  sceneMgr\n    haidi\n    tonghua\n    kehuan\n    huahai\n    zhulin\n    wu\n    select\n", menus[1]);
+            Assert.Contains("\n    select\n  ShowAllBtn\n", menus[2]);
             string[] frames = Trees(output, "HuaKuangSceneParent");
             Assert.StartsWith("  BottomSea(Clone)\n", frames[0]);
             Assert.StartsWith("  Mushroom(Clone)\n", frames[1]);
