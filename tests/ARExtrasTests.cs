@@ -242,7 +242,7 @@ public class ARExtrasInProcessTests : IDisposable
         Player.Tap("UI Root/huakuang/ShowAllBtn");
         Player.Wait(1.2f);
         Assert.Equal(new Vector3(76, 0, 0), panel.localPosition);
-        Player.Tap("UI Root/huakuang/haidi");
+        Player.Tap("UI Root/huakuang/sceneMgr/haidi");
         Player.Wait(1.2f);
         Assert.Equal(new Vector3(1400, 0, 0), panel.localPosition);
 
