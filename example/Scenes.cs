@@ -275,11 +275,12 @@ public static class Scenes
             }
         },
         // The tiers: the cards built from the rank table (SegmentShowMgr, one SegmentITem card a tier) and the page
-        // dots it scrolls to the player's tier (UIPoint, one dot a tier).
+        // dots it scrolls to the player's tier (UIPoint, one dot a tier; one toggle group, so one dot is lit).
         { "5-rank", () =>
             {
                 Player.SceneObject("UI Root/Segment", typeof(SegmentShowMgr), typeof(UIPoint)).GetComponent<UIPoint>().point =
                     new[] { 0, 1, 2, 3 }.Select(i => Player.SceneObject("UI Root/Segment/points/" + i, typeof(UIToggle))).ToArray();
+                for (int i = 0; i < 4; i++) Script<UIToggle>("UI Root/Segment/points/" + i).group = 1;
                 Player.SceneObject("UI Root/Segment/uiGrid", typeof(UIGrid));
                 Player.SceneObject("UI Root/Segment/rankITem", typeof(SegmentITem));
             }
@@ -383,6 +384,8 @@ public static class Scenes
             typeof(loadinitfaceandupdateface), typeof(ScriptForTest));
         manage.GetComponent<GameManage>().m_MainCameraOfAR = arCamera.transform;
         manage.GetComponent<Modelmanage>().mArCamera = arCamera;
+        // The all-sound setting (AllAudio) over the card's narration, its shouts and its particles' sound (Modelmanage's).
+        manage.AddComponent<AllAudio>().m_audio = new[] { "m_audio", "m_AudioSourceOfShout", "m_particlesource" }.Select(s => Script<AudioSource>("GameManage/" + s)).ToArray();
         GameObject regionCapture = (GameObject)Placeholders.Create(typeof(GameObject), "Region_Capture_Unity");
         regionCapture.AddComponent<Region_Capture>();
         manage.GetComponent<GameManage>().Region_capture = regionCapture;
@@ -411,7 +414,16 @@ public static class Scenes
     // (ShareView) uploads it and shares through Demo and its ShareSDK, which the plugin answers by its object's name.
     static void ARExtras(GameObject ui, ARUIB buttons)
     {
-        Player.SceneObject("UI Root/huakuang", typeof(HuaKuangMgr));
+        // The frame menu holds its sliding panel (sceneMgr, with the frame buttons and the highlight "select") and its
+        // open button. HuaKuangMgr looks its children up by name, depth first: the menu holds no more than these, and
+        // the panel comes first, so no blank answers for a button beside it.
+        GameObject frames = new GameObject("huakuang");
+        frames.transform.SetParent(ui.transform, false);
+        foreach (string button in new[] { "haidi", "tonghua", "kehuan", "huahai", "zhulin", "wu", "select" })
+            Player.SceneObject("sceneMgr/" + button);
+        foreach (string part in new[] { "sceneMgr", "ShowAllBtn" })
+            Player.SceneObject(part).transform.SetParent(frames.transform, false);
+        frames.AddComponent<HuaKuangMgr>();
         Player.SceneObject("UI Root/resetBtn", typeof(GoReset));
         Player.SceneObject("resetPos");
         Player.SceneObject("huakuangResetPos");

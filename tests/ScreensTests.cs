@@ -77,6 +77,12 @@ public class ScreensTests
             Assert.Contains("False 背景音乐：全部音乐 False", next);
             foreach (string off in new[] { "showtextFalse", "setenglishTrue", "audiobgFalse", "audioallFalse" })
                 Assert.Contains("\n      " + off + "\n", Screens(next)[0]);
+
+            // All sound off: the AR scan's paint card speaks not.
+            string scan = run.Run("wait 3; tap " + Menu + "ar; wait 4; track OceanBook; wait 1; tap UI Root/downPanel_all/downALLAsset; wait 3; track d3_Robot; wait 3; tree");
+            Assert.Contains("\nd3_robot55(Clone)\n", scan);
+            Assert.Contains("Warning: Can not play a disabled audio source", scan);
+            Assert.DoesNotContain("m_audio plays", scan);
         }
     }
 
@@ -85,12 +91,13 @@ public class ScreensTests
     {
         using (var run = new StartRun(withServer: true))
         {
-            string output = run.Run(Agree + "; tap " + Menu + "help; wait 3; tap " + Help + "/next; tree UI Root; tap " + Help
+            string output = run.Run(Agree + "; tap " + Menu + "help; wait 3; tree UI Root; tap " + Help + "/next; tree UI Root; tap " + Help
                 + "/previous; tap " + Help + "/previous; tree UI Root; tap " + Help + "/back; wait 3; tree");
             string[] screens = Screens(output);
-            Assert.Contains("\n      tex\n        1\n      point\n        0 [alpha 0.5]\n        1 []\n        2 [alpha 0.5]", screens[0]);
-            Assert.Contains("\n      tex\n        2\n      point\n        0 [alpha 0.5]\n        1 [alpha 0.5]\n        2 []", screens[1]);
-            Assert.Contains("MainMenuUI(Clone)", screens[2]);
+            Assert.Contains("\n      tex\n        0\n      point\n        0 []\n        1 [alpha 0.5]\n        2 [alpha 0.5]", screens[0]);
+            Assert.Contains("\n      tex\n        1\n      point\n        0 [alpha 0.5]\n        1 []\n        2 [alpha 0.5]", screens[1]);
+            Assert.Contains("\n      tex\n        2\n      point\n        0 [alpha 0.5]\n        1 [alpha 0.5]\n        2 []", screens[2]);
+            Assert.Contains("MainMenuUI(Clone)", screens[3]);
         }
     }
 
@@ -109,6 +116,12 @@ public class ScreensTests
             Assert.DoesNotContain("panel_loading", screens[4]);
             Assert.Contains("MainMenuUI(Clone)", screens[4]);
             InOrder(output, "[host] scene Loading", "[host] scene Setting", "[host] scene Loading", "[host] scene StartSence");
+
+            // The model view and the hub's AR quiz close it as they start, too.
+            output = run.Run("wait 3; tap UI Root/PanelManager/enter_modelView; wait 3; tree loadingObj; tap UI Root/goback; wait 3; tap " + Menu
+                + "game; wait 4; tap Main/MainUI/urlObj; wait 4; tree loadingObj");
+            InOrder(output, "[host] scene ModelView", "\nloadingObj\n  m_UILabel []\n", "[host] scene 1-url", "\nloadingObj\n  m_UILabel []\n");
+            Assert.DoesNotContain("panel_loading", output);
         }
     }
 
