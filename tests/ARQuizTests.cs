@@ -11,7 +11,7 @@ using Xunit;
 
 public class ARQuizTests
 {
-    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 7; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     const string Quiz = "wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4; tap Main/MainUI/urlObj; wait 4";
     const string AnsMgr = "ARMgr/UI Root/AnsMgr", Dialogs = AnsMgr + "/";
     const string Props = "ARMgr/UI Root/PropMgr/";

@@ -14,7 +14,7 @@ using Xunit;
 
 public class DuelTests
 {
-    internal const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    internal const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 7; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     const string HubAgain = "wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     internal const string Enter = "; tap Main/MainBtns/RemoteBtn; wait 0.5; tap Main/MainBtns/RemoteBtn; wait 1";
     internal const string UI = "RARMgr/UI Root/", Dialogs = UI + "RAnsMgr/";

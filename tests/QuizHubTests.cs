@@ -9,7 +9,7 @@ using Xunit;
 public class QuizHubTests
 {
     // From the start: consent, the catalogue's first download, then the main menu's game button.
-    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 7; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     // The same on a later start, when the catalogue is there.
     const string HubAgain = "wait 2; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
 

@@ -7,7 +7,7 @@ using Xunit;
 
 public class ScreensTests
 {
-    const string Agree = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5";
+    const string Agree = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 7";
     const string Menu = "UI Root/UIContainer/MainMenuUI(Clone)/";
     const string Setting = "UI Root/UIContainer/SettingUI(Clone)";
     const string Help = "UI Root/UIContainer/HelpUI_panel(Clone)";

@@ -10,7 +10,7 @@ using Xunit;
 public class SingleQuizTests
 {
     // From the start: consent, the catalogue's first download, the main menu's game button; then the first level.
-    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 5; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
+    const string Hub = "wait 1; tap UI Root/PrivatePanel(Clone)/sureBtn; wait 7; tap UI Root/UIContainer/MainMenuUI(Clone)/game; wait 4";
     const string Level = "tap Main/Level/LevelNGUI/grid/1; wait 4";
     const string Ans = "UI Root/GameUI/AnsUI/", Props = "UI Root/GameUI/Props/";
     const string Go = "tap UI Root/GameUI/AnsUI/StartUIObj/startbtn; wait 0.5";
