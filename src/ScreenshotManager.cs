@@ -8,12 +8,12 @@ using UnityEngine;
 public class ScreenshotManager
 {
     /// <summary>
-    /// 截图序号（文件名用），存在 PlayerPrefs 的 "id" 里（同 InforPHP.ScreenShotNumber），重启后接着编号
+    /// 截图序号（文件名用），即 InforPHP.ScreenShotNumber（存在 PlayerPrefs 里），重启后接着编号
     /// </summary>
     public static int ScreenShotNumber
     {
-        get { return PlayerPrefs.GetInt("id"); }
-        set { PlayerPrefs.SetInt("id", value); }
+        get { return InforPHP.ScreenShotNumber; }
+        set { InforPHP.ScreenShotNumber = value; }
     }
 
     /// <summary>

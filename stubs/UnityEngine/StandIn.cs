@@ -367,13 +367,11 @@ namespace UnityEngine.StandIn
             GameObject go = Touched(path), onto = Target(to);
             Camera cam = Camera.main;
             if (go == null || onto == null || cam == null) return false;
-            int frames = Math.Max(1, (int)Math.Ceiling(seconds / Time.FrameStep - 1e-3));
-            Input.QueueDrag(go, cam.WorldToScreenPoint(go.transform.position), cam.WorldToScreenPoint(onto.transform.position), frames);
-            Frames(frames + 2);
-            return true;
+            Vector3 by = cam.WorldToScreenPoint(onto.transform.position) - cam.WorldToScreenPoint(go.transform.position);
+            return Drag(path, by.x, by.y, seconds);
         }
 
-        // The same drag by DX, DY pixels of the screen (right, up) from where the object at PATH shows.
+        // A drag by DX, DY pixels of the screen (right, up) from where the object at PATH shows.
         public static bool Drag(string path, float dx, float dy, float seconds)
         {
             GameObject go = Touched(path);
