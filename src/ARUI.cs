@@ -181,6 +181,7 @@ public class ARUI : MonoBehaviour
     {
         num = UIManager.instance.typeNum;
         type = UIManager.instance.type;
+        m_vrvo = null;
 
         m_sdvo = DownloadManager.instance.GetSurface(num, type);
         // An unfinished surface shows the download prompt when online. When offline, it raises
@@ -368,16 +369,16 @@ public class ARUI : MonoBehaviour
         WWW www = new WWW(path);
 
         yield return www;
-        // An error is only logged; isDone is true once the yield returns, so the texture
-        // assignment still runs.
+        // An error is only logged, and the button keeps its texture.
         if (www.error != null)
         {
             ValnoniaDebug.Log(www.error);
         }
-        if (www.isDone)
+        else if (www.isDone)
         {
             m_UITexture.mainTexture = www.texture;
         }
+        www.Dispose();
         // Asks Unity to release assets that are no longer referenced after the texture swap.
         Resources.UnloadUnusedAssets();
     }
