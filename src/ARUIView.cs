@@ -470,9 +470,11 @@ public class ARUIView : MonoBehaviour
         {
             ValnoniaDebug.Log("空的 ");
         }
-
-        ValnoniaDebug.Log(50, "* ", m_vrvo.NoIconProgress);
-        m_UISprite.fillAmount = (float)1 - m_vrvo.NoIconProgress;
+        else
+        {
+            ValnoniaDebug.Log(50, "* ", m_vrvo.NoIconProgress);
+            m_UISprite.fillAmount = (float)1 - m_vrvo.NoIconProgress;
+        }
         bookMask.SetActive(true);
         localUrl = vo.Sdvo.icon.localUrl;
         ValnoniaDebug.Log("加载的图片的本地路径 ：" + localUrl);
@@ -484,7 +486,7 @@ public class ARUIView : MonoBehaviour
 
         if (www.isDone)
         {
-            m_UITexture.mainTexture = www.texture;
+            if (www.error == null) m_UITexture.mainTexture = www.texture;
             www.Dispose();
         }
         Resources.UnloadUnusedAssets();
