@@ -62,6 +62,7 @@ public class ASAnsCUIBehavoir :UIBase{
         switch (_index)
         {
             case 1:
+                state = _index;
                 if (dengjijindu_huang != null)
                 {
                     SetcurrentAnimtoin(dengjijindu_huang.GetComponent<UISprite>(), 0.5f);
@@ -110,7 +111,10 @@ public class ASAnsCUIBehavoir :UIBase{
     /// </summary>
     private void SetCurrentAns()
     {
-        stateObjs[1].SetActive(true);
+        for (int i = 0; i < 3; i++)
+        {
+            stateObjs[i].SetActive(i == 1);
+        }
 
 
 
