@@ -21,6 +21,7 @@ public class AnStBhv : BaseBhv
     AudioSource qaudio;
     ArrayList questionaudios;
     bool isFirst;
+    Coroutine audioRoutine;
     protected override void InitSub(params object[] data)
     {
         RePlaybtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
@@ -28,7 +29,9 @@ public class AnStBhv : BaseBhv
             Animator a = RePlaybtn.GetComponent<Animator>();
             string bbb = a.GetCurrentAnimatorClipInfo(0)[0].clip.name;
             a.Play(bbb, 0, 0f);
-            StartCoroutine(PlayAudio());
+            if (audioRoutine != null)
+                StopCoroutine(audioRoutine);
+            audioRoutine = StartCoroutine(PlayAudio());
         }));
     }
 
@@ -110,7 +113,9 @@ public class AnStBhv : BaseBhv
             animator_.speed = 1.0f;
         }
         isFirst = true;
-        StartCoroutine(PlayAudio());
+        if (audioRoutine != null)
+            StopCoroutine(audioRoutine);
+        audioRoutine = StartCoroutine(PlayAudio());
         SetTime(this._timer);
         CallBehavoirMethod(5003, null, new ArrayList() { info, acount, acount});
         Resources.UnloadUnusedAssets();
