@@ -149,6 +149,7 @@ public class AnsStartUIBehavior : MonoBehaviour
 
     void StartAns()
     {
+        Starttiming = false;
         GameFacade.Instance.dispatchEvent("UpdateFashePosition", null);
         GameFacade.Instance.AnsStart();
         Resources.UnloadUnusedAssets();
