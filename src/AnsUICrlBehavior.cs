@@ -11,6 +11,7 @@ public class AnsUICrlBehavior : UIBase
     GameFacade GSM;
 
     AudioSource qaudio;
+    Coroutine audioRoutine;
 
     System.Collections.ArrayList questionaudios;
     public override void m_Start()
@@ -47,7 +48,11 @@ public class AnsUICrlBehavior : UIBase
         StartUIObj.GetComponent<AnsStartUIBehavior>().ShowStartInfo(data);
 
         yield return new WaitForSeconds(1);
-        StartCoroutine(PlayAudio());
+        if (audioRoutine != null)
+        {
+            StopCoroutine(audioRoutine);
+        }
+        audioRoutine = StartCoroutine(PlayAudio());
     }
     void AddGradeUI(object data)
     {
@@ -102,7 +107,11 @@ public class AnsUICrlBehavior : UIBase
         anim.Play(clipname, 0, 0);
         if (GSM.gameState.GetState() == AnsState.Answering || GSM.gameState.GetState() == AnsState.Ready || GSM.gameState.GetState() == AnsState.Pause)
         {
-            StartCoroutine(PlayAudio());
+            if (audioRoutine != null)
+            {
+                StopCoroutine(audioRoutine);
+            }
+            audioRoutine = StartCoroutine(PlayAudio());
         }
     }
 
