@@ -21,7 +21,7 @@ public class AttemptDeleteFiles : MonoBehaviour {
   public bool b;
     // Use this for initialization
     void Start () {
-
+        m_recpos2 = new Rect(Screen.width - m_recpos2.width, Screen.height - m_recpos2.height, m_recpos2.width, m_recpos2.height);
     }
 	
 	// Update is called once per frame
