@@ -111,6 +111,11 @@ public class AudioManager : MonoBehaviour
             if (tempmusic1.bexchange)
             {
                 int index = tempmusic1.AudioNum;
+                if (m_clip[index] == null)
+                {
+                    m_Cutarrayclip.RemoveAt(0);
+                    continue;
+                }
                 ValnoniaDebug.Log(m_clip[index].name);
                 cutsource.clip = m_clip[index];
                 length = m_clip[index].length;
