@@ -74,7 +74,7 @@ public class BarbetteEffMgr : BaseMgr
                 }
                 if (this.m_isInit)
                 {
-                    bhv.Init(m_data);
+                    bhv.Init((object[])m_data);
                 }
                 else
                 {
@@ -90,7 +90,7 @@ public class BarbetteEffMgr : BaseMgr
                 }
                 if (this.m_isInit)
                 {
-                    bhv.Init(m_data);
+                    bhv.Init((object[])m_data);
                 }
                 else
                 {
