@@ -145,6 +145,7 @@ public class AnswerData: AnsDHandle
         if (QAnsCount.ContainsKey(_name))
         {
            int qCount=  (int)QAnsCount[_name];
+           if (qCount <= 0) return result;
            qCount = Mathf.Max(0,qCount-1);
            QAnsCount[_name] = qCount;
             result = 0;
