@@ -220,6 +220,13 @@ public class BmobMgr : MonoBehaviour
     {
         string[] exceptionArr = exception.Split('{', '}');
         JsonData jsonData = null;
+        if (exceptionArr.Length < 2)
+        {
+            jsonData = new JsonData();
+            jsonData["error"] = exception;
+            jsonData["code"] = 0;
+            return jsonData;
+        }
         jsonData = JsonMapper.ToObject("{" + exceptionArr[1] + "}");
 
         return jsonData;
