@@ -149,6 +149,12 @@ public class BookTypeView : MonoBehaviour
 
         yield return StartCoroutine(LoadKind());
 
+        if (type == null)
+        {
+            CloseLoadScene();
+            yield break;
+        }
+
         allNum = KindManager.Instance.typeCount;//获取相应的类别数，按照类别划分
 
         StartCoroutine(InitAllType());
@@ -275,6 +281,8 @@ public class BookTypeView : MonoBehaviour
         if (www.error != null)
         {
             ValnoniaDebug.Log("www加载出错 ：" + www.error);
+            www.Dispose();
+            yield break;
         }
 
         if (www.isDone)
