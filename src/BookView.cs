@@ -217,7 +217,7 @@ public class BookView : MonoBehaviour {
         {
             DownloadManager.instance.Pause(Sdvo);
         }
-        else if (m_UISprite.fillAmount < 0.8f)
+        else if (m_vrvo != null)
         {
             DownloadManager.instance.Pause(m_vrvo);
         }
@@ -270,7 +270,7 @@ public class BookView : MonoBehaviour {
         }
         if (www.isDone)
         {
-            tex.mainTexture = www.texture;
+            if (www.error == null) tex.mainTexture = www.texture;
             www.Dispose();
             Resources.UnloadUnusedAssets();
         }
@@ -311,7 +311,7 @@ public class BookView : MonoBehaviour {
             {
                 DownloadManager.instance.Pause(Sdvo);
             }
-            else if (m_UISprite.fillAmount < 0.8f)
+            else if (m_vrvo != null)
             {
                 DownloadManager.instance.Pause(m_vrvo);
             }
