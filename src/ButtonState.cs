@@ -87,6 +87,7 @@ public class ButtonState : MonoBehaviour {
 		if(m_vrvo == null)
 		{
 			ValnoniaDebug.Log("vo is empty");
+			return;
 		}
 		if(down == true)
 		{
@@ -219,8 +220,7 @@ public class ButtonState : MonoBehaviour {
 		if (www.error != null) {
 			ValnoniaDebug.Log (www.error);
 		}
-		
-		if (www.isDone) {
+		else if (www.isDone) {
 			m_UITexture.mainTexture = www.texture;
 		}
 	}
