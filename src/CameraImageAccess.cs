@@ -110,6 +110,10 @@ public class CameraImageAccess : MonoBehaviour
 					}
 					mr.material.SetMatrix("_MATRIX_MVP", MVP);
 					// A new texture is created on every capture.
+					if (mCameraTexture != null)
+					{
+						Destroy(mCameraTexture);
+					}
 					mCameraTexture = new Texture2D(128, 128, TextureFormat.RGB24, false);
 					image.CopyToTexture(mCameraTexture);
 					mCameraTexture.Apply();
