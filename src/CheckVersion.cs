@@ -390,7 +390,6 @@ public class checkversion : MonoBehaviour
         {
             if (request != null)
             {
-                request.GetResponse().Close();
                 request.Abort();
                 request = null;
             }
