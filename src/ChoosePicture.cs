@@ -15,6 +15,7 @@ public class ChoosePicture : UIBase
     public bool IsActiveRay;
     private GameObject eff_zhunxin;
     private GameFacade GFacade;
+    private Coroutine stateTouch;
     public UnityEngine.Events.UnityAction onclick;
     public UnityEngine.Events.UnityAction onclicktarget;
 
@@ -125,7 +126,6 @@ public class ChoosePicture : UIBase
             AnsUIBaseBehavior ansUI = hit.transform.GetComponentInParent<AnsUIBaseBehavior>();
             if (ansUI)
             {
-                GFacade.dispatchEvent("PaotAEffect", Vector3.zero);
                 ansUI.OnClickListener();
                 if (onclicktarget != null)
                 {
@@ -172,13 +172,17 @@ public class ChoosePicture : UIBase
     private void SetIconBtnActive(object data)
     {
         var data1 = (bool) data; 
+        if (stateTouch != null)
+        {
+            StopCoroutine(stateTouch);
+        }
         if (data1)
         {
-            StartCoroutine(SetStateTouch(0.2f, data1));
+            stateTouch = StartCoroutine(SetStateTouch(0.2f, data1));
         }
         else
         {
-            StartCoroutine(SetStateTouch(0, data1));
+            stateTouch = StartCoroutine(SetStateTouch(0, data1));
         }
     }
 
