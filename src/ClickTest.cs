@@ -38,8 +38,9 @@ public class ClickTest : MonoBehaviour
                 {
                     transform.GetComponent<SpringPanel>().target = new Vector3(-(width * (childCount - 1))
                         , targetPosition.y, targetPosition.z);
-                    // Returning here leaves the timer unchanged, so the next frame handles the
-                    // clamped target again.
+                    // The clamped target is shown and the timer restarted before returning.
+                    transform.GetComponent<SpringPanel>().enabled = true;
+                    time = Time.time;
                     return;
                 }
             }
