@@ -3,8 +3,9 @@ using System.IO;
 
 public class ControlBg : MonoBehaviour {
     public GameObject bg, warning_bg;
-    private string path = Application.persistentDataPath + "/Resources/Settings/UIJsonBuilding.txt";
+    private string path;
 	void Start () {
+        path = Application.persistentDataPath + "/Resources/Settings/UIJsonBuilding.txt";
         if(UIManager.CheckInternet())
         {
             bg.SetActive(true);
