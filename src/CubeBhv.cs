@@ -32,7 +32,7 @@ public class CubeBhv : BaseBhv
                     case "Double":
                     case "Single":
                     case "Int32":
-                        this.duration = (float)data[i];
+                        this.duration = System.Convert.ToSingle(data[i]);
                         break;
                     case "RuntimeAnimatorController":
                         this.Anim.runtimeAnimatorController = (RuntimeAnimatorController)data[i];
