@@ -165,7 +165,7 @@ public class CubeMgr : CubeBaseMgr,IAnsFactory
                 this.ClearICON();
                 break;
             case 2200:
-                this.SetCubeFlyTime((double)data[0]);
+                this.SetCubeFlyTime(data[0]);
                 break;
             case 5012:
                 SetZero();
