@@ -56,7 +56,7 @@ public class DeviatePromp
         Debug.DrawRay(targetVec, Tran.forward * relativeP.z - targetVec, Color.yellow);
         float z = Mathf.Abs(relativeP.z);
         float y = Mathf.Abs(z * Mathf.Tan(VecAngle * 0.5f * Mathf.Deg2Rad));
-        float x = Mathf.Abs(z * Mathf.Tan(HorAngle * 0.5f * Mathf.Deg2Rad));
+        float x = Mathf.Abs(z * Mathf.Tan(HorAngle * Mathf.Deg2Rad));
         ///后方判断
 
 
