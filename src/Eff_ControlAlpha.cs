@@ -79,7 +79,7 @@ public class Eff_ControlAlpha : MonoBehaviour {
             TimeAdd = 4;
         }
 
-        Ren.material.SetColor("_"+ ShaderColorName, new Color(255, 0, 0, Timedd / changeTime));
+        Ren.material.SetColor("_"+ ShaderColorName, new Color(1, 0, 0, Timedd / changeTime));
 
         
     }
