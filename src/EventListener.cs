@@ -67,7 +67,7 @@ public class EventListener {
 	public static void dispatchEvent(string type, object data) {
 		lock (instance) {
 			if(instance.map.Contains(type)) {
-				ArrayList callbackList = (ArrayList)instance.map[type];
+				ArrayList callbackList = new ArrayList((ArrayList)instance.map[type]);
 				for(int i = 0;i < callbackList.Count; i++) {
 					Callback callback = (Callback)callbackList[i];
 					callback(data);
