@@ -27,7 +27,7 @@ public class FindSisterSelectPoint : MonoBehaviour
 		point = new GameObject[pointNum];
 		m_UIToggle = new UIToggle[pointNum];
 		firstPoint_x = (point.Length - 1) * -22.5f;//点集合的起始x坐标
-		offset = 1.0f / (point.Length - 1);
+		offset = point.Length > 1 ? 1.0f / (point.Length - 1) : 0f;
 		moveOffset = 1.0f / point.Length;
 		oldScorllValue = m_UIScrollBar.value;
 		UIEventListener.Get (previous).onClick = ClickPrevious;
@@ -48,7 +48,7 @@ public class FindSisterSelectPoint : MonoBehaviour
 	{
 		if (oldScorllValue != m_UIScrollBar.value) {
 			for (int i = 0; i < point.Length; i++) {
-				if (m_UIScrollBar.value >= moveOffset * (i) && m_UIScrollBar.value < moveOffset * (i + 1)) {
+				if (m_UIScrollBar.value >= moveOffset * (i) && (m_UIScrollBar.value < moveOffset * (i + 1) || i == point.Length - 1)) {
 					m_UIToggle [i].value = true;//改変点	
 					num = i;
 				}
@@ -71,7 +71,8 @@ public class FindSisterSelectPoint : MonoBehaviour
 		} else {
 			num--;			
 		}
-		m_UIToggle [num].value = true;//改変点
+		if (m_UIToggle [num] != null)
+			m_UIToggle [num].value = true;//改変点
 		m_UIScrollBar.value = num * offset;
 		oldScorllValue = m_UIScrollBar.value;
 
@@ -84,7 +85,8 @@ public class FindSisterSelectPoint : MonoBehaviour
 		} else {
 			num++;
 		}
-		m_UIToggle [num].value = true;//改変点
+		if (m_UIToggle [num] != null)
+			m_UIToggle [num].value = true;//改変点
 		m_UIScrollBar.value = num * offset;//点按下改变滑块值
 		oldScorllValue = m_UIScrollBar.value;
 	}
