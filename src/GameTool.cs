@@ -43,7 +43,7 @@ public class GameTool {
         if (obj != null)
         {
             Delegate me = (Delegate)obj;
-            me.Method.Invoke(me.Target, data);
+            me.DynamicInvoke(data);
             _flag = true;
         }
         return _flag;
@@ -128,7 +128,7 @@ public class GameTool {
                 return true;
             }
         }
-        string Baseypename = type.BaseType.Name;
+        string Baseypename = type.BaseType == null ? string.Empty : type.BaseType.Name;
         Baseypename = Baseypename.ToLower();
         if (string.IsNullOrEmpty(Baseypename))
         {
