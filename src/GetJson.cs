@@ -55,6 +55,8 @@ public class GetJson : MonoBehaviour
 
         string FlVFileNameString;  //总字符串
         FlVFileNameString = StreamReader_probabilityModel.ReadToEnd();
+        StreamReader_probabilityModel.Close(); //关闭
+        StreamReader_probabilityModel.Dispose();
 
         if (FlVFileNameString.Length != 0)
         {
@@ -63,8 +65,6 @@ public class GetJson : MonoBehaviour
             maximum = System.Convert.ToInt32(FlVFileNamejsonFileReader["max"].ToString());
             version = FlVFileNamejsonFileReader["version"].ToString();
 
-            StreamReader_probabilityModel.Close(); //关闭
-            StreamReader_probabilityModel.Dispose();
             return FlVFileNamejsonFileReader;
         }
 
@@ -103,7 +103,10 @@ public class GetJson : MonoBehaviour
         if (version == string.Empty && File.Exists(newJsonPath))
         {
             JsonData data = GetData(newJsonPath);
-            version = data["version"].ToString();
+            if (data != null)
+            {
+                version = data["version"].ToString();
+            }
         }
 
         if (PlayerPrefs.GetString("Version") == null)
