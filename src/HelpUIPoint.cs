@@ -58,7 +58,7 @@ public class HelpUIPoint : MonoBehaviour
         {
             for (int i = 0; i < point.Length; i++)
             {
-                if (m_UIScrollBar.value >= moveOffset * i && m_UIScrollBar.value < moveOffset * (i + 1))
+                if (m_UIScrollBar.value >= moveOffset * i && (m_UIScrollBar.value < moveOffset * (i + 1) || i == point.Length - 1))
                 {
                     m_UIToggle[i].value = true;
                     num = i;
