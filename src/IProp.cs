@@ -80,7 +80,8 @@ public abstract class IProp : ISystem {
         Timer = 0;
         lock (PRelease)
         {
-            System.Collections.ArrayList arry = PRelease[PType];
+            System.Collections.ArrayList arry;
+            PRelease.TryGetValue(PType, out arry);
             if (arry == null)
             {
                 return;
