@@ -100,8 +100,8 @@ public abstract class IPropHandle : NotUIBehavior
         {
             if (PIndex < CPDict[PType].PIndex)
             {
-                PCurrentProp[PType].Pause();                
-                idict[CPDict[PType].PIndex] = PCurrentProp[PType].UseProp;
+                CPDict[PType].Pause();                
+                idict[CPDict[PType].PIndex] = CPDict[PType].UseProp;
                 UseProp();
             }
             else if (PIndex > CPDict[PType].PIndex)
@@ -204,7 +204,7 @@ public abstract class IPropHandle : NotUIBehavior
     /// </summary>
     public void UseProp()
     {
-        PCurrentProp[PType] = this;
+        (IsPlayer ? PCurrentProp : ECurrentProp)[PType] = this;
         Debug.Log("使用道具！" + PName + Timer);
         StartUse();
     }
