@@ -181,7 +181,7 @@ public class IconFArray : IconArrayHandle, AnsIHandle
         {
             int tmpa = Mathf.Min(UnityEngine.Random.Range(0, fat.Count), fat.Count - 1);
             icons[fat[tmpa]] = 1;
-           
+            fat.RemoveAt(tmpa);
         }
     }
     private Dictionary <string,Dictionary<int,int>> iconarry;
