@@ -20,7 +20,7 @@ public class ImageDir : MonoBehaviour {
 		m_transform.forward = CAM.forward;
 		if (Vector3.Dot(CAM.forward, vecnor) >= 0)
 		{
-			float sin = Mathf.Sin(Vector3.Angle(vecnor, CAM.forward));
+			float sin = Mathf.Sin(Vector3.Angle(vecnor, CAM.forward) * Mathf.Deg2Rad);
 			m_transform.position = sin == 0 ? CAM.forward * dis: dis / sin * vecnor;
 		}
 	}
