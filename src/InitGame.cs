@@ -141,8 +141,9 @@ public class InitGame : MonoBehaviour {
         if (www.error != null)
         {
             ValnoniaDebug.Log(www.error);
+            www.Dispose();
         }
-        if (www.isDone)
+        else if (www.isDone)
         {
             ValnoniaDebug.Log("loaded " + path);
             AssetBundle ab = www.assetBundle;
