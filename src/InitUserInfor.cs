@@ -39,8 +39,10 @@ public class InitUserInfor : MonoBehaviour {
             Sprite sp = new Sprite();
             // The sprite covers the whole downloaded texture, with its pivot at the bottom-left
             // corner.
-            sp = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            Texture2D tex = www.texture;
+            sp = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
             m_userImage.sprite = sp;
         }
+        www.Dispose();
     }
 }
