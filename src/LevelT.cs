@@ -27,8 +27,10 @@ public class LevelT : IBaseTable
         xmlDoc.XmlResolver = null;
         xmlDoc.LoadXml(context);
         XmlElement xmlRoot = xmlDoc.DocumentElement;
-        foreach (XmlElement m in xmlRoot)
+        foreach (XmlNode node in xmlRoot)
         {
+            XmlElement m = node as XmlElement;
+            if (m == null) continue;
             IData doc = new T();
             doc.Initional(m);
             string name = (string)(doc.GetValue("Name", BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public));
