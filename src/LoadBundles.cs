@@ -103,8 +103,9 @@ public class LoadBundles : MonoBehaviour
 
     private void refreshUI()
     {
+        if (vo == null) return;
         var svo = vo as StoryDownloadVo;
-        bool comp = (svo.NoIconProgress == 1);
+        bool comp = (svo != null && svo.NoIconProgress == 1);
         nameLabel.text = vo.name;
 
         if (vo.LoadedBytes > 0)
