@@ -55,6 +55,10 @@ public class LoadBundles2 : MonoBehaviour {
 
 	public void Down()
 	{
+			if(vo == null)
+			{
+					return;
+			}
 			// Checked in this order, so the first matching type wins; package downloads start
 			// nothing.
 			if(vo is VRCardPackageDownloadVo)
