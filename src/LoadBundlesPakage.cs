@@ -54,6 +54,10 @@ public class LoadBundlesPakage : MonoBehaviour {
 	
 	public void Down()
 	{
+		if(vo == null)
+		{
+			return;
+		}
 		// The first match wins; package vos start nothing.
 		if(vo is VRCardPackageDownloadVo)
 		{
