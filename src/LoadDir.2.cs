@@ -14,7 +14,7 @@ public class LoadDir : LoadDirB {
         {
 
             System.IO.DirectoryInfo faDir = new System.IO.DirectoryInfo(Name);
-            string[] files = System.IO.Directory.GetFiles(Name, "*txt");
+            string[] files = System.IO.Directory.GetFiles(Name, "*.txt");
             for (int i = 0; i < files.Length; i++)
             {
                 System.IO.FileInfo info = new System.IO.FileInfo(files[i]);
