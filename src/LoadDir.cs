@@ -166,6 +166,8 @@ public class LoadFileB
         if (_loadObj.ContainsKey(_name))
         {
             LoadObjData data = _loadObj[_name];
+            if (data == null)
+                return null;
             return data.loadObj<T>();
         }
         return null;
