@@ -26,7 +26,8 @@ public class LoadDirRes : LoadDirB
         bool _isexist = false;
         UnityEngine.Object _obj = Resources.Load<UnityEngine.Object>(Name + "/" + _name);
         _isexist = _obj != null;
-        Resources.UnloadAsset(_obj);
+        if (_isexist && !(_obj is GameObject) && !(_obj is Component))
+            Resources.UnloadAsset(_obj);
         return _isexist;
     }
 
