@@ -42,6 +42,10 @@ public class LoadFieBundle : LoadFileB {
     public override void Dispose()
     {
         base.Dispose();
-        bundle.Unload(true);
+        if (bundle != null)
+        {
+            bundle.Unload(true);
+            bundle = null;
+        }
     }
 }
