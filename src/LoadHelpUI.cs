@@ -49,6 +49,8 @@ public class LoadHelpUI : MonoBehaviour
         if (www.error != null)
         {
             ValnoniaDebug.Log(www.error);
+            www.Dispose();
+            yield break;
         }
 
         if (www.isDone)
