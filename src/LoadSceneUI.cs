@@ -48,6 +48,8 @@ public class LoadSceneUI : MonoBehaviour {
 		
 		if(www.error!=null){
 			ValnoniaDebug.Log("www加载出错 ："+www.error);
+			www.Dispose();
+			yield break;
 		}
 		if(www.isDone){
 			AssetBundle bundle=www.assetBundle;
