@@ -43,7 +43,7 @@ public class LoadSettingUI : MonoBehaviour {
         {
             ValnoniaDebug.Log(www.error);
         }
-        if (www.isDone)
+        else if (www.isDone)
         {
             AssetBundle ab = www.assetBundle;
 			GameObject go = Instantiate(ab.LoadAsset("SettingUI")) as GameObject;
