@@ -48,8 +48,9 @@ public class LoadTexture : MonoBehaviour {
 			ValnoniaDebug.Log (www.error);
 		}
 		
-		if (www.isDone) {
+		else if (www.isDone) {
 			m_UITexture.mainTexture = www.texture;
 		}
+		www.Dispose ();
 	}
 }
