@@ -1,6 +1,6 @@
 /*
  * Plays m_sprites on an Image as a looping animation, starting after one second and stepping every
- * 0.1 s.
+ * m_perTime seconds.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +14,7 @@ public class LoadTextureAndShow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        InvokeRepeating("SetImageSprite", 1, 0.1f);
+        InvokeRepeating("SetImageSprite", 1, m_perTime);
 	}
 	
 	// Update is called once per frame
