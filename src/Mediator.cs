@@ -43,8 +43,7 @@ public class Mediator: ISystem
 
     public System.Object CallMethod(string _name, string methodname)
     {
-        CallMethod(_name, methodname, new System.Object[] {  });
-        return null;
+        return CallMethod(_name, methodname, new System.Object[] {  });
     }
     public System.Object CallMethod(string _name, string methodname, System.Object[] data)
     {
@@ -54,7 +53,7 @@ public class Mediator: ISystem
             if (map.Contains(_name))
             {
                 Type t = Type.GetType(_name);
-                go = t.InvokeMember(methodname, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.InvokeMethod, null, map[_name], data);
+                go = t.InvokeMember(methodname, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.InvokeMethod, null, map[_name], data);
             }
             else
             {
