@@ -157,9 +157,9 @@ public class Modelmanage : MonoBehaviour
 			//	创建bundle
 			m_bbundle = true;
 
-			    // Time.deltaTime is sampled here and again after the assets load; the difference
+			    // Time.time is sampled here and again after the assets load; the elapsed time
 			    // between the two samples sets the narration delay.
-			    float TTimedelt1 = Time.deltaTime;
+			    float TTimedelt1 = Time.time;
                 string path = string.Empty;
                 // Restarts the throttle window before the download begins.
                 SetTime();
@@ -214,15 +214,15 @@ public class Modelmanage : MonoBehaviour
                         {
                             yield return StartCoroutine(LoadAudioClipFromBundle(bundle, so));
                         }
-                        float TTimedelt2 = Time.deltaTime;
+                        float TTimedelt2 = Time.time;
                         ValnoniaDebug.Log("t2" + TTimedelt2);
                         float tmptime = 0;
-                        // Worked example: samples of 0.016 and 0.020 differ by 0.004; if so.ctime
-                        // is larger, tmptime is 1 − 0.004 = 0.996 s of waiting before narration.
+                        // Worked example: samples of 10.0 and 10.4 differ by 0.4; if so.ctime is 1,
+                        // tmptime is 1 − 0.4 = 0.6 s of waiting before narration.
                         // Otherwise tmptime stays 0.
                         if ((TTimedelt2 - TTimedelt1) < so.ctime)
                         {
-                            tmptime = 1 - (TTimedelt2 - TTimedelt1);
+                            tmptime = so.ctime - (TTimedelt2 - TTimedelt1);
                         }
                         // Only a GameObject asset is instantiated; any other asset type just
                         // resets the show number.
@@ -527,7 +527,7 @@ public class Modelmanage : MonoBehaviour
             ValnoniaDebug.Log("声音数量  :shout :" + m_AudioOfAction.Count);
             if (num >= 0 && num < m_AudioOfAction.Count)
             {
-                if (bplay)
+                if (bplay && m_AudioOfAction[num] != null)
                 {
                     ValnoniaDebug.Log("开始叫声" + m_AudioOfAction[num].name);
                     m_AudioSourceOfShout.clip = m_AudioOfAction[num];
