@@ -143,9 +143,11 @@ public class MyARView2 : MonoBehaviour {
         WWW www=new WWW(MyARPath);
 		
 		yield return www;
+		try {
 		
 		if(www.error!=null){
 			ValnoniaDebug.Log("www加载出错 ："+www.error);
+			yield break;
 		}
 		
 		if(www.isDone){
@@ -175,6 +177,8 @@ public class MyARView2 : MonoBehaviour {
 			m_MyARUIView.MyARPath=MyARPath;
 			m_BookDownPanel.MyARPath=MyARPath;
 			
+		}
+		} finally {
 			www.Dispose();
 		}
 	}
