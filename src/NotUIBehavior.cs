@@ -53,7 +53,7 @@ public abstract class NotUIBehavior : Behavior
         if (ParentNode != null)
             ParentNode.DelChild(this);
         ParentNode = null;
-        foreach (var item in ChildNodes)
+        foreach (var item in ChildNodes.ToArray())
             item.DisConnect();
         ChildNodes.Clear();
     }
