@@ -228,10 +228,16 @@ public class PanelManager : MonoBehaviour {
         yield return www;
         if (www.error != null) {
             ValnoniaDebug.Log(www.error);
+            www.Dispose();
+            yield break;
         }
         ///  把资源转换成物体
         if (www.isDone) {
             AssetBundle ab = www.assetBundle;
+            if (ab == null) {
+                www.Dispose();
+                yield break;
+            }
             m_obj = Instantiate(ab.LoadAsset(panel)) as GameObject;
             m_obj.transform.parent = PanelContainer.transform;
             m_obj.transform.localScale = Vector3.one;
