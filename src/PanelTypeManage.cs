@@ -159,6 +159,7 @@ public class PanelTypeManage : MonoBehaviour {
     public void InitPanelOfType () {
         type = UIManager.instance.type;
         num = UIManager.instance.typeNum;
+        m_vrvo = null;
         Resources.UnloadUnusedAssets();
         DestroyOldTexture();
         /// 调整进度条
@@ -187,6 +188,7 @@ public class PanelTypeManage : MonoBehaviour {
             /// 可收藏
             collect_on.SetActive(false);
             collect_off.SetActive(true);
+            collect_delete.SetActive(false);
         }
         /// 灰度显示进度条
         m_UISprite.fillAmount = 1 - UIManager.instance.progressAll[type][num];
@@ -220,9 +222,10 @@ public class PanelTypeManage : MonoBehaviour {
             if (www.error != null) {
                 ValnoniaDebug.Log(www.error);
             }
-            if (www.isDone) {
+            else if (www.isDone) {
                 m_UITexture.mainTexture = www.texture;
             }
+            www.Dispose();
     }
     /// <summary>
     /// 看收藏栏里是否含有当前书本
@@ -283,10 +286,12 @@ public class PanelTypeManage : MonoBehaviour {
     /// <param name="down">是否直接下载图片成功</param>
     private void StartDownloadVRcardPackageVo(bool down) {
         m_vrvo = DownloadManager.instance.GetArcardPackage(num, type);
-        PlaceIcon();
         if (m_vrvo == null) {
             ValnoniaDebug.Log("vo is empty");
+            return;
         }
+        DestroyOldTexture();
+        PlaceIcon();
         if (down) {
             DownloadManager.instance.AddLoad(m_vrvo,false);
         } else {
@@ -491,6 +496,13 @@ public class PanelTypeManage : MonoBehaviour {
         DownThread dt = new DownThread(m_g.json);
         Thread td = new Thread(new ThreadStart(dt.DownloadFile));
         td.Start();
+        StartCoroutine(WaitJsonThread(td));
+    }
+
+    private IEnumerator WaitJsonThread(Thread td) {
+        while (td.IsAlive) {
+            yield return null;
+        }
         StartCoroutine("loadOnlyJson");
     }
 
