@@ -89,12 +89,20 @@ public class ProgressCala {
         try
         {
 			if (vo.totalBytes == 0) {
+				try {
 				httpRequest = (HttpWebRequest)WebRequest.Create(vo.remoteUrl); 
                 ValnoniaDebug.Log(httpRequest.Method);
 				httpRequest.Method = "HEAD"; 
 				vo.totalBytes = httpRequest.GetResponse().ContentLength;   
 				httpRequest.GetResponse().Close();  
 				httpRequest.Abort();
+				} catch (Exception e) {
+					if (httpRequest != null) {
+						httpRequest.Abort ();
+						httpRequest = null;
+					}
+					ValnoniaDebug.Log("Exception:" + e.ToString());
+				}
             }
 			
             if (File.Exists(vo.localUrl))
