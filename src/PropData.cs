@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class PropData : IData
 {
@@ -25,7 +26,7 @@ public class PropData : IData
         content = xmldata.GetAttribute("content");
         IsSingle = xmldata.GetAttribute("IsSingle") == "Y" ? true : false;
         IsRemote = xmldata.GetAttribute("IsRemote") == "Y" ? true : false;
-        ConfigValue = double.Parse(xmldata.GetAttribute("ConfigValue"));
+        ConfigValue = double.Parse(xmldata.GetAttribute("ConfigValue"), CultureInfo.InvariantCulture);
         url = "ARka_20170815/daoju_" + SerialNum.ToString();
     }
 }
