@@ -58,7 +58,7 @@ public class CubeEffBhv:BaseBhv{
                 }
                 else if (gstate.GetPropState().Contains(DoubleCoinsPropHandle.PNumber))
                 {
-                    hongeffect.Play(trans, trans);
+                    huangeffect.Play(trans, trans);
                     huang.Play(trans, trans);
                 }
                 else if (gstate.GetPropState().Contains(FiveCoinsPropHandle.PNumber))
@@ -494,7 +494,7 @@ public class TIMEGPEffUIBhv:GPEffBlueUIBhv
         float dper4 = (Vector3.Distance(path[0], path[2])) / 10;
         Vector3 cvec = (path[2] - path[0]) * 0.5f;
         Vector3 cpos=path[0]+cvec;
-        cpos.y = dper4;
+        cpos.y += dper4;
         path[1] = cpos;
         path[1].z = 0;
         yield return new WaitForSeconds(0.2f);
