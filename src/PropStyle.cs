@@ -88,8 +88,11 @@ public class PropdoubleCoins : IProp
     }
     protected override void InitSub()
     {
-        PINDEX = PIndex;
-        PNAME = NAME;
+        if (GetType() == typeof(PropdoubleCoins))
+        {
+            PINDEX = PIndex;
+            PNAME = NAME;
+        }
         MaxTimer = (int)PValue;
         Timer = 0;
         normlper = 1;
