@@ -32,6 +32,7 @@ public class PropUIEffPlay : MonoBehaviour
             if(!anim.enabled)
             {
                 anim.enabled = true;
+                anim.Update(0f);
             }
             string name = anim.GetCurrentAnimatorClipInfo(0)[0].clip.name;
             anim.Play(name, 0, 0);
