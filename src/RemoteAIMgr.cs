@@ -85,7 +85,7 @@ public class RemoteAIMgr :BaseBhv
     {
         AIProps.Clear();
 
-        for (int i = PropT.GetTableCount(), j = 0; j < i - 1; j++)
+        for (int i = PropT.GetTableCount(), j = 0; j < i; j++)
         {
             PropData pd = (PropData)PropT.GetObjFromIndex(j);
             if (pd!=null)
