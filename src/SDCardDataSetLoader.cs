@@ -80,6 +80,7 @@ public class SDCardDataSetLoader
                 {
                     tracker.Stop();  // stop the tracker so it can edit the image tracking data set
                     tracker.DeactivateDataSet(m_data[j]);
+                    tracker.DestroyDataSet(m_data[j], false);
                     tracker.Start(); // start the tracker so it can edit the image tracking data set
                 }
 
@@ -148,11 +149,16 @@ public class SDCardDataSetLoader
 
     /// <summary>
     /// Loads a fixed file under Application.persistentDataPath into mDataset and activates it;
-    /// mDataset and tracker must already be set.
+    /// mDataset and tracker are created first when mDataset is not yet set.
     /// </summary>
     public void Active()
     {
         string externalPath = Application.persistentDataPath+"/ka_Fruit.xml";
+        if (mDataset == null)
+        {
+            tracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
+            mDataset = tracker.CreateDataSet();
+        }
         if (mDataset.Load(externalPath, VuforiaUnity.StorageType.STORAGE_ABSOLUTE))
         {
             tracker.Stop();

@@ -73,6 +73,16 @@ namespace Vuforia
             return true;
         }
 
+        public bool DestroyDataSet(DataSet dataSet, bool destroyGameObjects)
+        {
+            if (mActiveDataSets.Contains(dataSet) || !mDataSets.Remove(dataSet))
+                return false;
+            if (destroyGameObjects)
+                foreach (TrackableBehaviour tb in TrackerManager.Instance.GetStateManager().BehavioursOf(dataSet))
+                    Object.Destroy(tb.gameObject);
+            return true;
+        }
+
         /// <summary>A stopped tracker tracks nothing: the targets of its active datasets are lost.</summary>
         public override void Stop()
         {
