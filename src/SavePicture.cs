@@ -44,14 +44,15 @@ public class SavePicture : MonoBehaviour {
         form.AddBinaryData("post", bytes);
         WWW www = new WWW(url, form);
         StartCoroutine(PostData(www));
+        File.WriteAllBytes(path, tex.EncodeToJPG());
         //释放资源
         Destroy(tex);
-        File.WriteAllBytes(path, bytes);
     }
     IEnumerator PostData(WWW www)
     {
         yield return www;
         ValnoniaDebug.Log(www.text);
+        www.Dispose();
     }
 
 
