@@ -59,7 +59,7 @@ public class ScreenPercenetPos : MonoBehaviour
         Component comp = sheet.GetComponentInParent(type);
         while (comp == null)
         {
-            if (sheet.parent == transform.root) break;
+            if (sheet.parent == null || sheet.parent == transform.root) break;
             sheet = sheet.parent;
             comp = sheet.GetComponentInParent(type);
         }
