@@ -22,7 +22,7 @@ public class ServiceManager : IReceiveInfoHandle,IRequireInfoHandle
     }
     public void RequireStart(params object[] data)
     {
-        RcMgr.AnsStart();
+        AnsStart();
     }
     public void RequireRight(params object[] data)
     {
