@@ -155,5 +155,6 @@ public class ShareView : MonoBehaviour {
 			ShareManager.Instance.FailedUpload();
 			ValnoniaDebug.Log(www.error);
 		}
+		www.Dispose();
 	}
 }
