@@ -64,6 +64,7 @@ public class ShotCameraNGUI : MonoBehaviour {
     public void shot(GameObject button)
     {
         string goName = "AR";
+        m_IsImageUpload = false;
         if (bottomMask != null)
         {
             bottomMask.SetActive(false);
@@ -267,6 +268,7 @@ public class ShotCameraNGUI : MonoBehaviour {
             m_slider.value = displayProgress/100f;
             yield return new WaitForEndOfFrame();
         }
+        yield return www;
         slider.SetActive(false);
         image.SetActive(true);
         m_sharepanel.SetActive(false);
@@ -307,6 +309,7 @@ public class ShotCameraNGUI : MonoBehaviour {
             failedObj.SetActive(true);
             ValnoniaDebug.Log(www.error);
         }
+        www.Dispose();
 
     }
     IEnumerator SetSprite(string filepath)
