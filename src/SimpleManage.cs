@@ -39,14 +39,14 @@ public class SimpleManage : MonoBehaviour {
         if (m_DownLoading && data != null)
         {
             VRCardDownloadVo tmpvo = (data as VRCardDownloadVo);
-            // While the error persists, the message is dispatched every frame because
-            // m_DownLoading stays set.
+            // On error the message is dispatched once and m_DownLoading is cleared.
             if (tmpvo.data.error==DownloadVo.Error.download_error||tmpvo.icon.error==DownloadVo.Error.download_error)
             {
                 ValnoniaDebug.Log("错误");
                 ErrorWork w;
                 w.messsage = "文件错误,服务器已更新此类，请后台关闭app，并重新打开！！";
                 w.ea = ErrorAction.ReStart;
+                m_DownLoading = false;
                 EventListener.dispatchEvent("ERROR_MESSAGE", w);
             }
             else 
