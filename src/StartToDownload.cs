@@ -107,11 +107,18 @@ public class StartToDownload : MonoBehaviour {
 		if(www.error != null)
 		{
 			ValnoniaDebug.Log(www.error);
+			www.Dispose();
+			yield break;
 		}
 		
 		if(www.isDone)
 		{
 			var bundle = www.assetBundle;
+			if(bundle == null)
+			{
+				www.Dispose();
+				yield break;
+			}
 			// The bundle's MainMenuUI prefab is put under UI Root at unit scale and zero position.
 			// Unload(false) then frees the bundle but keeps the assets the new panel uses.
 			GameObject UIpanel = Instantiate(bundle.LoadAsset ("MainMenuUI")) as GameObject;
