@@ -86,7 +86,10 @@ public class TalkingDataMgr : MonoBehaviour
 
     void OnDestroy()
     {
-        TalkingDataPlugin.SessionStoped();
+        if (Instance == this)
+        {
+            TalkingDataPlugin.SessionStoped();
+        }
     }
 
 }
