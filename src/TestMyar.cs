@@ -29,6 +29,8 @@ public class TestMyar : MonoBehaviour {
 		
 		if(www.error!=null){
 			ValnoniaDebug.Log("www加载出错 ："+www.error);
+			www.Dispose();
+			yield break;
 		}
 		
 		if(www.isDone){
@@ -44,6 +46,7 @@ public class TestMyar : MonoBehaviour {
 			
 			// 卸载资源
 			bundle.Unload(false);
+			www.Dispose();
 		}
 	}
 }
