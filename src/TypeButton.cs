@@ -77,6 +77,7 @@ public class TypeButton : MonoBehaviour {
 		if(www.error != null)
 		{
 			ValnoniaDebug.Log(www.error);
+			yield break;
 		}
 		
 		if(www.isDone)
@@ -129,6 +130,7 @@ public class TypeButton : MonoBehaviour {
 		if(m_vrvo==null)
 		{
 			ValnoniaDebug.Log("vo is empty");
+			return;
 		}
 		// With down true, the package is queued on DownloadManager; otherwise only the progress
 		// sprite is refreshed from NoIconProgress.
