@@ -54,7 +54,7 @@ public abstract class UIBehavior : MonoBehaviour, Behavior
         if (ParentNode != null)
             ParentNode.DelChild(this);
         ParentNode = null;
-        foreach (var item in ChildNodes)
+        foreach (var item in ChildNodes.ToArray())
             item.DisConnect();
         ChildNodes.Clear();
     }
