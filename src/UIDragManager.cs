@@ -24,6 +24,7 @@ public class UIDragManager : MonoBehaviour
     }
     void OnDrag(Vector2 delta)
     {
+        if (target == null) return;
         Vector3 pos = new Vector3(Screen.width/2, Input.mousePosition.y - offset.y, 0);
 		// The bottom edge is clamped between Screen.height minus the bounds height and 0, then
 		// raised by half the height; with a screen of 1000 and a height of 3000, the centre ends
