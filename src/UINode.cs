@@ -23,12 +23,26 @@ public abstract class UINode
             }
             else
             {
-                target = CallNode(id);
+                target = item.Value.FindInChildren(id);
+                if (target != null)
+                    break;
             }
         }
-        if (target == null)
+        if (target == null && PNode != null)
             target = PNode.CallNode(id);
         return target;
+    }
+    private UINode FindInChildren(short id)
+    {
+        foreach (var item in nodes)
+        {
+            if (item.Key == id)
+                return item.Value;
+            UINode found = item.Value.FindInChildren(id);
+            if (found != null)
+                return found;
+        }
+        return null;
     }
     /// <summary>
     /// UI节点调用更新数据的方法
