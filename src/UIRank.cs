@@ -93,7 +93,8 @@ public class UIRank : MonoBehaviour
     {
         currentSelectIndex = 0;
         curRewardStatus = 0;
-        btnGetReward.transform.localEulerAngles = Vector3.zero;
+        if (btnGetReward != null)
+            btnGetReward.transform.localEulerAngles = Vector3.zero;
 
         isRewardIcon = false;
 }
@@ -163,6 +164,8 @@ public class UIRank : MonoBehaviour
 
     public void UpdateView(QuerryType _querryType, List<BmobUserData> membs, int myRank)
     {
+        if (!gameObject.activeInHierarchy)
+            return;
         StartCoroutine(_FillRankItem(membs, _querryType));
     }
 
@@ -204,13 +207,13 @@ public class UIRank : MonoBehaviour
 
             if (_querryType.type == 0)
             {
-                scorevalue = int.Parse(membs[i].grade.ToString());
+                scorevalue = membs[i].grade == null ? 0 : int.Parse(membs[i].grade.ToString());
                 userRank.text = "等级：";
                 userRankNumber.text = BmobMgr.Instance.userData.grade == null ? "0" : BmobMgr.Instance.userData.grade.ToString();
             }
             else if(_querryType.type ==1)
             {
-                scorevalue = int.Parse(membs[i].coin.ToString());
+                scorevalue = membs[i].coin == null ? 0 : int.Parse(membs[i].coin.ToString());
                 userRank.text = "金币：";
                 userRankNumber.text = BmobMgr.Instance.userData.coin == null ? "0" : BmobMgr.Instance.userData.coin.ToString();
             }
