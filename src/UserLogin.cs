@@ -30,6 +30,9 @@ public class UserLogin : MonoBehaviour
 
     private GameObject InputAccBtn;
 
+    private string registAccount;
+    private string registPassword;
+
 
     private void Awake()
     {
@@ -84,19 +87,23 @@ public class UserLogin : MonoBehaviour
     {
         if (GameData.isAutoLogion)
         {
+            registAccount = GameData.autoAccount;
+            registPassword = GameData.autoPassword;
             BmobMgr.Instance.UserRegist(GameData.autoAccount, GameData.autoPassword, RegistFailHandel, RegistSucessHandle);
         }
     }
 
     public void Regist(string userName, string pwd)
     {
+        registAccount = userName;
+        registPassword = pwd;
         BmobMgr.Instance.UserRegist(userName, pwd, RegistFailHandel, RegistSucessHandle);
     }
 
     private void RegistFailHandel()
     {
         Debug.Log(" RegisFail");
-        BmobMgr.Instance.UserLogin(GameData.autoAccount, GameData.autoPassword, LoginFailHandle, LoginSuccessHandle);
+        BmobMgr.Instance.UserLogin(registAccount, registPassword, LoginFailHandle, LoginSuccessHandle);
 
     }
 
@@ -115,7 +122,7 @@ public class UserLogin : MonoBehaviour
     private void RegistSucessHandle()
     {
         Debug.Log(" RegistSucess");
-        BmobMgr.Instance.UserLogin(GameData.autoAccount, GameData.autoPassword, LoginFailHandle, LoginSuccessHandle);
+        BmobMgr.Instance.UserLogin(registAccount, registPassword, LoginFailHandle, LoginSuccessHandle);
     }
 
     private void LoginFailHandle()
