@@ -6,7 +6,7 @@ public class UserMgr : BaseMgr
     protected List<BaseBhv> Bhvs = new List<BaseBhv>();
     public  override void Init(params object[] data)
     {
-        if (Bhvs.Count >= 4 && m_IsInit)
+        if (Bhvs.Count >= 4 && !m_IsInit)
             InitSub();
         if (!m_IsInit)
             m_IsInit = true;
@@ -34,10 +34,8 @@ public class UserMgr : BaseMgr
             case "UNameBhv":
             case "EXPBhv":
                 Bhvs.Add(bhv);
-                if (Bhvs.Count >= 4 && m_IsInit)
+                if (Bhvs.Count == 4 && m_IsInit)
                     InitSub();
-                if (!m_IsInit)
-                    m_IsInit = true;
                 break;
         }
     }
