@@ -25,8 +25,13 @@ public class VRCardDownloadVo : DownloadVo {
 	}
 	public float caculateProgress()
 	{
+        long totalBytes = TotalBytes;
+        if (totalBytes <= 0)
+        {
+            return 0f;
+        }
         long localBytes = DownloadManager.instance.GetBytesOfLocalFile(data) + DownloadManager.instance.GetBytesOfLocalFile(icon);
-        return (float)localBytes / (float)TotalBytes;
+        return (float)localBytes / (float)totalBytes;
 	}
 	public override bool DownloadCompleted
 	{
