@@ -94,7 +94,7 @@ public class VRCardPackageDownloadVo :DownloadVo{
         get
         {
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
@@ -110,7 +110,7 @@ public class VRCardPackageDownloadVo :DownloadVo{
 		get
 		{
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
