@@ -36,9 +36,9 @@ namespace Vuforia
         }
         IEnumerator SetFocusMode()
         {
-            // SetFocusMode returns whether the mode was accepted, and that result is stored in b.
+            // SetFocusMode returns whether the mode was accepted; that result does not touch b.
             yield return new WaitForSeconds(2F);
-            b = CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
+            CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
         }
         void Update()
         {
