@@ -357,11 +357,17 @@ public class WeixinLogin : MonoBehaviour
     /// </summary>
     public void InsertUserInfor()
     {
+        StartCoroutine(InsertUserInforAfterCheck());
+    }
+
+    private IEnumerator InsertUserInforAfterCheck()
+    {
+        yield return StartCoroutine(IsSameUsername(m_text[0].text));
         if (!(CheckValue()))
         {
             m_warningtext.text = message;
             CloseWainig(true);
-            return;
+            yield break;
         }
         StartCoroutine(UploadScore());
     }
@@ -585,6 +591,11 @@ public class WeixinLogin : MonoBehaviour
             ValnoniaDebug.Log(www.text);
 
             Dictionary<string, object> topgaueData = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string, object>;
+            if (topgaueData == null)
+            {
+                ValnoniaDebug.Log("failed");
+                yield break;
+            }
             int i = 0;
             foreach (object child in topgaueData.Values)
             {
@@ -625,6 +636,11 @@ public class WeixinLogin : MonoBehaviour
         PlayerPrefs.SetString("headingName", shareShouquan.GetUserData().nickname);//保存名字到玩家数据
         www = new WWW(url);
         yield return www;
+        if (www.error != null)
+        {
+            Debug.LogError(www.error);
+            yield break;
+        }
         newTexture = www.texture;
         byte[] pngData = newTexture.EncodeToPNG();
         File.WriteAllBytes(savePath, pngData);
