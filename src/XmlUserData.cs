@@ -27,11 +27,11 @@ public class XmlUserData : FUserData {
 
 			Grades = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "Grades", Grades.ToString()).InnerText);
 			QIndex = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "QIndex", QIndex.ToString()).InnerText);
-			RankIndex = int.Parse(XmlTool.GetXmlNode (ref flag, xml, bookStore, "RankIndex", QIndex.ToString ()).InnerText);
-			RankStarNum = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "RankStarNum", QIndex.ToString()).InnerText);
+			RankIndex = int.Parse(XmlTool.GetXmlNode (ref flag, xml, bookStore, "RankIndex", RankIndex.ToString ()).InnerText);
+			RankStarNum = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "RankStarNum", RankStarNum.ToString()).InnerText);
 			RemoteRaceNum = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "RemoteRaceNum", RemoteRaceNum.ToString()).InnerText);
 			RemoteRaceWinNum = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "RemoteRaceWinNum", RemoteRaceWinNum.ToString()).InnerText);
-			Version = Mathf.Max(1, int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "Version", Grades.ToString()).InnerText));
+			Version = Mathf.Max(1, int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "Version", Version.ToString()).InnerText));
 			LevelAIndex = Mathf.Max(1, int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "LevelAIndex", LevelAIndex.ToString()).InnerText));
 			EmpiricalValue =double.Parse( XmlTool.GetXmlNode(ref flag, xml, bookStore, "EmpiricalValue", EmpiricalValue.ToString()).InnerText);
 			Coins = int.Parse(XmlTool.GetXmlNode(ref flag, xml, bookStore, "Coins", Coins.ToString()).InnerText);
