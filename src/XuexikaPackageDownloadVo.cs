@@ -41,7 +41,7 @@ public class XuexikaPackageDownloadVo :DownloadVo{
         get
         {
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
@@ -57,7 +57,7 @@ public class XuexikaPackageDownloadVo :DownloadVo{
 		get
 		{
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
