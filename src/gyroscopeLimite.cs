@@ -22,6 +22,7 @@ public class gyroscopeLimite : UIBase
         Camera cam = Camera.main;
         RotT = cam.transform;//小人视角
         PoiT = this.transform;
+        prerotate = PoiT.localEulerAngles;
         dpromp = new DeviatePromp(cam.fieldOfView, ang);
     }
 
@@ -31,8 +32,8 @@ public class gyroscopeLimite : UIBase
         isdx = dpromp.isDeviate(PoiT, RotT.forward * 100, 0, 2, null);
         isdy = dpromp.isDeviate(PoiT, RotT.forward * 100, 2, 0, null);
         currotate = PoiT.localEulerAngles;
-        rot.y = isdx ? RotT.localEulerAngles.y + (currotate.y - prerotate.y) : RotT.localEulerAngles.y;
-        rot.x = isdy ? RotT.localEulerAngles.x + (currotate.x - prerotate.x) : RotT.localEulerAngles.x;
+        rot.y = isdx ? RotT.localEulerAngles.y + Mathf.DeltaAngle(prerotate.y, currotate.y) : RotT.localEulerAngles.y;
+        rot.x = isdy ? RotT.localEulerAngles.x + Mathf.DeltaAngle(prerotate.x, currotate.x) : RotT.localEulerAngles.x;
         rot.z = PoiT.localEulerAngles.z;
         RotT.rotation = Quaternion.Euler(rot);
 

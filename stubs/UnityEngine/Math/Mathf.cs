@@ -29,6 +29,13 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
 
+        /// <summary>The shortest signed difference from current to target, in degrees (-180..180].</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (float)((target - current) % 360.0 + 360.0) % 360f;
+            return delta > 180f ? delta - 360f : delta;
+        }
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 }
