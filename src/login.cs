@@ -36,14 +36,17 @@ public class login : MonoBehaviour {
         if (www.error != null)
         {
             Debug.LogError(www.error);
+            www.Dispose();
         }
         else
         {
             var st = www.text;
             
             Dictionary<string,object> dict = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string,object>;
+            www.Dispose();
             int i = 0;
             string testpassword = "PASSWORD&%NONE";
+            if (dict != null)
             foreach (object o in dict.Values)
             {
                 UserData ud = new UserData();
