@@ -52,7 +52,7 @@ using System;
                     float x = effectOffset.x;
                     float max = maxr / x;
 
-                    for (float i = 0; i < x; i += cd)
+                    for (float i = cd; i <= x; i += cd)
                     {
                         int itl = (int)Math.Floor(Math.PI * 2 / max);
                         for (float j = 0; j < itl; j++)
