@@ -54,6 +54,7 @@ public class m_log
         {
             t.Delete();
         }
+        t.Directory.Create();
         sw = t.CreateText();
 
         sw.Write(log);
