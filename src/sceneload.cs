@@ -62,6 +62,8 @@ public class sceneload : MonoBehaviour
         if (www.error != null)
         {
             ValnoniaDebug.Log(www.error);
+            www.Dispose();
+            yield break;
         }
 
         if (www.isDone)
