@@ -37,6 +37,7 @@ public class shareShouquan : MonoBehaviour
         m_data.privilege = data.privilege;
         m_data.province = data.province;
         m_data.sex = data.sex;
+        m_data.openid = data.openid;
 
         m_data.city = data.city;
         m_data.country = data.country;
