@@ -27,7 +27,7 @@ public class valnoniaTest : MonoBehaviour
         yield return www;
         if (www.error != null)
             ValnoniaDebug.Log(www.error);
-        if (www.isDone)
+        else if (www.isDone)
         {
             ValnoniaDebug.Log("loaded " + path);
             AssetBundle bundle;
@@ -46,6 +46,7 @@ public class valnoniaTest : MonoBehaviour
             // instantiated menu stays intact.
             bundle.Unload(false);
         }
+        www.Dispose();
 
         // Runs whether or not the load succeeded.
         Resources.UnloadUnusedAssets();
