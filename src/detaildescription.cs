@@ -50,11 +50,13 @@ public class detaildescription : MonoBehaviour {
 			
 		} else {
 			
-			Sprite sp = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height),new Vector2(0.5f,0.5f) );
+			Texture2D tex = www.texture;
+			Sprite sp = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height),new Vector2(0.5f,0.5f) );
 			
 			m_image.sprite = sp;
 			
 		}
+		www.Dispose ();
 	}
 
 	public void InitItems()
