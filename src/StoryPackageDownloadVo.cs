@@ -47,7 +47,7 @@ public class StoryPackageDownloadVo : DownloadVo
         get
         {
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
@@ -55,7 +55,7 @@ public class StoryPackageDownloadVo : DownloadVo
                     progress += downloads[i].videoData.Progress;
                 }
                 // Sums two values per story and divides by twice the count; two stories at (1.0,
-                // 1.0) and (0.5, 0.0) give 2.5 / 4 = 0.625, and an empty list gives NaN.
+                // 1.0) and (0.5, 0.0) give 2.5 / 4 = 0.625, and an empty list gives 0.
                 progress = progress / (downloads.Count * 2);
             }
             return progress;
@@ -66,7 +66,7 @@ public class StoryPackageDownloadVo : DownloadVo
         get
         {
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
