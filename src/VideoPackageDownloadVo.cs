@@ -40,7 +40,7 @@ public class VideoPackageDownloadVo :DownloadVo{
         get
         {
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
@@ -56,7 +56,7 @@ public class VideoPackageDownloadVo :DownloadVo{
 		get
 		{
             float progress = 0;
-            if (downloads != null)
+            if (downloads != null && downloads.Count > 0)
             {
                 for (int i = 0; i < downloads.Count; i++)
                 {
