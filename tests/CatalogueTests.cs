@@ -112,6 +112,20 @@ public class CatalogueTests
         }
     }
 
+    // A book's own panel lists each card's icon once, also after its download, which places them again.
+    [Fact]
+    public void BookPanelDownloadListsEachCardOnce()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            string type = Panels + "Panel_Type(Clone)";
+            string output = run.Run(Agree + "; tap UI Root/PanelManager/select; wait 1; tap " + Shelves + "BookListOfTypeContainer/BookListOfType(Clone); wait 3; tap "
+                + type + "/down; wait 12; tree " + type);
+            Assert.Contains("\n  delete\n", output);
+            Assert.Contains("\n  grid\n    texture(Clone) [bear55]\n    texture(Clone) [rabbit55]\n  texture\n", output);
+        }
+    }
+
     [Fact]
     public void FavouritesSurviveARestartAndShowInTheCollection()
     {
