@@ -151,6 +151,8 @@ public class SelectPoint : MonoBehaviour
 		
 		if(www.error!=null){
 			ValnoniaDebug.Log("www.error :"+www.error);
+			www.Dispose();
+			yield break;
 		}
 		if(www.isDone){
 			
