@@ -272,6 +272,8 @@ public class InforPHP : MonoBehaviour {
             string result = www.text;
             ValnoniaDebug.Log(www.text);
             Dictionary<string, object> data = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string, object>;
+            if (data == null)
+                yield break;
             if (data.Count <= 0)
             {
                 ValnoniaDebug.Log("succed");
@@ -303,6 +305,11 @@ public class InforPHP : MonoBehaviour {
         {
             ValnoniaDebug.Log(www.text);
             Dictionary<string, object> data = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string, object>;
+            if (data == null)
+            {
+                ValnoniaDebug.Log("failed");
+                yield break;
+            }
             int i = 0;
             foreach (object value in data.Values)
             {
