@@ -4,7 +4,7 @@ public class RUserMgr : UserMgr
 {
     public override void Init(params object[] data)
     {
-        if (Bhvs.Count >= 3 && m_IsInit)
+        if (Bhvs.Count >= 3 && !m_IsInit)
         {
             InitSub();
         }
@@ -20,35 +20,23 @@ public class RUserMgr : UserMgr
         {
             case "UGradeBhv":
                 Bhvs.Add(bhv);
-                if (Bhvs.Count >= 3 && m_IsInit)
+                if (Bhvs.Count == 3 && m_IsInit)
                 {
                     InitSub();
-                }
-                if (!m_IsInit)
-                {
-                    m_IsInit = true;
                 }
                 break;
             case "UNameBhv":
                 Bhvs.Add(bhv);
-                if (Bhvs.Count >= 3 && m_IsInit)
+                if (Bhvs.Count == 3 && m_IsInit)
                 {
                     InitSub();
-                }
-                if (!m_IsInit)
-                {
-                    m_IsInit = true;
                 }
                 break;
             case "URCoinsBhv":
                 Bhvs.Add(bhv);
-                if (Bhvs.Count >= 3 && m_IsInit)
+                if (Bhvs.Count == 3 && m_IsInit)
                 {
                     InitSub();
-                }
-                if (!m_IsInit)
-                {
-                    m_IsInit = true;
                 }
                 break;
         }
