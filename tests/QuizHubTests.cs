@@ -231,8 +231,8 @@ public class QuizHubTests
         }
     }
 
-    // The ranks: the rank button's lists from the Bmob stand-in, each ordered by its column, with the player's own
-    // place; the tiers from the rank table with the player's; and, with no network, the list's warning.
+    // The ranks: the rank button's lists from the Bmob stand-in, each ordered by its column (a player with no grade or
+    // coin stored last, at 0), with the player's own place; the tiers from the rank table with the player's; and, with no network, the list's warning.
     [Fact]
     public void RanksListPlayersByColumnAndTiersShowThePlayers()
     {
@@ -244,6 +244,7 @@ public class QuizHubTests
             JsonNode cloud = JsonNode.Parse(File.ReadAllText(store));
             cloud["_User"].AsArray().Add(JsonNode.Parse("{\"username\":\"u1\",\"name\":\"小明\",\"grade\":5,\"coin\":80,\"winpercent\":75}"));
             cloud["_User"].AsArray().Add(JsonNode.Parse("{\"username\":\"u2\",\"name\":\"小红\",\"grade\":3,\"coin\":300,\"winpercent\":90}"));
+            cloud["_User"].AsArray().Add(JsonNode.Parse("{\"username\":\"u3\",\"name\":\"小刚\"}"));
             File.WriteAllText(store, cloud.ToJsonString());
             Saved(run, "Grades", "4");
             Saved(run, "Coins", "100");
@@ -253,8 +254,8 @@ public class QuizHubTests
                 + "tap Main/MainBtns/ShowSegmentBtn; wait 3; tree UI Root/Segment/uiGrid"), "2-Main");
             string[] lists = output.Split("\nContent\n");
             Assert.True(Order(lists[1], "lblMyRank [我的排名：第2名]", "PlayerName [小明]", "Score [5]", "ScoreName [等级 ：]", "PlayerName [比利_",
-                "PlayerName [小红]"), lists[1]);
-            Assert.True(Order(lists[2], "PlayerName [小红]", "PlayerName [比利_", "PlayerName [小明]"), lists[2]);
+                "PlayerName [小红]", "PlayerName [小刚]", "Score [0]"), lists[1]);
+            Assert.True(Order(lists[2], "PlayerName [小红]", "PlayerName [比利_", "PlayerName [小明]", "PlayerName [小刚]", "Score [0]"), lists[2]);
             Assert.True(Order(lists[3], "PlayerName [小红]", "Score [90%]", "PlayerName [小明]", "Score [75%]"), lists[3]);
             string tiers = InScene(output, "5-rank");
             Assert.True(Order(tiers, "ranklabel [青铜 I]", "curentlabel [当前段位]\n    ranklabel [白银 II]", "ranklabel [黄金 I]", "startxt [+0]"), tiers);
