@@ -38,6 +38,13 @@ public class QuizHubTests
             string back = InScene(InScene(hub, "5-rank"), "2-Main");
             Assert.Contains("\n  Model [True]\n", back);
             Assert.Contains("[host] scene 3-Game", back);
+
+            // A save of an earlier version, without the tier's nodes, keeps the first tier.
+            string file = Path.Combine(run.Data, "files", "UserData.xml");
+            Saved(run, "QIndex", "10");
+            File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<Rank(Index|StarNum)>[^<]*</Rank(Index|StarNum)>", ""));
+            Assert.Contains("      SegmentNameLable [青铜 II]\n", InScene(run.Run(HubAgain + "; tree Main"), "2-Main"));
+            Assert.Contains("<RankIndex>1</RankIndex>", File.ReadAllText(file));
         }
     }
 
