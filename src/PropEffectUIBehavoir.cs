@@ -21,7 +21,7 @@ public class PropEffectUIBehavoir : AnsEffectUIBehavoir
         float dper4 = Vector3.Distance(StartPoint, EndPoint) / 10f;
         Vector3 cvec = (path[2] - path[0]) * 0.5f;
         Vector3 cpos = path[0] + cvec;
-        cpos.y = dper4;
+        cpos.y += dper4;
         path[1] = cpos;
         yield return new WaitForSeconds(0.5f);
         transform.DOLocalPath(path, timer, PathType.CatmullRom, PathMode.Full3D, 10, Color.red).SetLoops(1, LoopType.Incremental).SetEase(Ease.Linear).OnComplete(Dispose);
