@@ -14,7 +14,7 @@ public class XmlLevelData : BaseLevelData
         SerialNum = int.Parse(Name);
         ActiveGrade = int.Parse(xmldata.GetAttribute("activegrade"));
         DifficultyGrade = int.Parse(xmldata.GetAttribute("difficulty"));
-        mintimer = double.Parse(xmldata.GetAttribute("mintimer"));
-        maxtimer = double.Parse(xmldata.GetAttribute("maxtimer"));
+        mintimer = double.Parse(xmldata.GetAttribute("mintimer"), System.Globalization.CultureInfo.InvariantCulture);
+        maxtimer = double.Parse(xmldata.GetAttribute("maxtimer"), System.Globalization.CultureInfo.InvariantCulture);
     }
 }
