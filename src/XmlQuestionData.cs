@@ -16,7 +16,7 @@ public class XmlQuestionData : QuestionsData
         indexed = int.Parse(xmldata.GetAttribute("number"));
         ansCount = int.Parse(xmldata.GetAttribute("anscount"));
         timer = int.Parse(xmldata.GetAttribute("timer"));
-        repeatRate = double.Parse(xmldata.GetAttribute("repeatRate"));
+        repeatRate = double.Parse(xmldata.GetAttribute("repeatRate"), System.Globalization.CultureInfo.InvariantCulture);
         Name = difficulty.ToString() + Content;
         string[] str = xmldata.GetAttribute("answers").Split(new char[] { ',', '，' }, System.StringSplitOptions.RemoveEmptyEntries);
         Anss = new ArrayList();
