@@ -2,6 +2,7 @@
 // steps (StartRun.Step) to aim at the boxes: a round, the hit effects and the energy gauge, the props, the end of a
 // round with its grade-up, and the new player's guide; then the branches they rest on.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -254,6 +255,28 @@ public class SingleQuizTests
         {
             QuestionsData question = (QuestionsData)tutorial.GetObjFromIndex(i);
             Assert.Equal(question.Anss, ((QuestionsData)bank.GetObjFromKey(question.Name)).Anss);
+        }
+    }
+
+    // On a device whose locale writes decimals with a comma, the tables still read their fractions: a level's fly times
+    // and the questions' launch intervals.
+    [Fact]
+    public void TablesReadTheirFractionsOnADeviceWithADecimalComma()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            TableSys tables = new TableSys();
+            tables.Init();
+            Assert.Equal(4.5, ((XmlLevelData)tables.GetTable("LevelT").GetObjFromKey("4")).mintimer);
+            ITableHandle bank = tables.GetTable("QuestionT");
+            for (int i = 0; i < bank.GetTableCount(); i++)
+                Assert.InRange(((XmlQuestionData)bank.GetObjFromIndex(i)).repeatRate, 0.5, 2);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 }
