@@ -94,6 +94,28 @@ public class SingleQuizTests
         }
     }
 
+    // A question started while its intro counts down leaves no countdown running: the next question's intro shows its
+    // full time while it comes in.
+    [Fact]
+    public void AnIntroStartedDuringItsCountdownLeavesTheNextIntroItsFullTime()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Returning(run, "QIndex", "10");
+            run.Step("wait 2; " + Go);
+            for (int shot = 0; shot < 10; shot++)
+            {
+                if (run.Step("wait 2; tree " + Ans.TrimEnd('/')).Contains("StartUIObj"))
+                {
+                    Assert.Contains("timetxt [00:10]", run.Step("wait 1; tree " + Ans + "StartUIObj"));
+                    return;
+                }
+                Shoot(run, true);
+            }
+            throw new InvalidOperationException("no next question");
+        }
+    }
+
     // The guide's three targets shot in a row play the hit effects, the fastest with its speed effect, and fill the
     // energy gauge, which, tapped, answers the tutorial round by itself.
     [Fact]
