@@ -117,7 +117,7 @@ public class AdSetting : MonoBehaviour {
             ValnoniaDebug.Log(www.error);
         }
 
-        if (www.isDone)
+        else if (www.isDone)
         {
             m_UITexture[i].mainTexture = www.texture;
         }
