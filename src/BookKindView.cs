@@ -103,7 +103,7 @@ public class BookKindView : MonoBehaviour
         }
         if (www.isDone)
         {
-            tex.mainTexture = www.texture;
+            if (www.error == null) tex.mainTexture = www.texture;
             www.Dispose();
             Resources.UnloadUnusedAssets();
         }
