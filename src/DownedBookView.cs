@@ -167,7 +167,7 @@ public class DownedBookView : MonoBehaviour
         }
         if (www.isDone)
         {
-            m_UITexture.mainTexture = www.texture;
+            if (www.error == null) m_UITexture.mainTexture = www.texture;
             www.Dispose();
             Resources.UnloadUnusedAssets();
         }
