@@ -38,7 +38,7 @@ public class Mainkind:MonoBehaviour {
 			ValnoniaDebug.Log (www.error);
 		}
 		
-		if (www.isDone) {
+		else if (www.isDone) {
 			m_UITexture.mainTexture = www.texture;
 		}
 	}
