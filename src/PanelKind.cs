@@ -147,7 +147,7 @@ public class PanelKind : MonoBehaviour {
                 ValnoniaDebug.Log(www.error);
             }
             if (www.isDone) {
-                kindTexture.mainTexture = www.texture;
+                if (www.error == null) kindTexture.mainTexture = www.texture;
                 www.Dispose();
             }
     }
