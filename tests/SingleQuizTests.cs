@@ -2,6 +2,7 @@
 // steps (StartRun.Step) to aim at the boxes: a round, the hit effects and the energy gauge, the props, the end of a
 // round with its grade-up, and the new player's guide; then the branches they rest on.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -90,6 +91,28 @@ public class SingleQuizTests
             Assert.Contains("qleftcount [1 ]", right);
             Assert.Matches(@"EMPReward \[经验值\+\d+点\]", Win(run));
             Assert.Contains("[host] scene 2-Main", run.Step("tap " + Ans + "WinedUIObj/backbtn; wait 4"));
+        }
+    }
+
+    // A question started while its intro counts down leaves no countdown running: the next question's intro shows its
+    // full time while it comes in.
+    [Fact]
+    public void AnIntroStartedDuringItsCountdownLeavesTheNextIntroItsFullTime()
+    {
+        using (var run = new StartRun(withServer: true))
+        {
+            Returning(run, "QIndex", "10");
+            run.Step("wait 2; " + Go);
+            for (int shot = 0; shot < 10; shot++)
+            {
+                if (run.Step("wait 2; tree " + Ans.TrimEnd('/')).Contains("StartUIObj"))
+                {
+                    Assert.Contains("timetxt [00:10]", run.Step("wait 1; tree " + Ans + "StartUIObj"));
+                    return;
+                }
+                Shoot(run, true);
+            }
+            throw new InvalidOperationException("no next question");
         }
     }
 
@@ -254,6 +277,28 @@ public class SingleQuizTests
         {
             QuestionsData question = (QuestionsData)tutorial.GetObjFromIndex(i);
             Assert.Equal(question.Anss, ((QuestionsData)bank.GetObjFromKey(question.Name)).Anss);
+        }
+    }
+
+    // On a device whose locale writes decimals with a comma, the tables still read their fractions: a level's fly times
+    // and the questions' launch intervals.
+    [Fact]
+    public void TablesReadTheirFractionsOnADeviceWithADecimalComma()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            TableSys tables = new TableSys();
+            tables.Init();
+            Assert.Equal(4.5, ((XmlLevelData)tables.GetTable("LevelT").GetObjFromKey("4")).mintimer);
+            ITableHandle bank = tables.GetTable("QuestionT");
+            for (int i = 0; i < bank.GetTableCount(); i++)
+                Assert.InRange(((XmlQuestionData)bank.GetObjFromIndex(i)).repeatRate, 0.5, 2);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 }
