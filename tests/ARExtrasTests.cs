@@ -1,4 +1,4 @@
-// The AR extras (issue 9), each run from the start as a user does (StartRun) against the web-server stand-in, with the
+// The AR extras, each run from the start as a user does (StartRun) against the web-server stand-in, with the
 // ocean book downloaded and its paint card (d3_Robot) tracked: the paint figure, the frame scenes, the photo, the share
 // and the voice command; and the WeChat sign-in of the settings, whose user the main menu's user panel shows.
 using System;

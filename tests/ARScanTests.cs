@@ -154,7 +154,7 @@ public class ARScanTests
     }
 }
 
-// The AR camera's glide and the model move (job 7), and the multi-card AR (job 6), run in this process on the engine
+// The AR camera's glide and the model move, and the multi-card AR, run in this process on the engine
 // stand-in: the camera, the tracking loop and the loaders from the "ARGame" scene of the scene table; the multi-card
 // parts as a scene would hold them on its image targets (no scene the app loads holds them).
 public class ARCameraAndMultiCardTests : IDisposable
