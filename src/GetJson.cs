@@ -51,21 +51,21 @@ public class GetJson : MonoBehaviour
     /// </summary>
     public static JsonData GetData(string filePath)
     {
-        StreamReader StreamReader_probabilityModel = new StreamReader(filePath);
+        StreamReader jsonReader = new StreamReader(filePath);
 
-        string FlVFileNameString;  //总字符串
-        FlVFileNameString = StreamReader_probabilityModel.ReadToEnd();
-        StreamReader_probabilityModel.Close(); //关闭
-        StreamReader_probabilityModel.Dispose();
+        string jsonText;  //总字符串
+        jsonText = jsonReader.ReadToEnd();
+        jsonReader.Close(); //关闭
+        jsonReader.Dispose();
 
-        if (FlVFileNameString.Length != 0)
+        if (jsonText.Length != 0)
         {
-            JsonData FlVFileNamejsonFileReader = JsonMapper.ToObject(FlVFileNameString);  //JsonMapper.ToObject(FlVFileNameString)把字符串解析为Json
+            JsonData jsonData = JsonMapper.ToObject(jsonText);  //JsonMapper.ToObject(jsonText)把字符串解析为Json
 
-            maximum = System.Convert.ToInt32(FlVFileNamejsonFileReader["max"].ToString());
-            version = FlVFileNamejsonFileReader["version"].ToString();
+            maximum = System.Convert.ToInt32(jsonData["max"].ToString());
+            version = jsonData["version"].ToString();
 
-            return FlVFileNamejsonFileReader;
+            return jsonData;
         }
 
         return null;
