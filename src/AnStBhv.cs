@@ -27,8 +27,8 @@ public class AnStBhv : BaseBhv
         RePlaybtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
         {
             Animator a = RePlaybtn.GetComponent<Animator>();
-            string bbb = a.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-            a.Play(bbb, 0, 0f);
+            string clipname = a.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+            a.Play(clipname, 0, 0f);
             if (audioRoutine != null)
                 StopCoroutine(audioRoutine);
             audioRoutine = StartCoroutine(PlayAudio());
@@ -108,8 +108,8 @@ public class AnStBhv : BaseBhv
         if(isFirst)
         {
             Animator animator_ = GameUtility.FindDeepChild<Animator>(this.gameObject, "duihuakuan");
-            string qqqqq = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-            animator_.Play(qqqqq, 0, 0f);
+            string clipname = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+            animator_.Play(clipname, 0, 0f);
             animator_.speed = 1.0f;
         }
         isFirst = true;
@@ -173,9 +173,9 @@ public class AnStBhv : BaseBhv
     protected virtual void StartAns()
     {
         Animator animator_ = GameUtility.FindDeepChild<Animator>(mContainer, "duihuakuan");
-        string qqqqq = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+        string clipname = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
         animator_.speed = 0f;
-        animator_.Play(qqqqq, 0, 0f);
+        animator_.Play(clipname, 0, 0f);
         
         ARFacade.Instance.SetZero();
         CancelInvoke("StartAns");

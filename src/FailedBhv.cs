@@ -14,11 +14,11 @@ public class FailedBhv : BaseBhv, IAnsContinueHandle
     {
         mContainer.SetActive(true);
         Animator animator_ = GameUtility.FindDeepChild<Animator>(mContainer, "eff_shibai/shibai");
-        string qqqqq = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-        animator_.Play(qqqqq, 0, 0f);
+        string clipname = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+        animator_.Play(clipname, 0, 0f);
         Animator animator_shuye = GameUtility.FindDeepChild<Animator>(mContainer, "eff_shibai/shuye");
-        string qqqqqshuye = animator_shuye.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-        animator_shuye.Play(qqqqqshuye, 0, 0f);
+        string clipnameshuye = animator_shuye.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+        animator_shuye.Play(clipnameshuye, 0, 0f);
     }
 
     protected virtual void contunueans()
