@@ -87,7 +87,7 @@ public class IconFArray : IconArrayHandle, AnsIHandle
     }
     protected void APFasheArray(int fcount, List<int> arraynum)
     {
-        int kkk = 0;
+        int chosen = 0;
         int tca = arraynum.Count;
         float tes = ((alltimer * 0.5f) - 3) / fcount;
         for (int j = 0; j < Mathf.Min(fcount, tca); j++)
@@ -98,14 +98,14 @@ public class IconFArray : IconArrayHandle, AnsIHandle
                 if (!fasheTimerarry.ContainsKey(arraynum[tmp]) && (arraynum[tmp] * repeaRate >= (tes * j)))
                 {
                     fasheTimerarry[arraynum[tmp]] = false;
-                    kkk++;
-                    if (kkk >= fcount)
+                    chosen++;
+                    if (chosen >= fcount)
                         break;
                 }
                 else
                     continue;
             }
-            if (kkk >= fcount)
+            if (chosen >= fcount)
                 break;
         }
     }
@@ -144,7 +144,7 @@ public class IconFArray : IconArrayHandle, AnsIHandle
     }
     protected void FasheArray(int fcount, float _repeaRate, List<int> arraynum, Dictionary<int, int> icons)
     {
-        int kkk = 0;
+        int chosen = 0;
         int tca = arraynum.Count;
         float tes = ((alltimer * 0.5f) - 3) / fcount;
         for (int j = 0; j < Mathf.Min(fcount, tca); j++)
@@ -155,23 +155,23 @@ public class IconFArray : IconArrayHandle, AnsIHandle
                 if (icons[arraynum[tmp]]==2 && (arraynum[tmp] * _repeaRate >= (tes * j)))
                 {
                     icons[arraynum[tmp]] = 0;
-                    kkk++;
-                    if (kkk >= fcount)
+                    chosen++;
+                    if (chosen >= fcount)
                         break;
                 }
                 else
                     continue;
             }
-            if (kkk >= fcount)
+            if (chosen >= fcount)
                 break;
         }
     }
     protected void _PFasheArray(int fc,int qcount,int pc, Dictionary<int, int> icons)
     {
         List<int> fat = new List<int>();
-        foreach (KeyValuePair<int, int> kkk in icons) {
-            if (kkk.Value != 2) {
-                fat.Add(kkk.Key);
+        foreach (KeyValuePair<int, int> icon in icons) {
+            if (icon.Value != 2) {
+                fat.Add(icon.Key);
             }
         }
         fat.Sort((int x, int y) => { return x.CompareTo(y); });
