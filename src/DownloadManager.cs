@@ -1171,10 +1171,10 @@ public class DownloadManager
                 fStream.Close();
                 fStream.Dispose();
             }
-            catch (Exception eee)
+            catch (Exception ex)
             {
                 //* 保证能读取到配置文件
-                ValnoniaDebug.Log("下载配置文件超时，改为读取本地文件:" + eee.StackTrace);
+                ValnoniaDebug.Log("下载配置文件超时，改为读取本地文件:" + ex.StackTrace);
                 PromptManager.Instance.BadSignal();
                 if (sw != null)
                 {
