@@ -135,7 +135,7 @@ public class ARUIView : MonoBehaviour
         // 下载模型
         if (m_vrvo != null && m_UISprite != null && vo.IsModel)
         {
-            m_UISprite.fillAmount = (float)1 - m_vrvo.NoIconProgress;
+            m_UISprite.fillAmount = 1 - m_vrvo.NoIconProgress;
             m_modelProgress.value = m_vrvo.NoIconProgress;
 
             if (m_vrvo.NoIconProgress == 1)
@@ -473,7 +473,7 @@ public class ARUIView : MonoBehaviour
         else
         {
             ValnoniaDebug.Log(50, "* ", m_vrvo.NoIconProgress);
-            m_UISprite.fillAmount = (float)1 - m_vrvo.NoIconProgress;
+            m_UISprite.fillAmount = 1 - m_vrvo.NoIconProgress;
         }
         bookMask.SetActive(true);
         localUrl = vo.Sdvo.icon.localUrl;

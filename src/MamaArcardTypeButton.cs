@@ -38,7 +38,7 @@ public class MamaArcardTypeButton : MonoBehaviour
                     downloadMask.gameObject.SetActive(downloadMaskVisible);
                 }
                 //下载进度
-                downloadMask.fillAmount = 1.0f - (float)(downloadVo.NoIconProgress);
+                downloadMask.fillAmount = 1.0f - downloadVo.NoIconProgress;
             }
             else
             {

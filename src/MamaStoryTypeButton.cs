@@ -35,7 +35,7 @@ public class MamaStoryTypeButton : MonoBehaviour
                     downloadMask.gameObject.SetActive(downloadMaskVisible);
                 }
                 //下载进度
-                downloadMask.fillAmount = 1.0f - (float)(downloadVo.NoIconProgress);
+                downloadMask.fillAmount = 1.0f - downloadVo.NoIconProgress;
             }
             else if(downloadMaskVisible)
             {
