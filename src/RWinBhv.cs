@@ -43,8 +43,8 @@ public class RWinBhv : BaseBhv
         for (int i = 0; i < anims.Count; i++)
         {
             Animator animator_ = anims[i];
-            string qqqqq = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
-            animator_.Play(qqqqq, 0, 0f);
+            string clipname = animator_.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+            animator_.Play(clipname, 0, 0f);
         }
 
         BehaviorState bs = new BehaviorState();
