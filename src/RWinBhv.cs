@@ -49,8 +49,8 @@ public class RWinBhv : BaseBhv
 
         BehaviorState bs = new BehaviorState();
         CallBehavoirMethod(1110, bs);
-        int gg = (int)bs.BehaviorData;
-        PlayerGrade.text = gg.ToString();
+        int grade = (int)bs.BehaviorData;
+        PlayerGrade.text = grade.ToString();
         CallBehavoirMethod(1116, bs);
         string name = (string)bs.BehaviorData;
         PlayerName.text = name;
