@@ -134,10 +134,10 @@ public class otherAnsUIbehavior : AnsUIBaseBehavior
         int l = box.transform.childCount;
         for (int i = 0; i < l; i++)
         {
-            UIBase ccc = box.transform.GetChild(i).GetComponent<UIBase>();
-            if (ccc != null)
+            UIBase ui = box.transform.GetChild(i).GetComponent<UIBase>();
+            if (ui != null)
             {
-                ccc.Dispose();
+                ui.Dispose();
             }
         }
     }
