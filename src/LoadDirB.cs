@@ -59,7 +59,7 @@ public class LoadDirB
 	{
 		if (!loadfs.ContainsKey(_name) && IsFileExist(_name))
 		{
-			LoadFileB _ld = (LoadFileB)(System.Activator.CreateInstance<T>());
+			LoadFileB _ld = System.Activator.CreateInstance<T>();
 			_ld.Initional(this);
 			_ld.Name = _name;
 			_ld.loadRes(objname);
@@ -74,7 +74,7 @@ public class LoadDirB
 	{
 		if (!loadfs.ContainsKey(_name) && IsFileExist(_name))
 		{
-			LoadFileB _ld = (LoadFileB)(System.Activator.CreateInstance<T>());
+			LoadFileB _ld = System.Activator.CreateInstance<T>();
 			_ld.Initional(this);
 			_ld.Name = _name;
 			_ld.loadReses();

@@ -50,7 +50,7 @@ public class LoadObjData
 	public object loadObj<T> () where T : LoadObjType, new()
 	{
 		if (content == null) {
-			content = (LoadObjType)(System.Activator.CreateInstance<T> ());
+			content = System.Activator.CreateInstance<T> ();
 			if (datao != null)
 				content.InitObj (datao);
 			else if (datad != null && datad.Length > 0)
