@@ -143,7 +143,7 @@ public class DownloadManager
                     vo.reloadcount--;
                     if (vo.reloadcount == 0)
                     {
-                        vo.reloadcount = 3;
+                        vo.reloadcount = DownloadVo.RELOAD_COUNT;
                         vo.error = DownloadVo.Error.download_error;
                         Debug.LogWarning("******************重试多次下载仍然错误:" + vo.name + "*********************");
                     }
