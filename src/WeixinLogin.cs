@@ -173,7 +173,7 @@ public class WeixinLogin : MonoBehaviour
                 isSameName = false;
                 //id自加判断
                 message = string.Empty;
-                int aa = InforPHP.ScreenShotNumber++;
+                int num = InforPHP.ScreenShotNumber++;
 
 
                 bool _isEmail = IsEmail(m_text[3].text);
@@ -194,8 +194,8 @@ public class WeixinLogin : MonoBehaviour
                 {
 
 
-                    ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString());
-                    userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString();
+                    ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + num.ToString());
+                    userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + num.ToString();
                     userdata.username = m_text[0].text;
                     userdata.weixinname = string.Empty;
                     userdata.weixinid = string.Empty;
@@ -236,7 +236,7 @@ public class WeixinLogin : MonoBehaviour
                     isSameName = false;
                     //id自加判断
                     message = string.Empty;
-                    int aa = InforPHP.ScreenShotNumber++;
+                    int num = InforPHP.ScreenShotNumber++;
 
 
 
@@ -258,8 +258,8 @@ public class WeixinLogin : MonoBehaviour
                     {
 
 
-                        ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString());
-                        userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString();
+                        ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + num.ToString());
+                        userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + num.ToString();
                         userdata.username = m_text[0].text;
                         userdata.weixinname = string.Empty;
                         userdata.weixinid = string.Empty;
@@ -301,7 +301,7 @@ public class WeixinLogin : MonoBehaviour
             ValnoniaDebug.Log("getuserinforvalue!!!!!!");
             //id自加判断
             message = string.Empty;
-            int aa = InforPHP.ScreenShotNumber++;
+            int num = InforPHP.ScreenShotNumber++;
             if (m_text[0].text == string.Empty || m_text[1].text == string.Empty || m_text[3].text == string.Empty)
             {
                 message += "用户名，密码，邮箱,不能为空";
@@ -314,8 +314,8 @@ public class WeixinLogin : MonoBehaviour
                 return false;
             }
 
-            ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString());
-            userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + aa.ToString();
+            ValnoniaDebug.Log(SystemInfo.deviceUniqueIdentifier + "_" + num.ToString());
+            userdata.id = SystemInfo.deviceUniqueIdentifier + "_" + num.ToString();
             userdata.username = m_text[0].text;
             userdata.weixinname = string.Empty;
             userdata.weixinid = string.Empty;
