@@ -29,9 +29,9 @@ public class IconTHandle : BaseTable<XmlIconData>
         for (int i = 0; i < keys.Count; i++)
         {
 
-            string ss = loaddir.loadsingleObj<LoadObjTxt>(keys[i],keys[i]).ToString();
+            string xml = loaddir.loadsingleObj<LoadObjTxt>(keys[i],keys[i]).ToString();
             XmlDocument xd = new XmlDocument();
-            xd.LoadXml(ss);
+            xd.LoadXml(xml);
             XmlElement xn = xd.DocumentElement;
             ie.Add(xn);
         }

@@ -25,9 +25,9 @@ public class NewUserQTHandle : BaseTable<QuesCData>
         string childChild = url.Substring(num + 1, url.Length - 1 - num);
         loaddir = new LoadDirRes(child);
         loaddir.loadRes<LoadFileRes>(childChild);//加藏数据表格文本
-        string ss = loaddir.loadsingleObj<LoadObjTxt>(childChild, childChild).ToString();
+        string xml = loaddir.loadsingleObj<LoadObjTxt>(childChild, childChild).ToString();
         XmlDocument xd = new XmlDocument();
-        xd.LoadXml(ss);
+        xd.LoadXml(xml);
         XmlElement xn = xd.DocumentElement;
         return new List<IEnumerable>() { xn };
     }
