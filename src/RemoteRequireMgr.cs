@@ -48,9 +48,9 @@ public class RemoteRequireMgr : NotUIBehavior, IRequireInfoHandle
     public void RequireRight(params object[] data)
     {
         GameMgr.Instacne.CallBehavoirMethod((short)1206, this.ansrightcoins);
-        int qq = (short)data[0];
+        int qid = (short)data[0];
         int coins = (int)ansrightcoins.BehaviorData;
-        ServiceManager.Instance.RequireRight(GameData.Player.id, qq, coins);
+        ServiceManager.Instance.RequireRight(GameData.Player.id, qid, coins);
     }
 
     public void RequirePropUse(params object[] data)
