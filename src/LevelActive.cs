@@ -52,7 +52,7 @@ public class LevelActive : BaseBhv
         Transform btn = MessabeObj.transform.Find("btn");
         btnclose = btn.GetComponent<UIButton>();
         BehaviorState BS = new BehaviorState();
-        CallBehavoirMethod((short)1112, BS);
+        CallBehavoirMethod(1112, BS);
         activel = (int)BS.BehaviorData;
         StartCoroutine(InitActiveInfo());
     }

@@ -30,7 +30,7 @@ public class RemoteRequireMgr : NotUIBehavior, IRequireInfoHandle
     public void RequireQDs(params object[] data)
     {
         BehaviorState count = new BehaviorState();
-        GameMgr.Instacne.CallBehavoirMethod((short)1110, count);
+        GameMgr.Instacne.CallBehavoirMethod(1110, count);
         ansSys.InitQuestion((int)count.BehaviorData);
         List<string> qds = (List<string>)ansSys.GetQuestion();
         double flyTimer = 4950d / (98 + (int)count.BehaviorData);
@@ -47,7 +47,7 @@ public class RemoteRequireMgr : NotUIBehavior, IRequireInfoHandle
 
     public void RequireRight(params object[] data)
     {
-        GameMgr.Instacne.CallBehavoirMethod((short)1206, this.ansrightcoins);
+        GameMgr.Instacne.CallBehavoirMethod(1206, this.ansrightcoins);
         int qid = (short)data[0];
         int coins = (int)ansrightcoins.BehaviorData;
         ServiceManager.Instance.RequireRight(GameData.Player.id, qid, coins);
