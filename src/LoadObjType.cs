@@ -22,9 +22,7 @@ public class LoadObjTxt : LoadObjType
 
         if (data == null || data.Length == 0)
             return;
-        string str = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
-
-        content = str;
+        content = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
     }
 }
 
