@@ -18,11 +18,11 @@ public class SimulationUserTHandle : BaseTable<SimulationUserData>
     protected override List<IEnumerable> LoadRes(string url)
     {
         int num = url.LastIndexOf("/");
-        string child = url.Substring(0, num);
-        string childChild = url.Substring(num + 1, url.Length - 1 - num);
-        loaddir = new LoadDirRes(child);
-        loaddir.loadRes<LoadFileRes>(childChild);//加藏数据表格文本
-        string xml = loaddir.loadsingleObj<LoadObjTxt>(childChild, childChild).ToString();
+        string dir = url.Substring(0, num);
+        string fileName = url.Substring(num + 1, url.Length - 1 - num);
+        loaddir = new LoadDirRes(dir);
+        loaddir.loadRes<LoadFileRes>(fileName);//加藏数据表格文本
+        string xml = loaddir.loadsingleObj<LoadObjTxt>(fileName, fileName).ToString();
         XmlDocument xd = new XmlDocument();
         xd.LoadXml(xml);
         XmlElement xn = xd.DocumentElement;
