@@ -13,21 +13,7 @@ public abstract class UINode
     /// <returns></returns>
     public UINode CallNode(short id)
     {
-        UINode target = null;
-        foreach (var item in nodes)
-        {
-            if (item.Key == id)
-            {
-                target = item.Value;
-                break;
-            }
-            else
-            {
-                target = item.Value.FindInChildren(id);
-                if (target != null)
-                    break;
-            }
-        }
+        UINode target = FindInChildren(id);
         if (target == null && PNode != null)
             target = PNode.CallNode(id);
         return target;
