@@ -143,10 +143,10 @@ public class MyARView2 : MonoBehaviour {
         WWW www=new WWW(MyARPath);
 		
 		yield return www;
-		try {
 		
 		if(www.error!=null){
 			ValnoniaDebug.Log("www加载出错 ："+www.error);
+			www.Dispose();
 			yield break;
 		}
 		
@@ -177,8 +177,6 @@ public class MyARView2 : MonoBehaviour {
 			m_MyARUIView.MyARPath=MyARPath;
 			m_BookDownPanel.MyARPath=MyARPath;
 			
-		}
-		} finally {
 			www.Dispose();
 		}
 	}
