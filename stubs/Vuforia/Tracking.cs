@@ -73,14 +73,10 @@ namespace Vuforia
             return true;
         }
 
+        /// <summary>The app destroys a dataset only after deactivating it, and keeps its targets' objects.</summary>
         public bool DestroyDataSet(DataSet dataSet, bool destroyGameObjects)
         {
-            if (mActiveDataSets.Contains(dataSet) || !mDataSets.Remove(dataSet))
-                return false;
-            if (destroyGameObjects)
-                foreach (TrackableBehaviour tb in TrackerManager.Instance.GetStateManager().BehavioursOf(dataSet))
-                    Object.Destroy(tb.gameObject);
-            return true;
+            return !mActiveDataSets.Contains(dataSet) && mDataSets.Remove(dataSet);
         }
 
         /// <summary>A stopped tracker tracks nothing: the targets of its active datasets are lost.</summary>
