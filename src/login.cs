@@ -36,14 +36,12 @@ public class login : MonoBehaviour {
         if (www.error != null)
         {
             Debug.LogError(www.error);
-            www.Dispose();
         }
         else
         {
             var st = www.text;
             
             Dictionary<string,object> dict = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string,object>;
-            www.Dispose();
             int i = 0;
             string testpassword = "PASSWORD&%NONE";
             if (dict != null)
@@ -66,6 +64,7 @@ public class login : MonoBehaviour {
             }
             
         }
+        www.Dispose();
     }
 
     public void CloseWainig(bool b)
