@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 #endregion
 #region UnityEngine.Namespace
@@ -128,6 +129,7 @@ public class DownloadManager
             thread.Destory(false);
         }
     }
+    [MethodImpl(MethodImplOptions.Synchronized)]
     void Update()
     {
         delay -= Time.deltaTime;
@@ -179,6 +181,7 @@ public class DownloadManager
     }
     #endregion
     #region Public
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void OnDownloadError(DownThread dThread)
     {
         //单个文件的下载线程（DownloadFile）不在下载队列里，没有可重新下载的 data
@@ -195,6 +198,7 @@ public class DownloadManager
         }
         Debug.LogWarning("******************下载出错:" + dThread.data.name + "*********************");
     }
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void OnDownloadComplete(DownThread dThread)
     {
         dThread.data.start = false;
@@ -421,6 +425,7 @@ public class DownloadManager
         return downloadvo;
     }
 
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void AddLoad(DownloadVo vo, bool tempDown = false)
     {
         ValnoniaDebug.Log("add load");
