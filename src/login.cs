@@ -43,7 +43,7 @@ public class login : MonoBehaviour {
             
             Dictionary<string,object> dict = MiniJSON2.Json.Deserialize(www.text) as Dictionary<string,object>;
             int i = 0;
-            string testpassword = "PASSWORD&%NONE";
+            string testpassword = null;
             if (dict != null)
             foreach (object o in dict.Values)
             {
