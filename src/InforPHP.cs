@@ -99,7 +99,7 @@ public class InforPHP : MonoBehaviour {
     public bool IsHandset(string str_handset)
     {
         // For example, "13812345678" matches: the leading 1, then the 3, then nine digits.
-        return Regex.IsMatch(str_handset, @"^[1]+[3,5]+\d{9}$");
+        return Regex.IsMatch(str_handset, @"^1[3-9]\d{9}$");
     }
 
     /// <summary>

@@ -88,7 +88,7 @@ public class WeixinLogin : MonoBehaviour
     //验证手机号码，输入长度不对，或者开头不是1的都被认为无效的手机号码  
     public bool IsHandset(string str_handset)
     {
-        return System.Text.RegularExpressions.Regex.IsMatch(str_handset, @"^[1]+[3,5,7,8]+\d{9}$");
+        return System.Text.RegularExpressions.Regex.IsMatch(str_handset, @"^1[3-9]\d{9}$");
     }
     public void Registered()
     {

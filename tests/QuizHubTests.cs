@@ -220,7 +220,7 @@ public class QuizHubTests
     }
 
     // The old sign-up form: it names the first field that fails its checks, posts a user that passes them to the web
-    // server's UploadScore.php, which keeps it, and is refused when another sign-up takes the same name.
+    // server's UploadScore.php, which keeps it, and is refused when another sign-up (with an 18x number) takes the same name.
     [Fact]
     public void OldSignUpFormChecksPostsAndIsRefusedATakenName()
     {
@@ -232,7 +232,7 @@ public class QuizHubTests
             string first = InScene(run.Run(Hub + "; type Main/Register/field0 lily; tap Main/Register/submit; tree Main/Register/m_warningtext" + form), "2-Main");
             Assert.Contains("m_warningtext [带*项为必填项，不能为空]\n", first);
             Assert.Contains("New record created successfully", first);
-            string taken = InScene(run.Run(HubAgain + "; type Main/Register/field0 lily" + form), "2-Main");
+            string taken = InScene(run.Run(HubAgain + "; type Main/Register/field0 lily" + form.Replace("13812345678", "18912345678")), "2-Main");
             Assert.Contains("Error: username lily is taken", taken);
             Assert.Contains("m_warningtext [注册失败，请重新注册]\n", taken);
         }
