@@ -211,6 +211,7 @@ public class Demo : MonoBehaviour
 
             error.text = "分享失败，" + result["error_code"] + result["error_msg"];
             failedObj.SetActive(true);
+            m_progress.SetActive(false);
         }
         else if (state == ResponseState.Cancel)
         {

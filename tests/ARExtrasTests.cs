@@ -154,13 +154,18 @@ public class ARExtrasTests
             const string Unlock = "UI Root/UIContainer/SettingUI(Clone)/unlock";
             string answer = "{\"reqID\":0,\"action\":\"userinfo\",\"platform\":\"WeChat\",\"state\":\"Success\",\"res\":{\"openid\":\"o1\",\"unionid\":\"u1\","
                 + "\"nickname\":\"小明\",\"sex\":1,\"headimgurl\":\"" + run.Server + "/mmopen/avatar-placeholder/0\",\"privilege\":[]}}";
+            string failed = "{\"reqID\":0,\"action\":\"userinfo\",\"platform\":\"WeChat\",\"state\":\"Fail\",\"res\":{\"error_code\":40001,\"error_msg\":\"invalid\"}}";
             string output = run.Run(Agree + "; tap UI Root/UIContainer/MainMenuUI(Clone)/setting; wait 3; tap " + Unlock + "; wait 1; tree " + Unlock
-                + "; send m_demo Callback " + answer + "; tree " + Unlock + "; tap UI Root/UIContainer/SettingUI(Clone)/goback; wait 4; "
+                + "; send m_demo Callback " + answer + "; tree " + Unlock + "; tap " + Unlock + "; send m_demo Callback " + failed + "; tree " + Unlock
+                + "; tap UI Root/UIContainer/SettingUI(Clone)/goback; wait 4; "
                 + "tap UI Root/UIContainer/MainMenuUI(Clone)/userBtn; wait 1; tree UI Root/userPanel(Clone)");
             Assert.Contains("ShareSDK: GetUserInfo(0, WeChat)\n", output);
             string[] panels = Trees(output, "unlock");
             Assert.Contains("\n    m_progress\n", panels[0]);
             Assert.DoesNotContain("m_progress", panels[1]);
+            // A failed sign-in shows its error and hides the progress too.
+            Assert.Contains("error [分享失败，40001invalid]", panels[2]);
+            Assert.DoesNotContain("m_progress", panels[2]);
             Assert.Contains("userPanel(Clone)\n  quitBtn\n  m_userImage [0]\n  m_userName [小明]\n", output);
             // The sign-in unlocks nothing: the app's lock stays as it was.
             Assert.DoesNotContain("\"lock\"", File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")));
