@@ -208,7 +208,7 @@ public class AddBhv : BaseBhv
                 }
                 CallBehavoirMethod(1105, null, pindex, 1);
                 CallBehavoirMethod(5009, null);
-                propList.Add(pname);
+                propList.Add(pindex == propone.SerialNum ? propone : proptwo);
             }
             propList.Insert(0, ed);
         }
