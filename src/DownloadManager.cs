@@ -896,7 +896,7 @@ public class DownloadManager
             byte[] array = buffer2;
             foreach (byte b in array)
             {
-                text = text + Convert.ToString(b, 16);
+                text = text + b.ToString("x2");
             }
             return text;
         }
@@ -1157,7 +1157,7 @@ public class DownloadManager
                 data = GetUrltoHtml(webpath + "?v" + UnityEngine.Random.Range(0, 1.0f));
                 if (data == null || data == string.Empty)
                 {
-                    if (File.Exists(filePath))
+                    if (fStream.Length > 0)
                     {
                         ValnoniaDebug.Log("读取本地JsonBuilder###############" + filePath);
                         data = ReadLocalCfg(filePath);
@@ -1171,6 +1171,7 @@ public class DownloadManager
                 sw = new StreamWriter(fStream);
                 sw.Write(data);
                 sw.Flush();
+                fStream.SetLength(fStream.Position);
                 sw.Close();
                 sw.Dispose();
                 fStream.Close();
