@@ -161,7 +161,7 @@ public class AdvertDownloadManager : MonoBehaviour
     {
         Dictionary<string, DicDataType> dic = GetJson.dicOfTexture;
 
-        // The counter moves on only inside the online branch. Each pass starts at most one
+        // The counter moves on in every pass, online or not. Each pass starts at most one
         // coroutine, so all downloads run at the same time.
         for (int i = 1; i <= GetJson.maximum;)
         {
@@ -176,8 +176,8 @@ public class AdvertDownloadManager : MonoBehaviour
                     {
                         StartCoroutine(TexNetDownload(dic[number].name, dic[number].pic));
                     }
-                    i++;
                 }
+                i++;
             }
             catch (System.Exception e)
             {
